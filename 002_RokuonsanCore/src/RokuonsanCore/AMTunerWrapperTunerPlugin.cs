@@ -1,0 +1,70 @@
+using System;
+using IPlugin;
+using IProgram;
+using ITuner;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace RokuonsanCore
+{
+    /// <summary>
+    /// The fixed Guid gives the plugin a stable COM identity, so it must not change once
+    /// registered.
+    /// </summary>
+    [Guid("659E6492-7211-45a7-AC0D-17B770708A02")]
+    public class AMTunerWrapperTunerPlugin : BaseTunerPlugin, IDisposable
+    {
+        TunerHandle _TVTuner;
+
+        #region ITunerPluginItem メンバ
+
+        public override string Title
+        {
+            get { return "デフォルトチューナ"; }
+        }
+
+        public override string Description
+        {
+            get { return "IAMTunerをラップし、操作します。"; }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Disposes the handle once and nulls it, so a second Dispose call does nothing.
+        /// </summary>
+        private void clearCOM()
+        {
+            if (_TVTuner != null)
+            {
+                IDisposable disposer = _TVTuner as IDisposable;
+                if (disposer != null)
+                {
+                    disposer.Dispose();
+                }
+                _TVTuner = null;
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                clearCOM();
+            }
+        }
+
+        #region IDisposable メンバ
+
+        /// <summary>
+        /// SuppressFinalize is harmless here: the class declares no finalizer of its own.
+        /// </summary>
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+    }
+}
