@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 
-namespace BindingListEx
+namespace DorteRa.Core
 {
     /// <summary>
     /// List that can refuse duplicates or null items, raises a cancellable event before each insert
@@ -17,7 +17,7 @@ namespace BindingListEx
         #endregion
         #region イベント
         public event ItemAddingEventHandler<T> ItemAdding;
-        public event ItemRemovedEventHandler<T> ItemRemoved;
+        public event ItemEventHandler<T> ItemRemoved;
         #endregion
         #region コンストラクタ
         public BindingListEx()
@@ -140,19 +140,19 @@ namespace BindingListEx
         {
             if (ItemRemoved != null)
             {
-                ItemRemoved(this, new ItemRemovedEventArgs<T>(item));
+                ItemRemoved(this, new ItemEventArgs<T>(item));
             }
         }
         #endregion
     }
 
-    public class ItemRemovedEventArgs<T> : EventArgs
+    public class ItemEventArgs<T> : EventArgs
     {
         #region プロパティ
         public T Item { get; private set; }
         #endregion
         #region コンストラクタ
-        public ItemRemovedEventArgs(T item)
+        public ItemEventArgs(T item)
         {
             Item = item;
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 
-namespace BindingListEx
+namespace DorteRa.Core
 {
     /// <summary>
     /// ソート機能を持ったBindingList
@@ -27,6 +27,14 @@ namespace BindingListEx
         /// 項目追加後にソートするか
         /// </summary>
         public bool Sorting { get; private set; }
+        /// <summary>
+        /// ソートを済ませた後に、変更された項目と共に発生するイベント
+        /// </summary>
+        public event ListChangedExEventHandler<T> ListChangedExSorted;
+        /// <summary>
+        /// 削除中の項目
+        /// </summary>
+        private T _removingItem;
         /// <summary>
         /// ソートの状態
         /// </summary>
@@ -119,6 +127,15 @@ namespace BindingListEx
         /// <param name="e"></param>
         protected override void OnListChanged(ListChangedEventArgs e)
         {
+            T item = default(T);
+            if (e.ListChangedType == ListChangedType.ItemAdded || e.ListChangedType == ListChangedType.ItemChanged)
+            {
+                item = this[e.NewIndex];
+            }
+            else if (e.ListChangedType == ListChangedType.ItemDeleted)
+            {
+                item = _removingItem;
+            }
             //Sort中の変更
             switch (e.ListChangedType)
             {
@@ -164,7 +181,26 @@ namespace BindingListEx
                 default:
                     break;
             }
+            if (ListChangedExSorted != null)
+            {
+                ListChangedExSorted(this, new ListChangedExEventArgs<T>(e.ListChangedType, item, e.PropertyDescriptor));
+            }
+        }
 
+        /// <summary>
+        /// 削除する項目をListChangedExSortedのために覚えておく
+        /// </summary>
+        protected override void RemoveItem(int index)
+        {
+            _removingItem = (index >= 0 && index < Count) ? this[index] : default(T);
+            try
+            {
+                base.RemoveItem(index);
+            }
+            finally
+            {
+                _removingItem = default(T);
+            }
         }
 
         /// <summary>
@@ -278,6 +314,22 @@ namespace BindingListEx
                 // 9.
                 return x.ToString().CompareTo(y.ToString());
             }
+        }
+    }
+
+    /// <summary>
+    /// 変更された項目を持つ<see cref="ListChangedEventArgs"/>
+    /// </summary>
+    public class ListChangedExEventArgs<T> : EventArgs
+    {
+        public ListChangedType ListChangedType { get; private set; }
+        public T Item { get; private set; }
+        public PropertyDescriptor PropertyDescriptor { get; private set; }
+        public ListChangedExEventArgs(ListChangedType listChangedType, T item, PropertyDescriptor propertyDescriptor)
+        {
+            ListChangedType = listChangedType;
+            Item = item;
+            PropertyDescriptor = propertyDescriptor;
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
-using MyApplication;
+using DorteRa.Core;
 
-namespace FileListView
+namespace DorteRa.Controls
 {
     /// <summary>
     /// Exception type for the file list view, carrying a message, an inner exception, or both.

@@ -4,7 +4,7 @@ using System.Threading;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
-namespace WorkerThreadQueue
+namespace DorteRa.Core
 {
     /// <summary>
     /// Runs queued jobs one at a time, each on a fresh thread; the next thread is started only
@@ -20,6 +20,12 @@ namespace WorkerThreadQueue
         object _syncObject = new object();
         List<QueueItem> _queue = new List<QueueItem>();
         Thread _currentThread;
+        QueueItem _currentItem;
+
+        /// <summary>
+        /// キューの操作に使用するロックオブジェクトを取得する
+        /// </summary>
+        public object SyncObject { get { return _syncObject; } }
 
         /// <summary>
         /// 各作業の完了通知に使用する同期オブジェクトを取得、設定する
@@ -55,6 +61,14 @@ namespace WorkerThreadQueue
 
         public void AddWork(ParameterizedThreadStart work, object param, int priority, bool async)
         {
+            AddWork(work, param, null, priority, async);
+        }
+
+        /// <summary>
+        /// 識別子を付けて作業を追加する
+        /// </summary>
+        public void AddWork(ParameterizedThreadStart work, object param, object id, int priority, bool async)
+        {
             if (work == null)
             {
                 throw new ArgumentNullException("work");
@@ -68,6 +82,7 @@ namespace WorkerThreadQueue
             lock (_syncObject)
             {
                 QueueItem item = new QueueItem(work, param, priority, async);
+                item.ID = id;
                 // Equal priorities compare as -1, so BinarySearch never reports a match and the
                 // new item lands before existing items of the same priority. Example: queue [0a,
                 // 0b], adding 0c gives [0c, 0a, 0b].
@@ -79,6 +94,18 @@ namespace WorkerThreadQueue
                 // Starts a thread only if none is running; otherwise the item waits for the
                 // current job to finish.
                 Do();
+            }
+        }
+
+        /// <summary>
+        /// 指定した識別子の作業が待機中か実行中かを取得する
+        /// </summary>
+        public bool ContainsWork(object id)
+        {
+            lock (_syncObject)
+            {
+                if (_currentItem != null && Equals(_currentItem.ID, id)) return true;
+                return _queue.Exists(item => Equals(item.ID, id));
             }
         }
 
@@ -100,6 +127,7 @@ namespace WorkerThreadQueue
                 {
                     QueueItem item = _queue[0];
                     _queue.RemoveAt(0);
+                    _currentItem = item;
 
                     _currentThread = new Thread(WorkerThread);
                     _currentThread.IsBackground = IsBackground;
@@ -140,6 +168,7 @@ namespace WorkerThreadQueue
                 // Clearing and restarting under one lock means a concurrent AddWork cannot start a
                 // second thread.
                 _currentThread = null;
+                _currentItem = null;
                 Do();
             }
             OnWorkComplete(item);
@@ -215,6 +244,7 @@ namespace WorkerThreadQueue
             public object Param { get; private set; }
             public int Priority { get; private set; }
             public bool Async { get; private set; }
+            public object ID { get; set; }
 
             public QueueItem(ParameterizedThreadStart work, object param)
             {

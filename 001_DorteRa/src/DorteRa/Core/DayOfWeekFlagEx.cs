@@ -18,7 +18,7 @@ namespace DorteRa.Core
         public static string ToStringEx(this DayOfWeekFlag week)
         {
             // None gives an empty string.
-            if (week == DayOfWeekFlag.None)
+            if (week == DayOfWeekFlag.Non)
             {
                 return string.Empty;
             }

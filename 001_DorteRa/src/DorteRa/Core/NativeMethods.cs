@@ -8,8 +8,14 @@ namespace DorteRa.Core
 	/// <summary>
 	/// Win32APIを呼び出すクラス
 	/// </summary>
-	class NativeMethods
+	public class NativeMethods
 	{
+		//-----ウィンドウメッセージ-----
+		public const int WM_QUERYENDSESSION = 0x0011;
+		public const int WM_POWERBROADCAST = 0x0218;
+		public const int PBT_APMQUERYSUSPEND = 0x0000;
+		public const int PBT_APMSUSPEND = 0x0004;
+		//--------------------
 		//-----ファイル関係-----
 		/// <summary>
 		/// 長いファイル名を短いファイル名に変換

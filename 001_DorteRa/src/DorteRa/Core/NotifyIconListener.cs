@@ -69,6 +69,10 @@ namespace DorteRa.Core
 						state = (Form != null && Form.Visible);
 						break;
 
+					case NotifyIconEventFormFlag.Active:
+						state = (Form != null && Form.Visible && Form.ActiveForm == Form);
+						break;
+
 				}
 				return state;
 			}
