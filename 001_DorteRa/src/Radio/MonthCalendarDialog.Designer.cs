@@ -1,4 +1,4 @@
-namespace Radio
+namespace DorteRa.Core.Radio
 {
     partial class MonthCalendarDialog
     {

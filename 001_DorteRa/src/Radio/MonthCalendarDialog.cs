@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-namespace Radio
+namespace DorteRa.Core.Radio
 {
     public partial class MonthCalendarDialog : Form
     {

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Net;
+using System.Windows.Forms;
 
-namespace Radio
+namespace DorteRa.Core.Radio
 {
     /// <summary>
     /// Mufiオンエア曲取得クラス
@@ -21,10 +22,10 @@ namespace Radio
         /// <summary>
         /// Mufiオンエア曲番組の取得
         /// </summary>
-        /// <param name="station">ラジオ局</param>
+        /// <param name="mufiId">ラジオ局のMufiID</param>
         /// <param name="date">日時</param>
         /// <returns>Mufiオンエア曲情報配列</returns>
-        private RadioProgram[] GetMufiMusicPrograms(RadioStation station, DateTime date)
+        private RadioProgram[] GetMufiMusicPrograms(string mufiId, DateTime date)
         {
             // Only XML and network failures are wrapped in RadioProgramGeterException; any other
             // exception reaches the caller unchanged.
@@ -32,7 +33,7 @@ namespace Radio
             {
 
                 //MufiコードからXMLアドレスの作成
-                string xmlUrl = "http://qs1.mufi-club.com/0000/QST_" + station.MufiID + date.ToString("_yyyyMMdd") + ".xml";
+                string xmlUrl = "http://qs1.mufi-club.com/0000/QST_" + mufiId + date.ToString("_yyyyMMdd") + ".xml";
 
                 //XML読み込み開始
                 using (XmlTextReader reader = new XmlTextReader(xmlUrl))
@@ -53,7 +54,7 @@ namespace Radio
                                 //qe要素の場合
                                 //番組の作成開始
                                 case "qe":
-                                    program = new RadioProgram(station);
+                                    program = new RadioProgram();
                                     break;
                                 //タイトル要素
                                 //番組名に設定
@@ -96,7 +97,7 @@ namespace Radio
                                     }
                                     catch (Exception e)
                                     {
-                                        throw new Radio.RadioProgramGeterException(e);
+                                        throw new RadioProgramGeterException(e);
                                     }
                                     beginTime = TimeZone.CurrentTimeZone.ToLocalTime(beginTime);
                                     program.Begin = beginTime;
@@ -116,7 +117,7 @@ namespace Radio
                                     }
                                     catch (Exception e)
                                     {
-                                        throw new Radio.RadioProgramGeterException(e);
+                                        throw new RadioProgramGeterException(e);
                                     }
                                     endTime = TimeZone.CurrentTimeZone.ToLocalTime(endTime);
                                     program.End = endTime;
@@ -152,24 +153,24 @@ namespace Radio
             catch (XmlException ex)
             {
                 //XML読み込み失敗
-                throw new Radio.RadioProgramGeterException(ex);
+                throw new RadioProgramGeterException(ex);
             }
             catch (WebException ex)
             {
                 //アクセス失敗
-                throw new Radio.RadioProgramGeterException(ex);
+                throw new RadioProgramGeterException(ex);
             }
         }
         /// <summary>
         /// 指定した局で指定した日時にラジオ番組をしているラジオ番組を取得する。
         /// </summary>
-        /// <param name="station">ラジオ局</param>
+        /// <param name="mufiId">ラジオ局のMufiID</param>
         /// <param name="date">日時</param>
         /// <returns>日時が番組時刻に含まれるラジオ番組</returns>
-        public RadioProgram GetProgram(RadioStation station, DateTime date)
+        public RadioProgram GetProgram(string mufiId, DateTime date)
         {
             //指定した日時のラジオ番組をすべて取り出し
-            RadioProgram[] programs = GetPrograms(station, date);
+            RadioProgram[] programs = GetPrograms(mufiId, date);
             // The first entry in document order wins. End is exclusive, so a date equal to one
             // entry's End matches the next entry.
             foreach (RadioProgram program in programs)
@@ -182,7 +183,7 @@ namespace Radio
             }
 
             //前日の番組検索
-            programs = GetPrograms(station, date.AddDays(-1.0));
+            programs = GetPrograms(mufiId, date.AddDays(-1.0));
             // The previous day's list holds entries that started before midnight and may still be
             // airing at date.
             foreach (RadioProgram program in programs)
@@ -200,23 +201,39 @@ namespace Radio
         /// <summary>
         /// 指定した局で指定した日時にラジオ番組をしているラジオ番組を取得する。
         /// </summary>
-        /// <param name="station">ラジオ局</param>
+        /// <param name="mufiId">ラジオ局のMufiID</param>
         /// <param name="date">日時</param>
         /// <returns>日時を含む番組配列</returns>
-        public RadioProgram[] GetPrograms(RadioStation station, DateTime date)
+        public RadioProgram[] GetPrograms(string mufiId, DateTime date)
         {
-            if (station == null) throw new ArgumentNullException("station");
+            if (mufiId == null) throw new ArgumentNullException("mufiId");
             // A station without a MufiID is rejected before any request, because the file name is
             // built from that ID.
-            if (string.IsNullOrEmpty(station.MufiID))
+            if (string.IsNullOrEmpty(mufiId))
             {
-                throw new Radio.RadioProgramGeterException("Mufiに対応しない局です。");
+                throw new RadioProgramGeterException("Mufiに対応しない局です。");
             }
 
             List<RadioProgram> result = new List<RadioProgram>();
-            result.AddRange(GetMufiMusicPrograms(station, date));
+            result.AddRange(GetMufiMusicPrograms(mufiId, date));
 
             return result.ToArray();
+        }
+        /// <summary>
+        /// 局のMufiIDを選ぶダイアログを表示する。
+        /// </summary>
+        /// <returns>OKなら選んだMufiID、キャンセルなら元のMufiID</returns>
+        public string EditRadioStation(IWin32Window dialogOwner, string arg)
+        {
+            using (MufiDialog dialog = new MufiDialog(this))
+            {
+                dialog.SelectID = arg;
+                if (dialog.ShowDialog(dialogOwner) == DialogResult.OK)
+                {
+                    return dialog.SelectID;
+                }
+                return arg;
+            }
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace Radio {
+namespace DorteRa.Core.Radio {
     /// <summary>
     /// ラジオ放送波を表します。
     /// </summary>

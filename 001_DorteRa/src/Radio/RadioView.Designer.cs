@@ -1,4 +1,4 @@
-namespace Radio {
+namespace DorteRa.Core.Radio {
     partial class RadioView {
         /// <summary> 
         /// 必要なデザイナ変数です。
@@ -26,7 +26,7 @@ namespace Radio {
             this.components = new System.ComponentModel.Container();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.doubleBufferPanel1 = new DoubleBufferPanel();
+            this.doubleBufferPanel1 = new DorteRa.Controls.DoubleBufferPanel();
             this.SuspendLayout();
             // 
             // timer1
@@ -77,7 +77,7 @@ namespace Radio {
 
         #endregion
 
-        private DoubleBufferPanel doubleBufferPanel1;
+        private DorteRa.Controls.DoubleBufferPanel doubleBufferPanel1;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Timer timer1;
     }

@@ -7,7 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace Radio {
+namespace DorteRa.Core.Radio {
     public partial class RadioView : UserControl {
         #region private fields
         private int _itemWidth = 80;
@@ -15,7 +15,11 @@ namespace Radio {
         private int _viewHour = 24;
         private bool _enableSelectDateDialog = true;
         private RadioView.RadioViewStationList _stations = new RadioView.RadioViewStationList();
-        private Dictionary<RadioStation, List<RadioProgram>> _programDictionary = new Dictionary<RadioStation, List<RadioProgram>>();
+        private Dictionary<RadioViewStation, List<RadioProgram>> _programDictionary = new Dictionary<RadioViewStation, List<RadioProgram>>();
+        private BindingList<RadioViewSchedule> _schedules = new BindingList<RadioViewSchedule>();
+        private RadioViewSchedule _selectSchedule;
+        private RadioViewStation _selectStation;
+        private bool _drawFreq;
         private DateTime _viewDateTime;
         private IRadioProgramGeter _radioProgramGeter;
         private RadioProgram _mouseItem;
@@ -227,6 +231,58 @@ namespace Radio {
             }
         }
         /// <summary>
+        /// 番組表に重ねて描く予約一覧
+        /// </summary>
+        [Browsable(false)]
+        public IList<RadioViewSchedule> Schedules {
+            get {
+                return _schedules;
+            }
+        }
+        /// <summary>
+        /// 選択中の予約
+        /// </summary>
+        [Browsable(false)]
+        public RadioViewSchedule SelectedSchedule {
+            get {
+                return _selectSchedule;
+            }
+            set {
+                if(value != _selectSchedule) {
+                    _selectSchedule = value;
+                    UpdateView();
+                }
+            }
+        }
+        /// <summary>
+        /// 選択中の局
+        /// </summary>
+        [Browsable(false)]
+        public RadioViewStation SelectedStation {
+            get {
+                return _selectStation;
+            }
+            set {
+                _selectStation = value;
+            }
+        }
+        /// <summary>
+        /// 局名バーに周波数も描く
+        /// </summary>
+        [Category("RadioView")]
+        [DefaultValue(false)]
+        public bool DrawFreq {
+            get {
+                return _drawFreq;
+            }
+            set {
+                if(value != _drawFreq) {
+                    _drawFreq = value;
+                    UpdateView();
+                }
+            }
+        }
+        /// <summary>
         /// 表示している時間帯の開始時間（0-23）
         /// </summary>
         [Browsable(false)]
@@ -258,31 +314,38 @@ namespace Radio {
                     if(toolTip1.Active) {
                         toolTip1.Active = false;
                     }
-                    StringBuilder tooltipText = new StringBuilder();
                     if(MouseItem != null) {
-                        tooltipText.AppendLine(string.Format("「{0}」", MouseItem.Title));
-                        if(!string.IsNullOrEmpty(MouseItem.Personality)) {
-                            tooltipText.AppendLine(MouseItem.Personality);
-                        }
-                        if(!string.IsNullOrEmpty(MouseItem.Comment)) {
-                            tooltipText.AppendLine(MouseItem.Comment);
-                        }
-                        if(MouseItem.Station != null) {
-                            tooltipText.AppendLine(MouseItem.Station.Name);
-                        }
-                        tooltipText.Append("開始:");
-                        tooltipText.AppendLine(MouseItem.Begin.ToString("yyyy年MM月dd日(ddd)HH:mm"));
-                        tooltipText.Append("終了:");
-                        tooltipText.AppendLine(MouseItem.End.ToString("yyyy年MM月dd日(ddd)HH:mm"));
-                        tooltipText.Append("時間:");
-                        tooltipText.AppendLine(MouseItem.Time.ToString());
-                        toolTip1.SetToolTip(this.doubleBufferPanel1, tooltipText.ToString().Trim());
+                        toolTip1.SetToolTip(this.doubleBufferPanel1, CreateProgramToolTipText(MouseItem, MouseItem.Station));
                         toolTip1.Active = true;
                     }
                 }
             }
         }
         #endregion
+
+        /// <summary>
+        /// 番組のツールチップ文字列を作る。
+        /// </summary>
+        public static string CreateProgramToolTipText(RadioProgram program, RadioViewStation station) {
+            StringBuilder tooltipText = new StringBuilder();
+            tooltipText.AppendLine(string.Format("「{0}」", program.Title));
+            if(!string.IsNullOrEmpty(program.Personality)) {
+                tooltipText.AppendLine(program.Personality);
+            }
+            if(!string.IsNullOrEmpty(program.Comment)) {
+                tooltipText.AppendLine(program.Comment);
+            }
+            if(station != null) {
+                tooltipText.AppendLine(station.Title);
+            }
+            tooltipText.Append("開始:");
+            tooltipText.AppendLine(program.Begin.ToString("yyyy年MM月dd日(ddd)HH:mm"));
+            tooltipText.Append("終了:");
+            tooltipText.AppendLine(program.End.ToString("yyyy年MM月dd日(ddd)HH:mm"));
+            tooltipText.Append("時間:");
+            tooltipText.AppendLine(program.Time.ToString());
+            return tooltipText.ToString().Trim();
+        }
 
         /// <summary>
         /// 放送局一覧
@@ -360,7 +423,7 @@ namespace Radio {
             /// <summary>
             /// 対象のアイテムを取得する
             /// </summary>
-            public RadioStation Item {
+            public RadioViewStation Item {
                 get;
                 private set;
             }
@@ -369,7 +432,7 @@ namespace Radio {
             /// コンストラクタ
             /// </summary>
             /// <param name="item">削除されたアイテム</param>
-            public ItemRemovedEventArgs(RadioStation item) {
+            public ItemRemovedEventArgs(RadioViewStation item) {
                 if(item == null) {
                     throw new ArgumentNullException("item");
                 }
@@ -384,7 +447,7 @@ namespace Radio {
         /// <summary>
         /// 削除通知付きの局一覧
         /// </summary>
-        public class RadioViewStationList : BindingList<RadioStation> {
+        public class RadioViewStationList : BindingList<RadioViewStation> {
             /// <summary>
             /// 要素が削除されたとき発生するイベント
             /// </summary>
@@ -398,7 +461,7 @@ namespace Radio {
                 if(index < 0 || index >= Count) {
                     throw new ArgumentOutOfRangeException("index");
                 }
-                RadioStation item = this[index];
+                RadioViewStation item = this[index];
                 base.RemoveItem(index);
                 if(ItemRemoved != null) {
                     ItemRemoved(this, new ItemRemovedEventArgs(item));
@@ -408,8 +471,8 @@ namespace Radio {
             /// <summary>
             /// このリストをListに変換する
             /// </summary>
-            public List<RadioStation> ToList() {
-                List<RadioStation> returnValue = new List<RadioStation>();
+            public List<RadioViewStation> ToList() {
+                List<RadioViewStation> returnValue = new List<RadioViewStation>();
                 returnValue.AddRange(this);
                 return returnValue;
             }
@@ -438,6 +501,7 @@ namespace Radio {
 
             _stations.ItemRemoved += new ItemRemovedEventHandler(_stations_ItemRemoved);
             _stations.ListChanged += new ListChangedEventHandler(_stations_ListChanged);
+            _schedules.ListChanged += delegate { UpdateView(); };
         }
 
         private void RadioView_Load(object sender, EventArgs e) {
@@ -457,6 +521,11 @@ namespace Radio {
                     break;
                 case ListChangedType.ItemAdded:
                     _programDictionary.Add(Stations[e.NewIndex], null);
+                    UpdateStations();
+                    break;
+                case ListChangedType.ItemChanged:
+                    // 局の指定や取得オブジェクトが変わったら取り直す
+                    _programDictionary[Stations[e.NewIndex]] = null;
                     UpdateStations();
                     break;
             }
@@ -489,10 +558,10 @@ namespace Radio {
 
                 //局名バー
                 int index = 0;
-                foreach(RadioStation name in Stations) {
+                foreach(RadioViewStation name in VisibleStations) {
                     Rectangle rect = new Rectangle(sx + TimeBarWidth + index * ItemWidth, 0, ItemWidth, StationBarHeight);
                     g.DrawRectangle(Pens.Black, rect);
-                    g.DrawString(name.ToString(), this.Font, Brushes.White, rect, strFormat);
+                    g.DrawString(DrawFreq ? name.ToString() : name.Title, this.Font, Brushes.White, rect, strFormat);
                     index++;
                 }
                 //局名バー
@@ -678,6 +747,20 @@ namespace Radio {
             // The backing field is set directly, so SelctedItemChanged is not raised on a mouse
             // press.
             this._selectItem = MouseItem;
+            this._selectSchedule = null;
+            foreach(RadioViewSchedule schedule in Schedules) {
+                RectangleF? rect = GetScheduleRectangle(schedule);
+                if(rect != null && rect.Value.Contains(e.Location)) {
+                    this._selectSchedule = schedule;
+                }
+            }
+            this._selectStation = null;
+            int column = (e.X - doubleBufferPanel1.AutoScrollPosition.X) / ItemWidth;
+            foreach(RadioViewStation st in VisibleStations) {
+                if(column-- == 0) {
+                    this._selectStation = st;
+                }
+            }
             doubleBufferPanel1.Invalidate();
             Point point = this.PointToClient(doubleBufferPanel1.PointToScreen(e.Location));
             this.OnMouseDown(new MouseEventArgs(e.Button, e.Clicks, point.X, point.Y, e.Delta));
@@ -745,7 +828,7 @@ namespace Radio {
 
                 //本体描画処理
                 int stationIndex = 0;
-                foreach(RadioStation name in Stations) {
+                foreach(RadioViewStation name in VisibleStations) {
                     List<RadioProgram> list = _programDictionary[name];
                     if(list != null) {
                         foreach(RadioProgram block in list) {
@@ -802,6 +885,16 @@ namespace Radio {
                 }
                 //本体描画処理
 
+                //予約の枠
+                foreach(RadioViewSchedule schedule in Schedules) {
+                    RectangleF? rect = GetScheduleRectangle(schedule);
+                    if(rect != null) {
+                        using(Pen pen = new Pen(schedule.Color, schedule == SelectedSchedule ? 4 : 2)) {
+                            g.DrawRectangle(pen, rect.Value.X, rect.Value.Y, rect.Value.Width, rect.Value.Height);
+                        }
+                    }
+                }
+
                 //フォーカスアイテムに青枠描画
                 if(selectedRectangle != null) {
                     using(Pen pen = new Pen(Color.Blue, 3)) {
@@ -835,6 +928,45 @@ namespace Radio {
         #region private methodes
 
         /// <summary>
+        /// 表示する局
+        /// </summary>
+        private IEnumerable<RadioViewStation> VisibleStations {
+            get {
+                foreach(RadioViewStation st in Stations) {
+                    if(st.Visible) {
+                        yield return st;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// 局の番組を取得するオブジェクトと引数。番組表全体の取得オブジェクトがあればそれを使う。
+        /// </summary>
+        private IRadioProgramGeter GetStationGeter(RadioViewStation st, out string arg) {
+            IRadioProgramGeter geter = RadioProgramGeter ?? st.Geter;
+            arg = geter == null ? null : st.GetOption(geter);
+            return geter;
+        }
+
+        /// <summary>
+        /// 予約を描く位置。FreqとModeの合う局が無ければnull。
+        /// </summary>
+        private RectangleF? GetScheduleRectangle(RadioViewSchedule schedule) {
+            Point scrollPosition = doubleBufferPanel1.AutoScrollPosition;
+            int stationIndex = 0;
+            foreach(RadioViewStation st in VisibleStations) {
+                if(st.Freq == schedule.Freq && st.Mode == schedule.Mode) {
+                    float begin = scrollPosition.Y + (float)(ItemHeight * ((schedule.Begin - ViewDateTime).TotalMinutes / 60.0));
+                    float height = (float)(ItemHeight * (schedule.Time.TotalMinutes / 60.0));
+                    return new RectangleF(scrollPosition.X + stationIndex * ItemWidth, begin, ItemWidth, height);
+                }
+                stationIndex++;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// アイテムが表示可能な範囲にあるか確認する
         /// </summary>
         private bool IsShowProgram(RadioProgram p) {
@@ -860,21 +992,23 @@ namespace Radio {
         /// 番組データをクリアする
         /// </summary>
         private void ClearRadioProgram() {
-            foreach(RadioStation st in Stations) {
+            foreach(RadioViewStation st in Stations) {
                 this._programDictionary[st] = null;
             }
         }
 
         private void UpdateStations() {
-            foreach(RadioStation st in Stations) {
+            foreach(RadioViewStation st in Stations) {
                 List<RadioProgram> list = _programDictionary[st];
                 if(list == null) {
                     _programDictionary[st] = list = new List<RadioProgram>();
-                    if(RadioProgramGeter != null) {
+                    string arg;
+                    IRadioProgramGeter geter = GetStationGeter(st, out arg);
+                    if(geter != null && arg != null) {
                         // The list, the start time and the getter are captured now, so the worker
                         // fills the list that existed when the fetch was queued, even if the view
                         // date or getter changes later.
-                        ThreadPool.QueueUserWorkItem(new WaitCallback(GetRadioProgramThread), new object[] { st, ViewDateTime, list, RadioProgramGeter });
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(GetRadioProgramThread), new object[] { st, ViewDateTime, list, geter, arg });
                     }
                 }
             }
@@ -885,7 +1019,10 @@ namespace Radio {
         /// スクロールバーの大きさを更新する。
         /// </summary>
         private void UpdateItemSize() {
-            _stationCount = Stations.Count;
+            _stationCount = 0;
+            foreach(RadioViewStation st in VisibleStations) {
+                _stationCount++;
+            }
             doubleBufferPanel1.AutoScroll = true;
             doubleBufferPanel1.AutoScrollMinSize = new Size(((ItemWidth) * _stationCount), (ItemHeight) * (ViewHour));
             UpdateView();
@@ -903,26 +1040,32 @@ namespace Radio {
         /// データ取得スレッド
         /// </summary>
         private void GetRadioProgramThread(object state) {
-            RadioStation st = (RadioStation)((object[])state)[0];
+            RadioViewStation st = (RadioViewStation)((object[])state)[0];
             DateTime date = (DateTime)((object[])state)[1];
             List<RadioProgram> list = (List<RadioProgram>)((object[])state)[2];
             IRadioProgramGeter geter = ((IRadioProgramGeter)((object[])state)[3]);
+            string arg = (string)((object[])state)[4];
 
-            GetRadioProgram(st, date, list, geter);
-            GetRadioProgram(st, date.AddDays(1), list, geter);
-            GetRadioProgram(st, date.AddDays(-1), list, geter);
+            GetRadioProgram(st, date, list, geter, arg);
+            GetRadioProgram(st, date.AddDays(1), list, geter, arg);
+            GetRadioProgram(st, date.AddDays(-1), list, geter, arg);
         }
 
         /// <summary>
         /// The getter is called off the UI thread. Only the merge into the list runs on the UI
         /// thread through Invoke, so painting never reads the list while it is being changed.
         /// </summary>
-        private void GetRadioProgram(RadioStation st, DateTime date, List<RadioProgram> list, IRadioProgramGeter geter) {
+        private void GetRadioProgram(RadioViewStation st, DateTime date, List<RadioProgram> list, IRadioProgramGeter geter, string arg) {
             MethodInvoker data = null;
             {
                 RadioProgram[] items;
                 try {
-                    items = geter.GetPrograms(st, date);
+                    items = geter.GetPrograms(arg, date);
+                    foreach(RadioProgram p in items) {
+                        if(p.Station == null) {
+                            p.Station = st;
+                        }
+                    }
                 }
                 catch(RadioProgramGeterException exp) {
                     items = new RadioProgram[] { new RadioProgram() { Title = exp.Message, Station = st, Begin = date, End = date.Date.AddDays(1) } };
@@ -957,20 +1100,21 @@ namespace Radio {
         #region 追加ダイアログ
 
         /// <summary>
-        /// ダイアログを表示
+        /// 選択中の局の指定を、その取得オブジェクトのダイアログで編集する
         /// </summary>
         public DialogResult ShowEditDialog() {
-            RadioStationEditDialog dialog = new RadioStationEditDialog(this);
-            return dialog.ShowDialog(this);
-        }
-
-        /// <summary>
-        /// ダイアログを表示
-        /// </summary>
-        public DialogResult ShowEditDialog(string cashFile) {
-            RadioStationEditDialog dialog = new RadioStationEditDialog(this);
-            dialog.CashFileName = cashFile;
-            return dialog.ShowDialog(this);
+            string arg;
+            IRadioProgramGeter geter = SelectedStation == null ? null : GetStationGeter(SelectedStation, out arg);
+            if(geter == null) {
+                return DialogResult.Cancel;
+            }
+            arg = SelectedStation.GetOption(geter);
+            string newArg = geter.EditRadioStation(this, arg);
+            if(newArg == arg) {
+                return DialogResult.Cancel;
+            }
+            SelectedStation.SetOption(geter, newArg);
+            return DialogResult.OK;
         }
         #endregion
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-namespace Radio {
+namespace DorteRa.Core.Radio {
 	#region MVC-Model
 	#region モデル
 	public class RadioStation {
@@ -83,9 +83,13 @@ namespace Radio {
 		public string Personality { get; set; }
 		public string Comment { get; set; }
 		public string URL { get; set; }
-		public RadioStation Station { get; set; }
+		public string Genre { get; set; }
+		public string ProgramID { get; set; }
+		public RadioView.RadioViewStation Station { get; set; }
 		public DateTime Begin { get; set; }
 		public DateTime End { get; set; }
+		/// <summary>この番組情報をキャッシュしてよい期限。</summary>
+		public DateTime ExpirationDate { get; set; }
 
 		public DayOfWeek DayOfWeek {
 			get {
@@ -101,8 +105,20 @@ namespace Radio {
 
 		public RadioProgram() {
 		}
-		public RadioProgram(RadioStation station){
+		public RadioProgram(RadioView.RadioViewStation station){
 			Station = station;
+		}
+		public RadioProgram(string title, string genre, string personality, string comment, string url) {
+			Title = title;
+			Genre = genre;
+			Personality = personality;
+			Comment = comment;
+			URL = url;
+		}
+		public RadioProgram(string title, string genre, string personality, string comment, string url, DateTime begin, TimeSpan length)
+			: this(title, genre, personality, comment, url) {
+			Begin = begin;
+			End = begin + length;
 		}
 
 		#region ToString用ロジック

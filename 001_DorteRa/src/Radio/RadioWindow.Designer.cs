@@ -1,4 +1,4 @@
-namespace Radio {
+namespace DorteRa.Core.Radio {
 	partial class RadioWindow {
 		/// <summary>
 		/// 必要なデザイナ変数です。
@@ -44,7 +44,7 @@ namespace Radio {
 			this.toolStripMenuItem_SelectDate = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem_Refresh = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem_Mode = new System.Windows.Forms.ToolStripMenuItem();
-			this.radioView1 = new Radio.RadioView();
+			this.radioView1 = new RadioView();
 			this.menuStrip1.SuspendLayout();
 			this.statusStrip1.SuspendLayout();
 			this.contextMenuStrip1.SuspendLayout();

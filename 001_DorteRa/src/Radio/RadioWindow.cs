@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
 
-namespace Radio {
+namespace DorteRa.Core.Radio {
 	public partial class RadioWindow : Form {
 
 		public RadioWindow() {
@@ -68,6 +68,10 @@ namespace Radio {
 		#region イベント
 		/// <summary>局情報の編集ボタンが押されたときに発行される。</summary>
 		public event EventHandler ViewStationEdit;
+		/// <summary>番組がダブルクリックされたときに発行される。</summary>
+		public event RadioProgramEventHandler RadioProgramDoubleClick;
+		/// <summary>予約がダブルクリックされたときに発行される。</summary>
+		public event RadioScheduleEventHandler RadioScheduleDoubleClick;
 		#endregion
 
 		#region 各項目
@@ -112,7 +116,7 @@ namespace Radio {
 		/// <summary>発行オブジェクトが、<see cref="RadioView.RadioProgramGeter"/>なら、表示を更新。</summary>
 		private void radioView1_RadioProgramGeterChanged(object sender, EventArgs e) {
 			if(RadioView.RadioProgramGeter != null) {
-				toolStripStatusLabel_Mode.Text = RadioView.RadioProgramGeter.ToString() + "表";
+				toolStripStatusLabel_Mode.Text = RadioViewModeMenuItem.GetText(RadioView.RadioProgramGeter) + "表";
 			} else {
 				toolStripStatusLabel_Mode.Text = "番組表無し";
 			}
@@ -120,8 +124,18 @@ namespace Radio {
 
 		/// <summary>マウスダブルクリック時に行なう可能性のある処理を行なう。</summary>
 		private void radioView1_ViewMouseDoubleClick(object sender, MouseEventArgs e) {
+			// 予約の上なら予約、そうでなければ番組のダブルクリックを知らせる。
+			if(RadioView.SelectedSchedule != null) {
+				if(RadioScheduleDoubleClick != null) {
+					RadioScheduleDoubleClick(this, new RadioScheduleEventArgs(RadioView.SelectedSchedule));
+				}
+			} else if(RadioView.SelectedItem != null) {
+				if(RadioProgramDoubleClick != null) {
+					RadioProgramDoubleClick(this, new RadioProgramEventArgs(RadioView.SelectedItem));
+				}
+			}
 			switch(DoubleClickAction) {
-			case EnumDoubleClickAction.Non:
+			case EnumDoubleClickAction.None:
 				break;
 			case EnumDoubleClickAction.PageOpen:
 				toolStripMenuItem_Page_Click(null, null);
@@ -171,7 +185,7 @@ namespace Radio {
 		private void toolStripMenuItem_Edit_Click(object sender, EventArgs e) {
 			// The event fires only when the dialog returns OK, so cancelling leaves listeners
 			// untouched.
-			if(RadioView.ShowEditDialog(CashFilePath) == DialogResult.OK && ViewStationEdit != null) {
+			if(RadioView.ShowEditDialog() == DialogResult.OK && ViewStationEdit != null) {
 				ViewStationEdit(this, new EventArgs());
 			}
 		}
@@ -303,10 +317,16 @@ namespace Radio {
 				if(geter == null) {
 					throw new ArgumentNullException("geter");
 				}
-				// Without explicit text the getter's ToString is used, and it must not be empty or
-				// the Text setter throws.
-				Text = geter.ToString();
+				// Without explicit text the plugin's Title (or the getter's ToString) is used, and it
+				// must not be empty or the Text setter throws.
+				Text = GetText(geter);
 				Getter = geter;
+			}
+
+			/// <summary>プラグインならその表示名、それ以外は文字列表現。</summary>
+			internal static string GetText(IRadioProgramGeter geter) {
+				IRadioProgramGeterPlugin plugin = geter as IRadioProgramGeterPlugin;
+				return plugin != null ? plugin.Title : geter.ToString();
 			}
 
 			public RadioViewModeMenuItem(string text, IRadioProgramGeter geter) {
@@ -323,7 +343,7 @@ namespace Radio {
 
 		/// <summary>ダブルクリック時の動作の種類。</summary>
 		public enum EnumDoubleClickAction {
-			Non = 0,
+			None = 0,
 			PageOpen = 1,
 			TitleCopy = 2,
 		}

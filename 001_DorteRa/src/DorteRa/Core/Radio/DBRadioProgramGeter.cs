@@ -85,7 +85,8 @@ namespace DorteRa.Core.Radio
 				throw new ArgumentNullException("cashFileName");
 			}
 
-			this.CashFileName = GetType().GUID.ToString() + ".db";
+			// 与えられた名前を頭に付け、包んでいる取得子の Guid のファイルと分ける。例 "Mufi_dd374813-….db"
+			this.CashFileName = cashFileName + GetType().GUID.ToString() + ".db";
 		}
 
 		/// <summary>

@@ -126,7 +126,7 @@ namespace DorteRa.Core.Radio
 			}
 			return null;
 		}
-		public abstract DialogResult EditRadioStation(IWin32Window dialogOwner,ref string arg);
+		public abstract string EditRadioStation(IWin32Window dialogOwner,string arg);
 
 		protected abstract RadioProgram[] GetProgramsCore(string arg,DateTime date);
 		protected abstract RadioProgram GetProgramCore(string arg,DateTime date);

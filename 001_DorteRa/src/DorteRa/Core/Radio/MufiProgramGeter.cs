@@ -13,17 +13,16 @@ namespace DorteRa.Core.Radio
 	[PluginAttribute("Mufi番組",Description="Mufiサービスから番組情報を取得します。")]
 	public class MufiProgramGeter : DatabaseRadioProgramGeter
 	{
-		public override DialogResult EditRadioStation(IWin32Window dialogOwner, ref string arg)
+		public override string EditRadioStation(IWin32Window dialogOwner, string arg)
 		{
 			using(MufiDialog dialog = new MufiDialog(this))
 			{
 				dialog.SelectID = arg;
 				if(DialogResult.OK == dialog.ShowDialog(dialogOwner))
 				{
-					arg = dialog.SelectID;
-					return DialogResult.OK;
+					return dialog.SelectID;
 				}
-				return DialogResult.Cancel;
+				return arg;
 			}
 		}
 

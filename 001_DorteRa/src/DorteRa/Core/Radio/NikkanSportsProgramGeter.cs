@@ -16,17 +16,16 @@ namespace DorteRa.Core.Radio
 	[PluginAttribute("日刊スポーツ番組",Description="日刊スポーツの番組表サービスから番組情報を取得します。")]
 	public class NikkanSportsProgramGeter : DatabaseRadioProgramGeter
 	{
-		public override DialogResult EditRadioStation(IWin32Window dialogOwner,ref string arg)
+		public override string EditRadioStation(IWin32Window dialogOwner,string arg)
 		{
 			using(NikkanSportsDialog dialog = new NikkanSportsDialog())
 			{
 				dialog.SelectID = arg;
 				if(DialogResult.OK == dialog.ShowDialog(dialogOwner))
 				{
-					arg = dialog.SelectID;
-					return DialogResult.OK;
+					return dialog.SelectID;
 				}
-				return DialogResult.Cancel;
+				return arg;
 			}
 		}
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DorteRa.Core.Data;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using DorteRa.Core.HTML;

@@ -28,4 +28,9 @@ namespace DorteRa.Core.Radio
             this.Program = program;
         }
     }
+
+    /// <summary>
+    /// RadioProgramEventArgsを受け取るイベントハンドラです。
+    /// </summary>
+    public delegate void RadioProgramEventHandler(object sender, RadioProgramEventArgs e);
 }

@@ -28,4 +28,9 @@ namespace DorteRa.Core.Radio
             this.Schedule = schedule;
         }
     }
+
+    /// <summary>
+    /// RadioScheduleEventArgsを受け取るイベントハンドラです。
+    /// </summary>
+    public delegate void RadioScheduleEventHandler(object sender, RadioScheduleEventArgs e);
 }
