@@ -323,7 +323,7 @@ namespace DorteRa.Controls
         }
 
         /// <summary>
-        /// ファイル名以外の列だけが絞り込みに一致した項目の文字色を取得または設定します。
+        /// ファイル名以外の列(日付とサイズを除く)だけが絞り込みに一致した項目の文字色を取得または設定します。
         /// </summary>
         public Color FilterSubColor
         {
@@ -453,7 +453,7 @@ namespace DorteRa.Controls
                     // 上のフォルダに戻る項目
                     if (this.AllowMoveDirectory && dir.Parent != null)
                     {
-                        FileListViewItem up = new FileListViewItem(dir.Parent.FullName, true);
+                        FileListViewItem up = this.CreateItem(dir.Parent.FullName, true);
                         up.Text = "..";
                         this._allItems.Add(up);
                     }
@@ -624,9 +624,11 @@ namespace DorteRa.Controls
                 item.ForeColor = this.FilterColor;
                 return true;
             }
-            foreach (ListViewItem.ListViewSubItem sub in item.SubItems)
+            // 日付とサイズの列は絞り込みに使わない
+            foreach (ColumnHeader column in this.Columns)
             {
-                if (Contains(sub.Text, this.FilterText))
+                if (column.Name != "Date" && column.Name != "Size" && column.Index < item.SubItems.Count
+                    && Contains(item.SubItems[column.Index].Text, this.FilterText))
                 {
                     item.ForeColor = this.FilterSubColor;
                     return true;

@@ -10,9 +10,10 @@ namespace DorteRa.Core.Radio
         public Guid Guid { get { return this.GetType().GUID; } }
 
         /// <summary>
-        /// The constructor is private, so this class cannot be created from other classes.
+        /// The "Nikkan_" prefix keeps this source's entries apart from the other sources that share
+        /// the DBRadioProgramGeter base.
         /// </summary>
-        private NikkanSportsProgramGeterPlugin()
+        public NikkanSportsProgramGeterPlugin()
             : base(new NikkanSportsProgramGeter(), "Nikkan_")
         {
         }
