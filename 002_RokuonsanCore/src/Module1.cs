@@ -38,12 +38,12 @@ internal partial class Module1
     public static extern unsafe int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public static extern unsafe NativeValueType8* CreateMyFiler(NativeValueType8* p0, _GUID* p1);
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    public static unsafe partial NativeValueType8* CreateMyFiler(NativeValueType8* p0, _GUID* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public static extern unsafe IAMStreamConfig* GetStreamConfig(IAMStreamConfig* p0, NativeValueType8* p1);
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    public static unsafe partial IAMStreamConfig* GetStreamConfig(IAMStreamConfig* p0, NativeValueType8* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
@@ -127,8 +127,8 @@ internal partial class Module1
     public static extern unsafe void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public static extern unsafe int SetStreamFormat(IAMStreamConfig* p0, byte* p1, int p2);
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    public static unsafe partial int SetStreamFormat(IAMStreamConfig* p0, byte* p1, int p2);
 
     /// <summary>
     /// memcmp, memcpy and memset use the C calling convention, unlike the standard calling

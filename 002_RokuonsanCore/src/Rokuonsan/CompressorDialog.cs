@@ -227,7 +227,203 @@ namespace Rokuonsan
 				_wmaProfile.Dispose();
 				_wmaProfile	= null;
 			}
+			// ACMコーデックのモニカ
+			if ( this._deviceMonikerList != null )
+			{
+				foreach ( RokuonsanCore.DeviceMoniker each in this._deviceMonikerList )
+				{
+					each.Dispose();
+				}
+			}
 		}
+
+		#region Control: CompressorDialog
+		private void CompressorDialog_Load( object sender, System.EventArgs e )
+		{
+			// ACMコーデック
+			foreach ( RokuonsanCore.DeviceMoniker each in RokuonsanCore.DeviceMoniker.GetDevices( RokuonsanCore.DeviceMoniker.AudioCompressorCategory ) )
+			{
+				this.DeviceMonikerList.Add( each );
+			}
+			this.comboBox_RIFFFormat.DataSource = this.DeviceMonikerList;
+			// LAMEのビットレート(MPEG-1 Layer III)と既定値
+			foreach ( System.Int32 each in new System.Int32[] { 32, 40, 48, 56, 64, 80, 96, 112, 128, 160, 192, 224, 256, 320 } )
+			{
+				this.comboBox_LameBitrate.Items.Add( each );
+			}
+			RokuonsanCore.LameCompressorSetting __lame__ = new RokuonsanCore.LameCompressorSetting();
+			this.comboBox_LameBitrate.SelectedItem = __lame__.Bitrate;
+			this.comboBox_LameStereoMode.SelectedIndex = (int)__lame__.Stereo;
+			this.comboBox_LameID3Version.SelectedIndex = (int)__lame__.Version;
+			this.comboBox_ID3Version.SelectedIndex = (int)RokuonsanCore.AudioTag.ID3Version.ID3V2_3;
+			this.comboBox_Pipe_Mode.SelectedIndex = (int)RokuonsanCore.PipeCompressorSetting.WaveHeaderMode.SizeZero;
+			// LAMEのバージョン
+			try
+			{
+				this._lameVersion = "LAME " + System.Runtime.InteropServices.Marshal.PtrToStringAnsi( get_lame_version() );
+			}
+			catch ( System.DllNotFoundException )
+			{
+				this._lameVersion = null;
+			}
+			this.listBox_Profile.DataSource = this.Capture.CompressorSettingList;
+			// デバイスの現在のコンプレッサを表示する
+			this.CurrentCompressor = this.Device.CurrentCompressorSetting;
+		}
+		[System.Runtime.InteropServices.DllImport( "libmp3lame.so.0" )]
+		private static extern System.IntPtr get_lame_version();
+		#endregion
+
+		/// <summary>コンプレッサの内容をコントロールに表示します。</summary>
+		private void SetCompressor( RokuonsanCore.CompressorSetting compressor )
+		{
+			if ( compressor != null )
+			{
+				this.textBox_Title.Text = compressor.Title;
+			}
+			if ( compressor is RokuonsanCore.RIFFCompressorSetting )
+			{
+				RokuonsanCore.RIFFCompressorSetting __riff__ = (RokuonsanCore.RIFFCompressorSetting)compressor;
+				this.tabControl1.SelectedIndex = 0;
+				this.comboBox_RIFFFormat.SelectedIndex = -1;
+				foreach ( RokuonsanCore.DeviceMoniker each in this.DeviceMonikerList )
+				{
+					if ( each.DevicePath == __riff__.DisplayName )
+					{
+						this.comboBox_RIFFFormat.SelectedItem = each;
+					}
+				}
+				this._riffFormat = __riff__.Format;
+				this._riffInputFormat = __riff__.InputFormat;
+			}
+			else if ( compressor is RokuonsanCore.MP3CompressorSetting )
+			{
+				RokuonsanCore.MP3CompressorSetting __mp3__ = (RokuonsanCore.MP3CompressorSetting)compressor;
+				this.tabControl1.SelectedIndex = 1;
+				this._mp3Format = __mp3__.Format;
+				this._mp3InputFormat = __mp3__.InputFormat;
+				this.comboBox_ID3Version.SelectedIndex = (int)__mp3__.Version;
+				this.comboBox_Code.SelectedIndex = (int)__mp3__.Encoding;
+			}
+			else if ( compressor is RokuonsanCore.WMACompressorSetting )
+			{
+				this.tabControl1.SelectedIndex = 2;
+				this._wmaProfileText = ((RokuonsanCore.WMACompressorSetting)compressor).Profile;
+			}
+			else if ( compressor is RokuonsanCore.LameCompressorSetting )
+			{
+				RokuonsanCore.LameCompressorSetting __lame__ = (RokuonsanCore.LameCompressorSetting)compressor;
+				this.tabControl1.SelectedIndex = 3;
+				this.comboBox_LameBitrate.SelectedItem = __lame__.Bitrate;
+				this.comboBox_LameStereoMode.SelectedIndex = (int)__lame__.Stereo;
+				this.comboBox_LameID3Version.SelectedIndex = (int)__lame__.Version;
+				this.comboBox_LameCode.SelectedIndex = (int)__lame__.Encoding;
+			}
+			else if ( compressor is RokuonsanCore.PipeCompressorSetting )
+			{
+				RokuonsanCore.PipeCompressorSetting __pipe__ = (RokuonsanCore.PipeCompressorSetting)compressor;
+				this.tabControl1.SelectedIndex = 4;
+				this.textBox_Pipe_Command.Text = __pipe__.CommandLine;
+				this.textBox_Pipe_Extension.Text = __pipe__.FileEextension;
+				this.comboBox_Pipe_Mode.SelectedIndex = (int)__pipe__.HeaderMode;
+			}
+			else if ( compressor is RokuonsanCore.WAVECompressorSetting )
+			{
+				this.tabControl1.SelectedIndex = 5;
+			}
+			this.OnUpdateControl();
+		}
+
+		/// <summary>選択済みのフォーマット、プロファイル、LAMEのバージョンを表示します。</summary>
+		private void OnUpdateControl()
+		{
+			this.label_RIFF.Text = StreamConfigSettingDialog.GetFormatText( this._riffFormat );
+			this.label_RIFFInput.Text = StreamConfigSettingDialog.GetFormatText( this._riffInputFormat );
+			this.label_MP3.Text = StreamConfigSettingDialog.GetFormatText( this._mp3Format );
+			this.label_MP3Input.Text = StreamConfigSettingDialog.GetFormatText( this._mp3InputFormat );
+			this.label_WMA.Text = string.IsNullOrEmpty( this._wmaProfileText ) ? "プロファイル指定無し" : this._wmaProfileText;
+			this.label_Lame.Text = ( this._lameVersion == null ) ? "lame_enc.dllがインストールされていません。" : this._lameVersion;
+			this.button_RIFFStream2.Enabled = ( this.comboBox_RIFFFormat.SelectedItem != null );
+		}
+
+		/// <summary>デバイスの出力ストリームの形式を StreamConfigSettingDialog で選びます。
+		/// キャンセルしたときは null です。</summary>
+		private byte[] SelectStreamFormat( string displayName, byte[] inputFormat )
+		{
+			using ( StreamConfigSettingDialog __dialog__ = new StreamConfigSettingDialog( displayName, inputFormat ) )
+			{
+				if ( __dialog__.ShowDialog( this ) == System.Windows.Forms.DialogResult.OK )
+				{
+					return __dialog__.Format;
+				}
+			}
+			return null;
+		}
+
+		#region Control: button_RIFFInput
+		private void button_RIFFInput_Click( object sender, System.EventArgs e )
+		{
+			// 入力ストリームはキャプチャデバイスの出力形式
+			byte[] __format__ = this.SelectStreamFormat( this.Device.CurrentProfileSetting.DisplayName, null );
+			if ( __format__ != null )
+			{
+				this._riffInputFormat = __format__;
+				this.OnUpdateControl();
+			}
+		}
+		#endregion
+		#region Control: button_RIFFStream2
+		private void button_RIFFStream2_Click( object sender, System.EventArgs e )
+		{
+			if ( this.comboBox_RIFFFormat.SelectedItem == null )
+			{	throw new RokuonsanFormException( "フィルタが選択されていません。" );	}
+			byte[] __format__ = this.SelectStreamFormat( ((RokuonsanCore.DeviceMoniker)this.comboBox_RIFFFormat.SelectedItem).DevicePath, this._riffInputFormat );
+			if ( __format__ != null )
+			{
+				this._riffFormat = __format__;
+				this.OnUpdateControl();
+			}
+		}
+		#endregion
+		#region Control: button_MP3Input
+		private void button_MP3Input_Click( object sender, System.EventArgs e )
+		{
+			byte[] __format__ = this.SelectStreamFormat( this.Device.CurrentProfileSetting.DisplayName, null );
+			if ( __format__ != null )
+			{
+				this._mp3InputFormat = __format__;
+				this.OnUpdateControl();
+			}
+		}
+		#endregion
+		#region Control: button_MP3Stream
+		private void button_MP3Stream_Click( object sender, System.EventArgs e )
+		{
+			// MP3はACMのMPEG Layer-3コーデック
+			foreach ( RokuonsanCore.DeviceMoniker each in this.DeviceMonikerList )
+			{
+				if ( each.Name == "MPEG Layer-3" )
+				{
+					byte[] __format__ = this.SelectStreamFormat( each.DevicePath, this._mp3InputFormat );
+					if ( __format__ != null )
+					{
+						this._mp3Format = __format__;
+						this.OnUpdateControl();
+					}
+					return;
+				}
+			}
+			throw new RokuonsanFormException( "MPEG Layer-3のACMコーデックがありません。" );
+		}
+		#endregion
+		#region Control: button_WMASetting
+		private void button_WMASetting_Click( object sender, System.EventArgs e )
+		{
+			// WMAのプロファイルはWindows Media Formatのプロファイルマネージャから作るが、
+			// このメディアホストには無い
+			throw new RokuonsanFormException( "Windows Media Formatがインストールされていないため、WMAのプロファイルを設定出来ません。" );
+		}
+		#endregion
 
 		#region Control: button_Save
 		private void button_Save_Click( object sender, System.EventArgs e )
@@ -951,7 +1147,7 @@ namespace Rokuonsan
 			this.textBox_Pipe_Extension.Name = "textBox_Pipe_Extension";
 			this.textBox_Pipe_Extension.Size = new System.Drawing.Size(191, 19);
 			this.textBox_Pipe_Extension.TabIndex = 3;
-			this.textBox_Pipe_Extension.TextInputMode = DorteRa.Controls.FileNameTextBox.InputMode.FileExtension;
+			this.textBox_Pipe_Extension.TextInputMode = DorteRa.Controls.FileNameTextBox.InputMode.Extension;
 			// 
 			// label16
 			// 

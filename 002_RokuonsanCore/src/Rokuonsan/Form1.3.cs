@@ -107,7 +107,7 @@ namespace Rokuonsan
 			try
 			{
 				// Failure to build the serializers is ignored at this point, so startup continues.
-				SettingSerializer.CreateXmlSerializers(typeof(MySettings),typeof(RokuonsanProfile),typeof(SchedulerSetting));
+				SettingSerializer.CreateXmlSerializers(new Type[]{typeof(MySettings),typeof(RokuonsanProfile),typeof(SchedulerSetting)});
 			}catch(CheckedException){}
 
 			Application.ThreadException += new ThreadExceptionEventHandler(this.Form1_ThreadException);
@@ -122,6 +122,170 @@ namespace Rokuonsan
 			Icon icon=AppIcon;
 			notifyIcon1.Icon=icon;
 			this.Icon=icon;
+		}
+
+		private void Form1_Load(object sender, EventArgs e)
+		{
+			//設定を読み込む。(Form1_FormClosingで保存したもの)
+			Model=new RokuonsanModel(this);
+			// 既定の保存フォルダは初回起動時に作る
+			if(MySettings.Instance.SaveDirectory==MySettings.DefaultSaveDirectory){System.IO.Directory.CreateDirectory(MySettings.DefaultSaveDirectory);}
+			Model.Capture.SaveDirectory=MySettings.Instance.SaveDirectory;
+			Model.OutputDevice=MySettings.Instance.OutputDevice;
+			Model.Capture.OutputRecordingDevice=MySettings.Instance.OutputRecordingDevice;
+			Model.Volume=MySettings.Instance.Volume;
+			Model.Player.Rate=MySettings.Instance.Rate;
+			Model.Capture.ScheduleAction=MySettings.Instance.ScheduleCompleteAction;
+			Model.Capture.AddiTunesPlayList=MySettings.Instance.AddiTunes;
+			Model.Capture.DefaultiTunesPlayListName=MySettings.Instance.DefaultPlayListName;
+			Model.Capture.iTunesTag=(MySettings.Instance.TitleToPlayList?iTunesRegisterTag.Title:iTunesRegisterTag.Non)
+				|(MySettings.Instance.AlbumToPlayList?iTunesRegisterTag.Album:iTunesRegisterTag.Non)
+				|(MySettings.Instance.ArtistToPlayList?iTunesRegisterTag.Artist:iTunesRegisterTag.Non)
+				|(MySettings.Instance.GenreToPlayList?iTunesRegisterTag.Genre:iTunesRegisterTag.Non);
+			Model.Capture.GraphErrorStop=MySettings.Instance.GraphErrorStop;
+			Model.Capture.RecordedFiles.AddRange(MySettings.Instance.RecordedFiles);
+			Model.Player.PlayedFiles.AddRange(MySettings.Instance.PlayedFiles);
+			Model.Player.MediaFilePlayModes.Clear();
+			Model.Player.MediaFilePlayModes.AddRange(MySettings.Instance.MediaFilePlayModes);
+			Model.MaxLogCount=MySettings.Instance.MaxLogCount;
+			Model.Capture.MaxFileNameLength=MySettings.Instance.MaxFileNameLength;
+			Model.Player.NotLogCompletePlayedFile=MySettings.Instance.NotLogCompletePlayedFile;
+			Model.Player.ReadWaitSecond=MySettings.Instance.ReadWaitSecond;
+			Model.Capture.DeviceChangePreview=MySettings.Instance.DeviceChangePreview;
+			// プロファイルは共通の設定の後に読み込む(追加時に共通の設定が反映されるため)
+			Model.Capture.LoadProfile(SettingSerializer.Load<RokuonsanProfile>(MySettings.ProfileFilePath));
+			Model.Capture.SchedulableCompleteActioning+=new CancelEventHandler(Model_SchedulableCompleteActioning);
+
+			//スケジューラ
+			_scheduler=new RokuonsanScheduler();
+			_scheduler.SynchronizingObject=this;
+			_scheduler.SuspendMargin=TimeSpan.FromSeconds(MySettings.Instance.SuspendMargin);
+			_scheduler.Margin=TimeSpan.FromSeconds(MySettings.Instance.TimerMargin);
+			_scheduler.Setting=SettingSerializer.Load<SchedulerSetting>(MySettings.ScheduleFilePath);
+			_scheduler.SuspendMarginSchedule+=new SchedulerMarginEventHandler<RokuonsanSchedulerItem>(_scheduler_SuspendMarginSchedule);
+			_scheduler.MarginSchedule+=new SchedulerMarginEventHandler<RokuonsanSchedulerItem>(_scheduler_MarginSchedule);
+			_scheduler.Schedule+=new SchedulerEventHandler<RokuonsanSchedulerItem>(_scheduler_Schedule);
+			bindingSource2.DataSource=_scheduler.Items;
+			_scheduler.Enabled=true;
+
+			//キー割り当て
+			_keyBindManager=new KeyBindManager();
+			_keyBindManager.Plugins.Add(new NotifyIconListenerPlugin(notifyIcon1,this));
+			string[] actions=new string[]{
+				"VolumeUp","音量を上げる", "VolumeDown","音量を下げる",
+				"Preview","プレビューの切り替え", "PreviewOn","プレビュー開始", "PreviewOff","プレビュー停止",
+				"NextProfile","次のプロファイル", "PrevProfile","前のプロファイル",
+				"NextCompressor","次のコンプレッサ", "PrevCompressor","前のコンプレッサ",
+				"NextChannel","次のチャンネル", "PrevChannel","前のチャンネル",
+				"RecordingStart","録音開始", "RecordingStop","録音停止", "AllRecordingStop","全ての録音停止",
+				"PlayStop","再生停止", "PlayRecordingFileBegin","追いかけ再生(最初から)", "PlayRecordingFile","追いかけ再生(録音されている位置から)",
+				"NextTrack","次のファイルを再生", "PrevTrack","前のファイルを再生", "Pause","一時停止",
+				"Active","再生再開またはプレビュー開始", "ActiveChange","一時停止またはプレビューの切り替え",
+				"Skip","スキップ", "PrevSkip","戻る", "UpSpeed","再生速度を上げる", "DownSpeed","再生速度を下げる", "InitSpeed","再生速度を元に戻す",
+				"Show","メインウィンドゥの表示", "SwitchShow","メインウィンドゥの表示切り替え", "Minimized","メインウィンドゥの最小化",
+				"ShowProgram","番組表の表示", "SwitchProgram","番組表の表示切り替え", "Close","終了"};
+			for(int i=0;i<actions.Length;i+=2)
+			{
+				_keyBindManager.BindActions.Add(new KeyBindManager.BindAction(actions[i],actions[i+1],this));
+			}
+			foreach(KeyBindSetting kbs in MySettings.Instance.KeyBindSettings)
+			{
+				KeyBindManager.KeyBind kb=new KeyBindManager.KeyBind(kbs.BindActionKey,kbs.ListenerGUID,kbs.ListenerParam);
+				kb.Enabled=kbs.Enabled;
+				_keyBindManager.KeyBinds.Add(kb);
+			}
+			_keyBindManager.KeyPressed+=new EventHandler<KeyBindManager.KeyBindEventArgs>(_keyBindManager_KeyPressed);
+			_keyBindManager.Enabled=true;
+
+			//ファイルリスト
+			fileListView1.Columns.Clear();
+			foreach(ColumnSetting cs in MySettings.Instance.ColumnSettings)
+			{
+				// Tagが0の列はタグ無しとして保存されている。
+				ColumnHeader ch=fileListView1.Columns.Add(cs.Name,cs.Text,cs.Width);
+				if(cs.Tag!=0){ch.Tag=cs.Tag;}
+			}
+			fileListView1.SortColumnIndex=MySettings.Instance.FileSortColumnIndex;
+			fileListView1.SortOrder=MySettings.Instance.FileSortOrder;
+			fileListView1.FilterText=MySettings.Instance.FileFilterText;
+			fileListView1.FileFilter=Model.Player.ShowExtensions;
+			fileListView1.AllowShowDirectory=MySettings.Instance.ShowFolder;
+			fileListView1.AllowMoveDirectory=MySettings.Instance.ShowFolder;
+			fileListView1.AllowIncidentalFileMove=MySettings.Instance.IncidentalFileMove;
+			try
+			{
+				fileListView1.WatchDirectory=MySettings.Instance.ViewDirectory;
+			}catch(FileListViewException){
+				//フォルダが無い場合は表示しない
+			}
+			UpdateFileListViewColumn();
+
+			_fileListViewMenuItem_ExternalTool=new MenuItem("外部ツール");
+			if(fileListView1.ContextMenu==null){fileListView1.ContextMenu=new ContextMenu();}
+			fileListView1.ContextMenu.MenuItems.AddRange(new MenuItem[]{
+				_fileListViewMenuItem_ExternalTool,
+				new MenuItem("-"),
+				new MenuItem("再生済みにする",new EventHandler(fileListView1_PlayedFlag_1_Click)),
+				new MenuItem("未再生にする",new EventHandler(fileListView1_PlayedFlag_0_Click)),
+				new MenuItem("途中まで再生済みにする",new EventHandler(fileListView1_PlayedFlag_2_Click)),
+				new MenuItem("フラグを消す",new EventHandler(fileListView1_PlayedFlag_3_Click))});
+			fileListView1.ContextMenu.Popup+=new EventHandler(fileListView1_Popup);
+
+			//データバインディング
+			Binding b;
+			b=new Binding("NotifyIconIcon",Model.Capture,"StateType_All",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(toolStripLabel_Icon_Format);
+			this.DataBindings.Add(b);
+			b=new Binding("NotifyIconText",Model.Capture.ChannelList,"CurrentRadioProgramText",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(toolStripLabel_FormText_Format);
+			this.DataBindings.Add(b);
+			b=new Binding("Text",Model.Capture,"StateType_All",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(toolStripLabel_State_Format);
+			toolStripStatusLabel_State.DataBindings.Add(b);
+			b=new Binding("ToolTipText",_scheduler,"CurrentSchedulerItem",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(toolStripLabel_NextSchedule_Format);
+			toolStripStatusLabel_State.DataBindings.Add(b);
+			toolStripStatusLabel_Device.DataBindings.Add("Text",Model.Capture,"CurrentDevice",true,DataSourceUpdateMode.Never);
+			toolStripStatusLabel_RecTime.DataBindings.Add("Text",Model.Capture,"CurrentDevice_GraphTime",true,DataSourceUpdateMode.Never,"00:00:00",@"hh\:mm\:ss");
+			toolStripLabel_Player_Time.DataBindings.Add("Text",Model.Player,"PlayTime",true,DataSourceUpdateMode.Never,"00:00:00",@"hh\:mm\:ss");
+			toolStripLabel_Player_Time_End.DataBindings.Add("Text",Model.Player,"EndTime",true,DataSourceUpdateMode.Never,"00:00:00",@"hh\:mm\:ss");
+			b=new Binding("Value",Model.Player,"PlayPositionRate",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(toolStripLabel_Seek_Value_Format);
+			toolStripTrackBar_Player_SeekBar.DataBindings.Add(b);
+			b=new Binding("Enabled",Model.Capture,"CurrentDevice_IsRecording",true,DataSourceUpdateMode.Never);
+			b.Format+=new ConvertEventHandler(Form1_BoolReverse_Format);
+			toolStripComboBox_Compressor.DataBindings.Add(b);
+			toolStripComboBox_ProfileList.ComboBox.DataSource=Model.Capture.ProfileSettingList;
+			toolStripComboBox_ProfileList.DataBindings.Add("SelectedItem",Model.Capture,"CurrentDevice",true,DataSourceUpdateMode.OnPropertyChanged);
+			toolStripComboBox_Compressor.ComboBox.DataSource=Model.Capture.CompressorSettingList;
+			toolStripComboBox_Compressor.DataBindings.Add("SelectedItem",Model.Capture,"CurrentDevice_CurrentCompressorSetting",true,DataSourceUpdateMode.OnPropertyChanged);
+			toolStripComboBox_Channel.ComboBox.DataSource=Model.Capture.ChannelList;
+			toolStripComboBox_Channel.DataBindings.Add("SelectedItem",Model.Capture,"CurrentDevice_CurrentChannel",true,DataSourceUpdateMode.OnPropertyChanged);
+			toolStripTrackBar_Volume.DataBindings.Add("Value",Model,"Volume",true,DataSourceUpdateMode.OnPropertyChanged);
+			toolStripLabel_Volume.DataBindings.Add("Text",Model,"Volume",true,DataSourceUpdateMode.Never,null,"音量 0\\%");
+			toolStripTrackBar_Player_Rate.DataBindings.Add("Value",Model.Player,"RateInteger",true,DataSourceUpdateMode.OnPropertyChanged);
+			bindableToolStripLabel_Player_Rate.DataBindings.Add("Text",Model.Player,"RateInteger",true,DataSourceUpdateMode.Never,null,"速度 0\\%");
+			toolStripTextBoxEx_FileListFilter.DataBindings.Add("Text",fileListView1,"FilterText",true,DataSourceUpdateMode.OnPropertyChanged);
+			foreach(IBindableComponent c in new IBindableComponent[]{toolStripComboBox_ProfileList,toolStripComboBox_Compressor,toolStripComboBox_Channel,toolStripTrackBar_Volume,toolStripTrackBar_Player_Rate})
+			{
+				c.DataBindings[c.DataBindings.Count-1].BindingComplete+=new BindingCompleteEventHandler(Form1_ErrorCancel_BindingComplete);
+			}
+			BindPlayFileTag();
+			BindRadioProgram();
+
+			timer1.Start();
+			timer2.Start();
+
+			//起動時のプレビュー
+			switch(MySettings.Instance.StartupPreviewResumeMode)
+			{
+				case PreviewResumeMode.Resume:
+					Preview(MySettings.Instance.IsPreview);
+					break;
+				case PreviewResumeMode.Preview:
+					Preview(true);
+					break;
+			}
 		}
 		
 		private void Form1_FormClosing(object sender, FormClosingEventArgs e)

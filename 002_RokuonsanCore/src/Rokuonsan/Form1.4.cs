@@ -13,7 +13,6 @@ using DorteRa.Core;
 using DorteRa.Core.Radio;
 
 using RokuonsanCore;
-using RokuonsanComponent;
 
 
 namespace Rokuonsan {
@@ -79,6 +78,22 @@ namespace Rokuonsan {
 				// An empty title is not copied, so the clipboard is left as it was.
 				if(!String.IsNullOrEmpty(text)) {
 					Clipboard.SetText(text);
+				}
+			}
+		}
+
+		/// <summary>
+		/// 関連ページを開くメニューのクリックのイベントハンドラ
+		/// </summary>
+		private void toolStripMenuItem_CurrentProgram_Open_Click(object sender, EventArgs e) {
+			RadioProgram p = null;
+
+			p = GetShowRadioProgram();
+			if(p != null && !String.IsNullOrEmpty(p.URL)) {
+				try {
+					System.Diagnostics.Process.Start(p.URL);
+				} catch(Exception ex) {
+					throw new RokuonsanFormException("関連ページを開けませんでした。", ex);
 				}
 			}
 		}
@@ -321,7 +336,7 @@ namespace Rokuonsan {
 
 				// A weekly schedule is used only when no fixed date was chosen and at least one
 				// day is ticked. Otherwise the item runs once on dialog.Date.
-				if(!dialog.IsSetDate && dialog.Week != DayOfWeekFlag.NoDay) {
+				if(!dialog.IsSetDate && dialog.Week != DayOfWeekFlag.Non) {
 					itemLType.Week = dialog.Week;
 				} else {
 					date = dialog.Date;
@@ -359,6 +374,79 @@ namespace Rokuonsan {
 		/// </summary>
 		public void AddSchedule() {
 			this.AddSchedule(null);
+		}
+
+		/// <summary>
+		/// スケジュールを編集する。
+		/// </summary>
+		/// <param name="item">編集するスケジュール</param>
+		public void EditSchedule(RokuonsanSchedulerItem item) {
+			RokuonsanCore.RokuonsanChannel channel = null;
+
+			if(item == null) {
+				throw new ArgumentNullException("item");
+			}
+
+			using(ScheduleDialog dialog = new ScheduleDialog(this.Model.Capture.SaveProfile())) {
+				//情報設定
+				dialog.Title = item.Title;
+				dialog.Profile = item.Profile;
+				dialog.Compressor = item.Compressor;
+				channel = this.Model.Capture.GetChannelSetting(item.TunerMode, item.Channel);
+				if(channel != null) {
+					dialog.Channel = channel.ToString();
+				}
+				dialog.BeginTime = item.Begin;
+				dialog.RecordingTime = item.Length;
+				if(item.Week != DayOfWeekFlag.Non) {
+					dialog.Week = item.Week;
+					dialog.IsSetWeek = true;
+				} else {
+					dialog.Date = item.Date;
+					dialog.IsSetDate = true;
+				}
+				dialog.Artist = item.Artist;
+				dialog.Album = item.Album;
+				dialog.Genre = item.Genre;
+				dialog.Track = item.Track;
+				dialog.Comment = item.Comment;
+				dialog.Directory = item.Directory;
+				dialog.BeforeExternalTool = item.BeforeExternalTool;
+				dialog.ExternalTool = item.AfterExternalTool;
+
+				if(dialog.ShowDialog(this) != DialogResult.OK) {
+					return;
+				}
+
+				// DeleteScheduleと同様に変更中はスケジューラを止める。
+				this._scheduler.Enabled = false;
+				try {
+					item.Title = dialog.Title;
+					item.Profile = dialog.Profile;
+					item.Compressor = dialog.Compressor;
+					item.TunerMode = dialog.TunerMode;
+					item.Channel = dialog.Freq;
+					item.Begin = dialog.BeginTime;
+					item.Length = dialog.RecordingTime;
+					if(!dialog.IsSetDate && dialog.Week != DayOfWeekFlag.Non) {
+						item.Week = dialog.Week;
+					} else {
+						item.Week = DayOfWeekFlag.Non;
+						item.Date = dialog.Date;
+					}
+					item.Artist = dialog.Artist;
+					item.Album = dialog.Album;
+					item.Genre = dialog.Genre;
+					item.Track = dialog.Track;
+					item.Comment = dialog.Comment;
+					item.Directory = dialog.Directory;
+					item.BeforeExternalTool = dialog.BeforeExternalTool;
+					item.AfterExternalTool = dialog.ExternalTool;
+					SaveSchedule();
+				} finally {
+					this._scheduler.Enabled = true;
+				}
+			}
 		}
 
 		/// <summary>
@@ -510,9 +598,9 @@ namespace Rokuonsan {
 			}
 			channel = null;
 
-			// TunerMode.Empty leaves channel null. A channel that is not in the settings is still
+			// TunerModeType.Non leaves channel null. A channel that is not in the settings is still
 			// tuned from the item's raw mode and channel.
-			if(item.TunerMode != TunerMode.Empty) {
+			if(item.TunerMode != TunerModeType.Non) {
 				channel = this.Model.Capture.GetChannelSetting(item.TunerMode, item.Channel);
 				if(channel == null) {
 					channel = new RokuonsanCore.RokuonsanChannel(item.TunerMode, item.Channel);

@@ -5,16 +5,9 @@ using System.Timers;
 using System.Windows.Forms;
 using DorteRa.Core;
 using DorteRa.Controls;
-using DorteRa.Core.Catalog;
-using DorteRa.Core.Databese;
-using DorteRa.Core.Radio.RadioView;
+using static DorteRa.Core.Radio.RadioView;
 using DorteRa.Core.Radio;
-using DorteRa.Core.Xml.XmlSerializer;
-using RokuonsanComponent;
 using RokuonsanCore;
-using RokuonsanWavFile;
-using RSS;
-using Trinet.Core.IO.Ntfs;
 
 namespace Rokuonsan
 {

@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using System.Web.UI;
 
 
-using RokuonsanCore.Util;
 using RokuonsanCore;
-using DorteRa.DotNET;
-using DorteRa.Text;
 using DorteRa.Core.Radio;
 
 #if SEPARATE_PROGRAM
@@ -258,16 +255,6 @@ namespace Rokuonsan {
 
 			if (this.DesignMode) return;
 			Init();
-		}
-
-		/// <summary>
-		/// 使用中のリソースをすべてクリーンアップします。
-		/// </summary>
-		protected override void Dispose( bool disposing ) {
-			if( disposing ) {
-				DisposeComponents();
-			}
-			base.Dispose( disposing );
 		}
 
 		/// <summary>

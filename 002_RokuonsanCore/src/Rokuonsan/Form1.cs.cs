@@ -229,6 +229,40 @@ namespace Rokuonsan
 				}
 			}
 		}
+		private void fileListView1_FileInitialize(object sender, DorteRa.Controls.FileListView.FileChangedEventArgs e)
+		{
+			System.Collections.Generic.List<DorteRa.Core.Pair<int, string>> typeNames = new System.Collections.Generic.List<DorteRa.Core.Pair<int, string>>();
+			// UpdateFileListViewColumnで設定した、列の位置とシェルの詳細情報の番号の組
+			System.Collections.Generic.List<DorteRa.Core.Pair<int, int>> tagColumns = this.fileListView1.Tag as System.Collections.Generic.List<DorteRa.Core.Pair<int, int>>;
+			if (tagColumns != null)
+			{
+				foreach (DorteRa.Core.Pair<int, int> pair in tagColumns)
+				{
+					typeNames.Add(new DorteRa.Core.Pair<int, string>(pair.First, this.GetDetailsOf(e.Item.Path, pair.Second)));
+				}
+			}
+			// ファイル監視のスレッドから呼ばれるので、UIスレッドで反映します。
+			this.BeginInvoke(new FileInitializeInvokeHandler(this.FileInitializeInvoker), e, typeNames);
+		}
+		private void fileListView1_FileChanged(object sender, DorteRa.Controls.FileListView.FileChangedEventArgs e)
+		{
+			this.fileListView1_FileInitialize(sender, e);
+		}
+		/// <summary>
+		/// シェル(Shell.Application)のFolder.GetDetailsOfでファイルの詳細情報を取得します。シェルが無い場合は空文字列。
+		/// </summary>
+		private string GetDetailsOf(string path, int column)
+		{
+			System.Type shellType = System.Type.GetTypeFromProgID("Shell.Application");
+			if (shellType == null)
+			{
+				return "";
+			}
+			object shell = System.Activator.CreateInstance(shellType);
+			object folder = shellType.InvokeMember("NameSpace", System.Reflection.BindingFlags.InvokeMethod, null, shell, new object[] { System.IO.Path.GetDirectoryName(path) });
+			object item = folder.GetType().InvokeMember("ParseName", System.Reflection.BindingFlags.InvokeMethod, null, folder, new object[] { System.IO.Path.GetFileName(path) });
+			return folder.GetType().InvokeMember("GetDetailsOf", System.Reflection.BindingFlags.InvokeMethod, null, folder, new object[] { item, column }) as string;
+		}
 		/// <summary>
 		/// Plays the first selected entry that is a file, skipping directories. Cancel is set only
 		/// then, so a selection of directories only keeps the control's default open behaviour.
@@ -310,6 +344,35 @@ namespace Rokuonsan
 				this.ResetFileFlag(item.Path);
 			}
 		}
+		/// <summary>
+		/// 再生フラグをファイル一覧のフラグ列に設定します。
+		/// </summary>
+		private void SetPlayedCheck(string path, int flag)
+		{
+			System.Windows.Forms.ColumnHeader flagColumn = this.fileListView1.Columns["Flag"];
+			if (flagColumn == null)
+			{
+				return;
+			}
+			foreach (DorteRa.Controls.FileListView.FileListViewItem item in this.fileListView1.Items)
+			{
+				if (item.Path == path)
+				{
+					while (item.SubItems.Count < (flagColumn.Index + 1))
+					{
+						item.SubItems.Add(new System.Windows.Forms.ListViewItem.ListViewSubItem());
+					}
+					item.SubItems[flagColumn.Index].Text = (flag < 0) ? "" : flag.ToString();
+				}
+			}
+		}
+		/// <summary>
+		/// 再生フラグを消去します。
+		/// </summary>
+		private void ResetFileFlag(string path)
+		{
+			this.SetPlayedCheck(path, -1);
+		}
 		private void toolStripMenuItem_TaskTray_Bangumi_Click(object sender, System.EventArgs e)
 		{
 			this.ShowRadioWindow();
@@ -385,25 +448,25 @@ namespace Rokuonsan
 					// signal does not carry it. An item supported but not available is enabled yet
 					// drawn in red.
 					RokuonsanCore.AudioMode hardwareSupportedMode = (availableMode | Model.Capture.CurrentDevice.GetHardwareSupportedTVAudioModes());
-					this.toolStripMenuItem_Mono.Checked = ((mode & RokuonsanCore.AudioMode.Mono) > 0);
-					this.toolStripMenuItem_Stereo.Checked = ((mode & RokuonsanCore.AudioMode.Stereo) > 0);
-					this.toolStripMenuItem_Language1.Checked = ((mode & RokuonsanCore.AudioMode.Language1) > 0);
-					this.toolStripMenuItem_Language2.Checked = ((mode & RokuonsanCore.AudioMode.Language2) > 0);
-					this.toolStripMenuItem_Language3.Checked = ((mode & RokuonsanCore.AudioMode.Language3) > 0);
+					this.toolStripMenuItem_Mono.Checked = ((mode & RokuonsanCore.AudioMode.MONO) > 0);
+					this.toolStripMenuItem_Stereo.Checked = ((mode & RokuonsanCore.AudioMode.STEREO) > 0);
+					this.toolStripMenuItem_Language1.Checked = ((mode & RokuonsanCore.AudioMode.LANG_A) > 0);
+					this.toolStripMenuItem_Language2.Checked = ((mode & RokuonsanCore.AudioMode.LANG_B) > 0);
+					this.toolStripMenuItem_Language3.Checked = ((mode & RokuonsanCore.AudioMode.LANG_C) > 0);
 
 					// Black means the broadcast carries this mode now. Red means it does not,
 					// though the item may still be enabled through hardware support.
-					this.toolStripMenuItem_Mono.ForeColor = ((availableMode & RokuonsanCore.AudioMode.Mono) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
-					this.toolStripMenuItem_Stereo.ForeColor = ((availableMode & RokuonsanCore.AudioMode.Stereo) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
-					this.toolStripMenuItem_Language1.ForeColor = ((availableMode & RokuonsanCore.AudioMode.Language1) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
-					this.toolStripMenuItem_Language2.ForeColor = ((availableMode & RokuonsanCore.AudioMode.Language2) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
-					this.toolStripMenuItem_Language3.ForeColor = ((availableMode & RokuonsanCore.AudioMode.Language3) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
+					this.toolStripMenuItem_Mono.ForeColor = ((availableMode & RokuonsanCore.AudioMode.MONO) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
+					this.toolStripMenuItem_Stereo.ForeColor = ((availableMode & RokuonsanCore.AudioMode.STEREO) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
+					this.toolStripMenuItem_Language1.ForeColor = ((availableMode & RokuonsanCore.AudioMode.LANG_A) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
+					this.toolStripMenuItem_Language2.ForeColor = ((availableMode & RokuonsanCore.AudioMode.LANG_B) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
+					this.toolStripMenuItem_Language3.ForeColor = ((availableMode & RokuonsanCore.AudioMode.LANG_C) > 0 ? System.Drawing.Color.Black : System.Drawing.Color.Red);
 
-					this.toolStripMenuItem_Mono.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.Mono) > 0);
-					this.toolStripMenuItem_Stereo.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.Stereo) > 0);
-					this.toolStripMenuItem_Language1.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.Language1) > 0);
-					this.toolStripMenuItem_Language2.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.Language2) > 0);
-					this.toolStripMenuItem_Language3.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.Language3) > 0);
+					this.toolStripMenuItem_Mono.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.MONO) > 0);
+					this.toolStripMenuItem_Stereo.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.STEREO) > 0);
+					this.toolStripMenuItem_Language1.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.LANG_A) > 0);
+					this.toolStripMenuItem_Language2.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.LANG_B) > 0);
+					this.toolStripMenuItem_Language3.Enabled = ((hardwareSupportedMode & RokuonsanCore.AudioMode.LANG_C) > 0);
 				}
 				catch (RokuonsanCore.RokuonsanException)
 				{

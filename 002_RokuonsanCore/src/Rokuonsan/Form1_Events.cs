@@ -102,23 +102,23 @@ namespace Rokuonsan
 					_tvMode = AudioMode.NON;
 				}
 
-				toolStripMenuItem_AudioMode_Monaural.Checked = (_nowMode & AudioMode.MONAURAL) > 0;
+				toolStripMenuItem_AudioMode_Monaural.Checked = (_nowMode & AudioMode.MONO) > 0;
 				toolStripMenuItem_AudioMode_Stereo.Checked = (_nowMode & AudioMode.STEREO) > 0;
-				toolStripMenuItem_AudioMode_Language1.Checked = (_nowMode & AudioMode.LANG1) > 0;
-				toolStripMenuItem_AudioMode_Language2.Checked = (_nowMode & AudioMode.LANG2) > 0;
-				toolStripMenuItem_AudioMode_Language3.Checked = (_nowMode & AudioMode.LANG3) > 0;
+				toolStripMenuItem_AudioMode_Language1.Checked = (_nowMode & AudioMode.LANG_A) > 0;
+				toolStripMenuItem_AudioMode_Language2.Checked = (_nowMode & AudioMode.LANG_B) > 0;
+				toolStripMenuItem_AudioMode_Language3.Checked = (_nowMode & AudioMode.LANG_C) > 0;
 
-				toolStripMenuItem_AudioMode_Monaural.ForeColor = ((_enable & AudioMode.MONAURAL) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+				toolStripMenuItem_AudioMode_Monaural.ForeColor = ((_enable & AudioMode.MONO) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
 				toolStripMenuItem_AudioMode_Stereo.ForeColor = ((_enable & AudioMode.STEREO) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
-				toolStripMenuItem_AudioMode_Language1.ForeColor = ((_enable & AudioMode.LANG1) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
-				toolStripMenuItem_AudioMode_Language2.ForeColor = ((_enable & AudioMode.LANG2) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
-				toolStripMenuItem_AudioMode_Language3.ForeColor = ((_enable & AudioMode.LANG3) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+				toolStripMenuItem_AudioMode_Language1.ForeColor = ((_enable & AudioMode.LANG_A) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+				toolStripMenuItem_AudioMode_Language2.ForeColor = ((_enable & AudioMode.LANG_B) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+				toolStripMenuItem_AudioMode_Language3.ForeColor = ((_enable & AudioMode.LANG_C) > 0) ? System.Drawing.Color.Black : System.Drawing.Color.Red;
 
-				toolStripMenuItem_AudioMode_Monaural.Enabled = (_tvMode & AudioMode.MONAURAL) > 0;
+				toolStripMenuItem_AudioMode_Monaural.Enabled = (_tvMode & AudioMode.MONO) > 0;
 				toolStripMenuItem_AudioMode_Stereo.Enabled =(_tvMode & AudioMode.STEREO) > 0;
-				toolStripMenuItem_AudioMode_Language1.Enabled = (_tvMode & AudioMode.LANG1) > 0;
-				toolStripMenuItem_AudioMode_Language2.Enabled = (_tvMode & AudioMode.LANG2) > 0;
-				toolStripMenuItem_AudioMode_Language3.Enabled = (_tvMode & AudioMode.LANG3) > 0;
+				toolStripMenuItem_AudioMode_Language1.Enabled = (_tvMode & AudioMode.LANG_A) > 0;
+				toolStripMenuItem_AudioMode_Language2.Enabled = (_tvMode & AudioMode.LANG_B) > 0;
+				toolStripMenuItem_AudioMode_Language3.Enabled = (_tvMode & AudioMode.LANG_C) > 0;
 			}
 		}
 
@@ -199,7 +199,9 @@ namespace Rokuonsan
 
 		private void toolStripComboBox_ProfileList_SelectionChangeCommitted(object sender,EventArgs e)
 		{
-
+			// 選択したプロファイルをすぐに反映する。
+			foreach(Binding _b in toolStripComboBox_ProfileList.DataBindings)
+				_b.WriteValue();
 		}
 
 		private void toolStripButton_Bnagumi_Click(object sender,EventArgs e)
@@ -323,6 +325,28 @@ namespace Rokuonsan
 			}
 		}
 
+
+		/// <summary>
+		/// 再生デバイスの一覧をメニューに追加し、currentと同じデバイスの項目を返します。無い場合はnull。
+		/// </summary>
+		private ToolStripMenuItem AddOutputDeviceMenuItems(ToolStripMenuItem parent,string current,EventHandler click)
+		{
+			ToolStripMenuItem _tsmi = null;
+			ToolStripMenuItem _current = null;
+
+			foreach(DeviceMoniker _moniker in DeviceMoniker.GetDevices(DeviceMoniker.AudioRendererCategory))
+			{
+				string _name = _moniker.Name;
+				_moniker.Dispose();
+				_tsmi = new ToolStripMenuItem(_name);
+				_tsmi.Tag = _name;
+				_tsmi.Click += click;
+				parent.DropDownItems.Add(_tsmi);
+				if(_name == current)
+					_current = _tsmi;
+			}
+			return _current;
+		}
 
 		private void toolStripMenuItem_ScheduleAction_DropDownOpening(object sender,EventArgs e)
 		{
@@ -660,6 +684,22 @@ namespace Rokuonsan
 			_str = toolStripLabel_Player_Tag.Tag as string;
 			if(!string.IsNullOrEmpty(_str))
 				Clipboard.SetText(_str);
+		}
+
+		private void toolStripMenuItem_AudioData_Amazon_Click(object sender,EventArgs e)
+		{
+			string _str = null;
+			_str = toolStripLabel_Player_Tag.Tag as string;
+			if(string.IsNullOrEmpty(_str))
+				return;
+			try
+			{
+				System.Diagnostics.Process.Start("http://www.amazon.co.jp/s?field-keywords=" + System.Web.HttpUtility.UrlEncode(_str));
+			}
+			catch(Exception ex)
+			{
+				throw new RokuonsanFormException("Amazonで検索出来ませんでした。",ex);
+			}
 		}
 
 		private void toolStripLabel_Player_Tag_DoubleClick(object sender,EventArgs e)

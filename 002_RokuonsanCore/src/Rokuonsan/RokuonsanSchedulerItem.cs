@@ -1,6 +1,6 @@
 using DorteRa;
 using DorteRa.Core;
-using DorteRa.Core.Radio.RadioView;
+using static DorteRa.Core.Radio.RadioView;
 using System.ComponentModel;
 using System.Xml.Serialization;
 

@@ -407,6 +407,15 @@ namespace Rokuonsan
 		/// </summary>
 		public int? Track
 		{
+			get
+			{
+				int retvalue;
+				if (int.TryParse(this.TrackText, out retvalue))
+				{
+					return retvalue;
+				}
+				return null;
+			}
 			set
 			{
 				if (value != null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using MediaHostStub;
 
 namespace Rokuonsan
 {
@@ -67,6 +68,14 @@ namespace Rokuonsan
             public ComboBoxItemComparer()
             {
             }
+
+            /// <summary>
+            /// Orders the entries by the title the user sees.
+            /// </summary>
+            public int Compare(ComboBoxItem x, ComboBoxItem y)
+            {
+                return string.Compare(x.Title, y.Title, StringComparison.Ordinal);
+            }
         }
 
         private Button button_Cancel;
@@ -96,6 +105,101 @@ namespace Rokuonsan
                     base.Dispose(true);
                 }
             }
+        }
+
+        /// <summary>
+        /// displayName のデバイス (キャプチャデバイスか ACM コーデック) の出力ピンに設定出来る形式を一覧にします。
+        /// メディアホストは形式の一覧 (GetStreamCaps) を持たないので、ACM が知る PCM 形式を一つずつ設定してみて、
+        /// 受け付けたものを一覧にします。コーデックには入力形式 inputFormat (null なら指定なし) を与えます。
+        /// </summary>
+        public unsafe StreamConfigSettingDialog(string displayName, byte[] inputFormat)
+            : this()
+        {
+            DeviceEntry device = DeviceCatalog.Find(displayName);
+            if (device == null)
+            {
+                throw new RokuonsanFormException("デバイスが見つかりません。(" + displayName + ")");
+            }
+            Filter filter = DeviceCatalog.CreateFilter(device);
+            NativeValueType8* pointer = ComCookie.Wrap<NativeValueType8>(filter);
+            try
+            {
+                PcmCodec codec = filter as PcmCodec;
+                IAMStreamConfig* config = null;
+                if (codec == null)
+                {
+                    config = (IAMStreamConfig*)Marshal.AllocHGlobal(sizeof(int));
+                    Module1.GetStreamConfig(config, pointer);
+                    _streamConfig = new StreamConfigHandle(config);
+                }
+                else if (inputFormat != null && inputFormat.Length > 0)
+                {
+                    codec.Format = WaveFormat.FromBytes(inputFormat);
+                }
+                _list = new List<ComboBoxItem>();
+                foreach (int rate in new int[] { 8000, 11025, 16000, 22050, 32000, 44100, 48000 })
+                {
+                    foreach (int bits in new int[] { 8, 16 })
+                    {
+                        foreach (int channels in new int[] { 1, 2 })
+                        {
+                            WaveFormat candidate = new WaveFormat();
+                            candidate.SampleRate = rate;
+                            candidate.BitsPerSample = bits;
+                            candidate.Channels = channels;
+                            byte[] format = candidate.ToBytes();
+                            bool accepted;
+                            if (codec == null)
+                            {
+                                fixed (byte* p = format)
+                                {
+                                    accepted = (Module1.SetStreamFormat(config, p, format.Length) >= 0);
+                                }
+                            }
+                            else
+                            {
+                                try
+                                {
+                                    codec.SetFormat(candidate);
+                                    accepted = true;
+                                }
+                                catch (NotSupportedException)
+                                {
+                                    accepted = false;
+                                }
+                            }
+                            if (accepted)
+                            {
+                                ComboBoxItem item = new ComboBoxItem(GetFormatText(format));
+                                item.Format = format;
+                                _list.Add(item);
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                Module1.evk(pointer, 1u);
+            }
+        }
+
+        /// <summary>
+        /// WAVEFORMATEX の表示名。null か空なら "フォーマット指定なし" です。
+        /// </summary>
+        internal static string GetFormatText(byte[] format)
+        {
+            if (format == null || format.Length < 16)
+            {
+                return "フォーマット指定なし";
+            }
+            int tag = BitConverter.ToUInt16(format, 0);
+            int channels = BitConverter.ToUInt16(format, 2);
+            int rate = BitConverter.ToInt32(format, 4);
+            int bits = BitConverter.ToUInt16(format, 14);
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1:0.000} kHz, {2} ビット, {3}",
+                (tag == 1) ? "PCM" : "0x" + tag.ToString("X4"), rate / 1000.0, bits,
+                (channels == 1) ? "モノラル" : (channels == 2) ? "ステレオ" : channels + " チャンネル");
         }
 
         /// <summary>
@@ -130,6 +234,35 @@ namespace Rokuonsan
 
         private void button_ACM_Click(object sender, EventArgs e)
         {
+        }
+
+        /// <summary>
+        /// Lists the format entries sorted by title and selects the first one.
+        /// </summary>
+        private void StreamConfigSettingDialog_Load(object sender, EventArgs e)
+        {
+            if (_list != null)
+            {
+                _list.Sort(new ComboBoxItemComparer());
+                comboBox_List.Items.AddRange(_list.ToArray());
+            }
+            if (comboBox_List.Items.Count > 0)
+            {
+                comboBox_List.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
+        /// Takes the format of the selected entry; Format stays null when nothing is selected.
+        /// </summary>
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+            ComboBoxItem item = comboBox_List.SelectedItem as ComboBoxItem;
+            if (item != null)
+            {
+                _format = item.Format;
+                _setFormat = true;
+            }
         }
 
         /// <summary>

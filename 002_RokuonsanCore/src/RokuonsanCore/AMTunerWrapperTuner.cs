@@ -1,7 +1,5 @@
 using System;
-using IPlugin;
-using IProgram;
-using ITuner;
+using static RokuonsanCore.ITuner;
 
 namespace RokuonsanCore
 {
@@ -11,14 +9,14 @@ namespace RokuonsanCore
     /// </summary>
     internal class AMTunerWrapperTuner : BaseTuner, IDisposable
     {
-        TunerHandle _TVTuner;
-        private unsafe TunerInterface* TVTuner
+        TVTunerHandle _TVTuner;
+        private unsafe NativeValueType7* TVTuner
         {
             get
             {
                 // The handle is only cleared by Dispose, so after disposal this dereferences a
                 // null handle.
-                return TunerHandle.op_PointerDereference(_TVTuner);
+                return TVTunerHandle.op_PointerDereference(_TVTuner);
             }
         }
         TunerModeType _AvailableTunerMode;

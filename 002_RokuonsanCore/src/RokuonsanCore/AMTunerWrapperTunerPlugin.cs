@@ -1,7 +1,4 @@
 using System;
-using IPlugin;
-using IProgram;
-using ITuner;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -14,7 +11,7 @@ namespace RokuonsanCore
     [Guid("659E6492-7211-45a7-AC0D-17B770708A02")]
     public class AMTunerWrapperTunerPlugin : BaseTunerPlugin, IDisposable
     {
-        TunerHandle _TVTuner;
+        TVTunerHandle _TVTuner;
 
         #region ITunerPluginItem メンバ
 

@@ -723,6 +723,23 @@ namespace RokuonsanCore
 
 
 		/// <summary>
+		/// ID3ヘッダのサイズ値を作成します。
+		/// サイズは7ビットずつ4バイトのビッグエンディアン(synchsafe)で、
+		/// BitConverter.GetBytesでそのまま書き込めるバイト順の値を返します。
+		/// </summary>
+		/// <param name="size">ヘッダを除くタグのサイズ。</param>
+		/// <returns>書き込む値。</returns>
+		public static uint ID3Tag_FrameSizeToWrite(uint size)
+		{
+			byte[] synchsafe = new byte[4];
+			synchsafe[0] = (byte)((size >> 21) & 0x7F);
+			synchsafe[1] = (byte)((size >> 14) & 0x7F);
+			synchsafe[2] = (byte)((size >> 7) & 0x7F);
+			synchsafe[3] = (byte)(size & 0x7F);
+			return BitConverter.ToUInt32(synchsafe, 0);
+		}
+
+		/// <summary>
 		/// エンコード前のID3フレームの合計サイズを取得します。
 		/// </summary>
 		/// <returns>フレームサイズの合計。</returns>

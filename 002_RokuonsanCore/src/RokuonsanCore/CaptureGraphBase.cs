@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using RokuonsanCore.Properties;
-using RokuonsanComponent;
+using MediaHostStub;
 
 namespace RokuonsanCore
 {
@@ -43,6 +42,236 @@ namespace RokuonsanCore
         public EnumPreviewMode PreviewMode { get { return _previewMode; } }
 
         public Guid TunerGuid { get { return _tunerGuid; } }
+        #endregion
+
+        #region コンストラクタ
+        /// <summary>
+        /// displayNameのデバイスでキャプチャグラフを作成します。
+        /// </summary>
+        /// <param name="displayName">デバイスのモニカ表示名</param>
+        public CaptureGraphBase(string displayName)
+        {
+            _displayName = displayName;
+            _previewMode = EnumPreviewMode.CapturePin;
+            _bufferCount = -1;
+            _bufferSize = -1;
+            CreateCaptureGraph(null, null);
+        }
+
+        /// <summary>
+        /// プロファイルのデバイス・形式・チューナでキャプチャグラフを作成します。
+        /// </summary>
+        /// <param name="profile">プロファイル</param>
+        /// <param name="outputDevice">プレビューの出力デバイス名 (null で既定)</param>
+        public CaptureGraphBase(ProfileSetting profile, string outputDevice)
+        {
+            if (profile == null) throw new ArgumentNullException("profile");
+            _displayName = profile.DisplayName;
+            _previewMode = profile.PreviewMode;
+            _bufferCount = profile.BufferCount;
+            _bufferSize = profile.BufferSize;
+            _useAudioRendererClock = profile.UseAudioRendererClock;
+            _tunerGuid = profile.TunerGuid;
+            _tunerSettingText = profile.TunerSetting;
+            MuteLevel = profile.MuteLevel;
+            CreateCaptureGraph(profile.Format, outputDevice);
+        }
+
+        /// <summary>
+        /// キャプチャフィルタ → InfTee → (サンプルグラバ, レンダラ) をつなぎ、チューナを作成します。
+        /// 失敗したときは作りかけのグラフを解放して GraphException を投げます。
+        /// </summary>
+        unsafe void CreateCaptureGraph(byte[] format, string outputDevice)
+        {
+            try
+            {
+                FilterGraph graph = Graph;
+                // ICaptureGraphBuilder2
+                _captureGraphBuilder2 = new CaptureGraphBuilderHandle(ComCookie.Wrap<NativeValueType5>(FilterFactory.Create(FilterFactory.CLSID_CaptureGraphBuilder2)));
+                CaptureGraphBuilder builder = ComCookie.Get<CaptureGraphBuilder>(CaptureGraphBuilder2);
+                builder.Graph = graph;
+
+                // モニカからキャプチャフィルタ
+                DeviceEntry device = DeviceCatalog.Find(_displayName);
+                if (device == null || device.Category != DeviceCatalog.AudioInputDeviceCategory)
+                {
+                    throw new GraphException("キャプチャデバイスが見つかりません。(" + _displayName + ")");
+                }
+                Filter capture = DeviceCatalog.CreateFilter(device);
+                graph.AddFilter(capture, device.Name);
+                _captureFilter = new CaptureFilterHandle(ComCookie.Wrap<NativeValueType8>(capture));
+
+                // 出力形式
+                if (format != null && format.Length > 0)
+                {
+                    IAMStreamConfig* config = (IAMStreamConfig*)Marshal.AllocHGlobal(sizeof(int));
+                    Module1.GetStreamConfig(config, CaptureFilter);
+                    _streamConfig = new StreamConfigHandle(config);
+                    int hr;
+                    fixed (byte* p = format)
+                    {
+                        hr = Module1.SetStreamFormat(config, p, format.Length);
+                    }
+                    if (hr < 0) throw new GraphException("キャプチャ形式を設定出来ませんでした。", new GraphException(hr));
+                }
+
+                // InfTee
+                _infTee = new CaptureFilterHandle(CreateFilter(FilterFactory.CLSID_InfTee));
+                Filter infTee = ComCookie.Get<Filter>(CaptureFilterHandle.op_PointerDereference(_infTee));
+                builder.RenderStream(capture, null, infTee);
+
+                // レベルメーター用のサンプルグラバ
+                NativeValueType8* grabberFilter = CreateFilter(FilterFactory.CLSID_SampleGrabber);
+                SampleGrabber grabber = ComCookie.Get<SampleGrabber>(grabberFilter);
+                _sampleGrabberCB = new SampleGrabberHandle(ComCookie.Wrap<ISampleGrabber>(grabber));
+                Module1.evk(grabberFilter, 1u);
+                _levelGrabber = new SampleLevelGrabber();
+                grabber.Callback = _levelGrabber;
+                graph.Connect(infTee, grabber);
+
+                // プレビュー (レンダラ)
+                if (_previewMode != EnumPreviewMode.NonPreview)
+                {
+                    _soundRender = AddAudioRenderer(outputDevice);
+                    graph.Connect(infTee, ComCookie.Get<Filter>(CaptureFilterHandle.op_PointerDereference(_soundRender)));
+                }
+
+                // チューナ
+                if (_tunerGuid != Guid.Empty)
+                {
+                    ITunerPlugin plugin = BaseTunerPlugin.CreateTunerPlugin(_tunerGuid);
+                    if (plugin != null)
+                    {
+                        if (!string.IsNullOrEmpty(_tunerSettingText)) plugin.SettingText = _tunerSettingText;
+                        _tuner = plugin.CreateTuner();
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                Dispose();
+                if (exception is ITuner.TunerException) throw new GraphException("チューナを生成出来ませんでした。", exception);
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// CLSIDのフィルタを作成します。
+        /// </summary>
+        static unsafe NativeValueType8* CreateFilter(Guid clsid)
+        {
+            NativeValueType8* filter = (NativeValueType8*)Marshal.AllocHGlobal(sizeof(int));
+            Module1.CreateMyFiler(filter, (_GUID*)&clsid);
+            return filter;
+        }
+        #endregion
+
+        /// <summary>
+        /// サウンドレンダラのプロパティページを表示します。
+        /// </summary>
+        public void ShowSoundRender(System.Windows.Forms.IWin32Window owner)
+        {
+            if (_soundRender == null)
+            {
+                throw new GraphException("サウンドレンダラがありません。");
+            }
+            unsafe
+            {
+                ComCookie.Get<Filter>(CaptureFilterHandle.op_PointerDereference(_soundRender)).ShowPropertyPage(owner);
+            }
+        }
+
+        #region TVオーディオ
+        // スタンドインのメディアホストのデバイスは IAMTVAudio を持たないので、_tvAudio は作られません。
+        // その場合、モードは NON で、変更は出来ません。
+
+        public AudioMode GetTVAudioMode()
+        {
+            return AudioMode.NON;
+        }
+
+        public void SetTVAudioMode(AudioMode value)
+        {
+            throw new GraphException("TVオーディオがありません。");
+        }
+
+        public AudioMode GetAvailableTVAudioModes()
+        {
+            return AudioMode.NON;
+        }
+
+        public AudioMode GetHardwareSupportedTVAudioModes()
+        {
+            return AudioMode.NON;
+        }
+        #endregion
+
+        #region レベルメーター
+        SampleLevelGrabber _levelGrabber;
+
+        /// <summary>
+        /// チャンネルごとの現在のピークを取得します。まだサンプルが届いていないときは null。
+        /// </summary>
+        public Peak[] GetCurrentPeak()
+        {
+            if (_levelGrabber == null) return null;
+            return _levelGrabber.GetPeak();
+        }
+
+        /// <summary>
+        /// サンプルグラバのコールバック (CSampleLevelGrabberCB)。
+        /// Level は前回の取得からのピーク、LevelRate はゆっくり下がるピークホールド、MaxLevel は開始からの最大 (すべて 0～1)。
+        /// </summary>
+        class SampleLevelGrabber : ISampleGrabberCB
+        {
+            // ピークホールドが 1 秒に下がる量
+            const double FallPerSecond = 0.5;
+            double[] _level;
+            double[] _hold;
+            double[] _max;
+            DateTime _last = DateTime.Now;
+
+            public void BufferCB(double sampleTime, byte[] buffer, int count, WaveFormat format)
+            {
+                lock (this)
+                {
+                    if (_level == null || _level.Length != format.Channels)
+                    {
+                        _level = new double[format.Channels];
+                        _hold = new double[format.Channels];
+                        _max = new double[format.Channels];
+                    }
+                    for (int i = 0; i + format.BlockAlign <= count; i += format.BlockAlign)
+                    {
+                        for (int c = 0; c < format.Channels; c++)
+                        {
+                            double v = Math.Abs(format.Sample(buffer, i + c * format.BitsPerSample / 8));
+                            if (v > _level[c]) _level[c] = v;
+                        }
+                    }
+                }
+            }
+
+            public Peak[] GetPeak()
+            {
+                lock (this)
+                {
+                    if (_level == null) return null;
+                    DateTime now = DateTime.Now;
+                    double fall = (now - _last).TotalSeconds * FallPerSecond;
+                    _last = now;
+                    Peak[] peaks = new Peak[_level.Length];
+                    for (int c = 0; c < _level.Length; c++)
+                    {
+                        _hold[c] = Math.Max(_level[c], _hold[c] - fall);
+                        _max[c] = Math.Max(_max[c], _level[c]);
+                        peaks[c] = new Peak(Math.Min(1.0, _level[c]), Math.Min(1.0, _hold[c]), Math.Min(1.0, _max[c]));
+                        _level[c] = 0;
+                    }
+                    return peaks;
+                }
+            }
+        }
         #endregion
 
         #region 音声関係

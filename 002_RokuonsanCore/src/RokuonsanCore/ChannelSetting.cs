@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RokuonsanCore.Properties;
 
 namespace RokuonsanCore
 {
@@ -17,7 +16,7 @@ namespace RokuonsanCore
         /// NONE is rejected only when it differs from the current value; a new instance starts with
         /// the enum default.
         /// </summary>
-        public TunerModeType TunerMode { get { return _tunerMode; } set { if (_tunerMode != value) { if (value == TunerModeType.NONE) { throw new ArgumentNullException("TunerMode"); } _tunerMode = value; } } }
+        public TunerModeType TunerMode { get { return _tunerMode; } set { if (_tunerMode != value) { if (value == TunerModeType.Non) { throw new ArgumentNullException("TunerMode"); } _tunerMode = value; } } }
         public int Channel { get { return _channel; } set { if (_channel != value) { _channel = value; } } }
         public bool Visible { get { return _visible; } set { if (_visible != value) { _visible = value; } } }
         public Guid GeterID { get { return _geterID; } set { if (_geterID != value) { _geterID = value; } } }

@@ -9,14 +9,14 @@ namespace RokuonsanCore
 /// <summary>
 /// エンコード設定基本クラス
 /// </summary>
-public abstract class ICompressorFormatSetting
+public abstract class ICompressorFormatSetting : CompressorSetting
 {
 	#region プロパティ
 
 	/// <summary>
 	/// 拡張子
 	/// </summary>
-	public abstract string Extension
+	public abstract override string Extension
 	{
 		// Includes the leading period; the file name is built from this value.
 		get;
@@ -36,8 +36,7 @@ public abstract class ICompressorFormatSetting
 
 	#region OverrideMethod
 
-	// エンコーダ作成
-	internal abstract unsafe void CreateGraph(String path, em* exception1, et* exception2, ev* exception3, AudioTag tag);
+	// エンコーダ作成は CompressorSetting.CreateGraph
 	
 	#endregion
 }
@@ -49,7 +48,7 @@ public abstract class ICompressorFormatSetting
 /// <summary>
 /// WAVE設定
 /// </summary>
-public partial class WAVESetting : ICompressorFormatSetting
+public partial class WAVECompressorSetting : ICompressorFormatSetting
 {
 	#region プロパティ
 
@@ -67,9 +66,9 @@ public partial class WAVESetting : ICompressorFormatSetting
 
 	public override ICompressorFormatSetting Clone()
 	{
-		WAVESetting value = null;
+		WAVECompressorSetting value = null;
 
-		value = new WAVESetting();
+		value = new WAVECompressorSetting();
 
 		return value;
 	}
@@ -81,7 +80,7 @@ public partial class WAVESetting : ICompressorFormatSetting
 /// <summary>
 /// RIFF設定
 /// </summary>
-public partial class RIFFSetting : ICompressorFormatSetting
+public partial class RIFFCompressorSetting : ICompressorFormatSetting
 {
 	//フィールド
 	private String _displayName;
@@ -186,9 +185,9 @@ public partial class RIFFSetting : ICompressorFormatSetting
 	/// <returns></returns>
 	public override ICompressorFormatSetting Clone()
 	{
-		RIFFSetting setting = null;
+		RIFFCompressorSetting setting = null;
 
-		setting = new RIFFSetting();
+		setting = new RIFFCompressorSetting();
 
 		// フィールド
 		setting._displayName = this._displayName;
@@ -205,12 +204,12 @@ public partial class RIFFSetting : ICompressorFormatSetting
 
 #endregion
 
-#region MP3Setting
+#region MP3CompressorSetting
 
 /// <summary>
 /// MP3設定
 /// </summary>
-public partial class MP3Setting : ICompressorFormatSetting
+public partial class MP3CompressorSetting : ICompressorFormatSetting
 {
 	//フィールド
 	private Byte[] _inputFormat;
@@ -316,7 +315,7 @@ public partial class MP3Setting : ICompressorFormatSetting
 	/// <summary>
 	/// コンストラクタ
 	/// </summary>
-	public MP3Setting()
+	public MP3CompressorSetting()
 	{
 		this.Version = AudioTag.ID3Version.ID3V2_3;
 		this.Encoding = RokuonsanCore.AudioTag.ID3Encoding.Default;
@@ -331,9 +330,9 @@ public partial class MP3Setting : ICompressorFormatSetting
 	/// <returns></returns>
 	public override ICompressorFormatSetting Clone()
 	{
-		MP3Setting setting = null;
+		MP3CompressorSetting setting = null;
 
-		setting = new MP3Setting();
+		setting = new MP3CompressorSetting();
 
 		// Array copies keep the clone independent; the tag settings are value types and are simply
 		// assigned.
@@ -352,12 +351,12 @@ public partial class MP3Setting : ICompressorFormatSetting
 
 #endregion
 
-#region LameSetting
+#region LameCompressorSetting
 
 /// <summary>
 /// LAME
 /// </summary>
-public partial class LameSetting : ICompressorFormatSetting
+public partial class LameCompressorSetting : ICompressorFormatSetting
 {
 	//フィールド
 	private int _bitrate;
@@ -471,11 +470,11 @@ public partial class LameSetting : ICompressorFormatSetting
 	/// <summary>
 	/// コンストラクタ
 	/// </summary>
-	public LameSetting()
+	public LameCompressorSetting()
 	{
 		// Defaults: 32 kbps joint stereo with ID3v2.3 tags in the default encoding.
 		this.Bitrate = 32;
-		this.Stereo = RokuonsanCore.LameSetting.StereoMode.JointStereo;
+		this.Stereo = RokuonsanCore.LameCompressorSetting.StereoMode.JointStereo;
 		this.Version = RokuonsanCore.AudioTag.ID3Version.ID3V2_3;
 		this.Encoding = RokuonsanCore.AudioTag.ID3Encoding.Default;
 	}
@@ -490,9 +489,9 @@ public partial class LameSetting : ICompressorFormatSetting
 	/// <returns></returns>
 	public override ICompressorFormatSetting Clone()
 	{
-		LameSetting setting = null;
+		LameCompressorSetting setting = null;
 
-		setting = new LameSetting();
+		setting = new LameCompressorSetting();
 
 		//以下、編集可能項目
 		setting.Bitrate = this.Bitrate;
@@ -508,12 +507,12 @@ public partial class LameSetting : ICompressorFormatSetting
 
 #endregion
 
-#region WMASetting
+#region WMACompressorSetting
 
 /// <summary>
 /// WMA設定
 /// </summary>
-public partial class WMASetting : ICompressorFormatSetting
+public partial class WMACompressorSetting : ICompressorFormatSetting
 {
 	//フィールド
 	private String _profile;
@@ -565,7 +564,7 @@ public partial class WMASetting : ICompressorFormatSetting
 	/// <summary>
 	/// コンストラクタ
 	/// </summary>
-	public WMASetting()
+	public WMACompressorSetting()
 	{
 	}
 
@@ -579,9 +578,9 @@ public partial class WMASetting : ICompressorFormatSetting
 	/// <returns></returns>
 	public override ICompressorFormatSetting Clone()
 	{
-		WMASetting setting = null;
+		WMACompressorSetting setting = null;
 
-		setting = new WMASetting();
+		setting = new WMACompressorSetting();
 
 		// The field is copied directly so that a clone of an unset profile stays null instead of
 		// throwing in the setter.

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using RokuonsanComponent;
+using System.Threading;
 
 namespace RokuonsanCore
 {
@@ -74,6 +74,123 @@ namespace RokuonsanCore
 			}
 		}
 
+
+		private const uint DIGCF_PRESENT = 0x00000002;
+		private const uint DIGCF_DEVICEINTERFACE = 0x00000010;
+		private const uint GENERIC_READ = 0x80000000;
+		private const uint GENERIC_WRITE = 0x40000000;
+		private const uint FILE_SHARE_READ = 0x00000001;
+		private const uint FILE_SHARE_WRITE = 0x00000002;
+		private const uint OPEN_EXISTING = 3;
+		private const uint FILE_FLAG_OVERLAPPED = 0x40000000;
+		private const int ERROR_IO_PENDING = 997;
+		private const uint WAIT_OBJECT_0 = 0;
+
+		/// <summary>
+		/// WriteDevice の重なり I/O の完了を待つイベント (手動リセット) を作成します。
+		/// デバイスは派生クラスが自分のフィールドを設定してから開きます。
+		/// </summary>
+		private unsafe void Initialize()
+		{
+			this._event = (IntPtr)Module1.CreateEventW(null, 1, 0, null);
+
+			if (this._event == IntPtr.Zero)
+			{
+				this._event = InvalidHandleValue;
+				throw new ITuner.TunerException((uint)Marshal.GetLastWin32Error());
+			}
+		}
+
+		/// <summary>
+		/// デバイスインターフェイスGUIDを持つ、index番目(0から)のデバイスのパスを得ます。
+		/// </summary>
+		/// <returns>デバイスのパス。無い場合は null。</returns>
+		internal static unsafe string GetDevicePath(Guid guid, int index)
+		{
+			void* devs = Module1.SetupDiGetClassDevsW((_GUID*)&guid, null, null, DIGCF_PRESENT | DIGCF_DEVICEINTERFACE);
+			uint size = 0;
+
+			if (devs == (void*)InvalidHandleValue) return null;
+
+			try
+			{
+				// SP_DEVICE_INTERFACE_DATA: DWORD cbSize, GUID InterfaceClassGuid, DWORD Flags, ULONG_PTR Reserved
+				byte* data = stackalloc byte[32];
+				*(uint*)data = (uint)(IntPtr.Size == 8 ? 32 : 28);
+
+				if (0 == Module1.SetupDiEnumDeviceInterfaces(devs, null, (_GUID*)&guid, (uint)index, (_SP_DEVICE_INTERFACE_DATA*)data))
+					return null;
+
+				// 1回目で必要な大きさを得る
+				Module1.SetupDiGetDeviceInterfaceDetailW(devs, (_SP_DEVICE_INTERFACE_DATA*)data, null, 0, &size, null);
+				if (size < 8) return null;
+
+				// SP_DEVICE_INTERFACE_DETAIL_DATA_W: DWORD cbSize, WCHAR DevicePath[]
+				byte* detail = stackalloc byte[(int)size + 2];
+				*(uint*)detail = (uint)(IntPtr.Size == 8 ? 8 : 6);
+
+				if (0 == Module1.SetupDiGetDeviceInterfaceDetailW(devs, (_SP_DEVICE_INTERFACE_DATA*)data, (_SP_DEVICE_INTERFACE_DETAIL_DATA_W*)detail, size, null, null))
+					return null;
+
+				return new string((char*)(detail + 4));
+			}
+			finally
+			{
+				Module1.SetupDiDestroyDeviceInfoList(devs);
+			}
+		}
+
+		/// <summary>
+		/// デバイスを重なり I/O で開きます。
+		/// </summary>
+		/// <returns>デバイスのハンドル。開けない場合は InvalidHandleValue。</returns>
+		private unsafe IntPtr OpenDevice(Guid guid, int deviceNumber)
+		{
+			string path = GetDevicePath(guid, deviceNumber);
+
+			if (path == null) return InvalidHandleValue;
+
+			fixed (char* p = path)
+			{
+				return (IntPtr)Module1.CreateFileW(p, GENERIC_READ | GENERIC_WRITE, FILE_SHARE_READ | FILE_SHARE_WRITE, null, OPEN_EXISTING, FILE_FLAG_OVERLAPPED, null);
+			}
+		}
+
+		/// <summary>
+		/// デバイスに制御コードを送り、応答を outBuff に受け取ります。
+		/// </summary>
+		/// <param name="timeout">待つミリ秒。-1 は完了まで待ちます。</param>
+		/// <returns>outBuff に受け取ったバイト数</returns>
+		protected unsafe int WriteDevice(uint ctrCode, byte* inBuff, int inSize, byte* outBuff, int outSize, int timeout)
+		{
+			NativeOverlapped overlapped = new NativeOverlapped();
+			uint returned = 0;
+
+			overlapped.EventHandle = this.Event;
+
+			if (0 == Module1.DeviceIoControl((void*)this.Handle, ctrCode, inBuff, (uint)inSize, outBuff, (uint)outSize, &returned, (_OVERLAPPED*)&overlapped))
+			{
+				int err = Marshal.GetLastWin32Error();
+
+				if (err != ERROR_IO_PENDING)
+				{
+					throw new ITuner.TunerException((uint)err);
+				}
+				if (WAIT_OBJECT_0 != Module1.WaitForSingleObject((void*)this.Event, (uint)timeout))
+				{
+					// 取り消しが終わるまで overlapped を使わせておく
+					Module1.CancelIo((void*)this.Handle);
+					Module1.GetOverlappedResult((void*)this.Handle, (_OVERLAPPED*)&overlapped, &returned, 1);
+					throw new ITuner.TunerException("デバイスが応答しませんでした。");
+				}
+				if (0 == Module1.GetOverlappedResult((void*)this.Handle, (_OVERLAPPED*)&overlapped, &returned, 0))
+				{
+					throw new ITuner.TunerException((uint)Marshal.GetLastWin32Error());
+				}
+			}
+
+			return (int)returned;
+		}
 
 		private void OnDispose()
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using ITuner;
 
 namespace RokuonsanCore
 {
@@ -63,7 +62,7 @@ public class DummyTuner : BaseTuner, IDisposable
 		{
 			// Rejects any bit outside AM, FM and TV; a combined value such as AM|FM passes this
 			// check but matches no case in UpdateField, leaving the previous ranges in place.
-			if (value != (value & (ITuner.TunerModeType.AM_RADIO | ITuner.TunerModeType.FM_RADIO | ITuner.TunerModeType.TV)))
+			if (value != (value & (TunerModeType.AM | TunerModeType.FM | TunerModeType.TV)))
 			{
 				// 例外
 				throw new System.ArgumentOutOfRangeException("mode");
@@ -136,12 +135,12 @@ public class DummyTuner : BaseTuner, IDisposable
 	{
 		get
 		{
-			return (ITuner.TunerModeType.AM_RADIO | ITuner.TunerModeType.FM_RADIO | ITuner.TunerModeType.TV);
+			return (TunerModeType.AM | TunerModeType.FM | TunerModeType.TV);
 		}
 	}
 
 	// タイプ
-	public override TunerType Type
+	public TunerType Type
 	{
 		get
 		{
@@ -176,7 +175,7 @@ public class DummyTuner : BaseTuner, IDisposable
 	/// </summary>
 	public DummyTuner()
 	{
-		this.TunerMode = TunerModeType.AM_RADIO;
+		this.TunerMode = TunerModeType.AM;
 	}
 
 	#endregion
@@ -230,7 +229,7 @@ public class DummyTuner : BaseTuner, IDisposable
 				this._isChannel = true;
 
 				break;
-			case TunerModeType.FM_RADIO:
+			case TunerModeType.FM:
 
 				this._minChannel = 76000000;
 				this._maxChannel = 108000000;
@@ -238,7 +237,7 @@ public class DummyTuner : BaseTuner, IDisposable
 				this._isChannel = false;
 
 				break;
-			case TunerModeType.AM_RADIO:
+			case TunerModeType.AM:
 
 				this._minChannel = 520000;
 				this._maxChannel = 1710000;

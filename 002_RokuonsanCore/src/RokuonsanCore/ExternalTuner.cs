@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using RokuonsanComponent;
 
 
 namespace RokuonsanCore
@@ -225,6 +224,75 @@ namespace RokuonsanCore
 			// Every mode change discards the previous tuning and returns to the minimum of the new
 			// range.
 			this._channel = this.MinChannel;
+		}
+
+		/// <summary>
+		/// 選局のコマンドを実行します。モードの書式文字列の {0} に周波数(Hz)かチャンネルを入れ、
+		/// それをコマンドの書式文字列の {0} に入れたものを実行します。コマンドが無い場合は何もしません。
+		/// </summary>
+		private void UpdateChannel()
+		{
+			string format = null;
+			string commandLine;
+			string fileName;
+			string arguments;
+
+			if (string.IsNullOrEmpty(this.CommandText))
+				return;
+
+			switch (this.TunerMode)
+			{
+				case TunerModeType.AM:
+					format = this.AMText;
+					break;
+				case TunerModeType.FM:
+					format = this.FMText;
+					break;
+				case TunerModeType.SW:
+					format = this.SWText;
+					break;
+				case TunerModeType.TV:
+					format = this.TVText;
+					break;
+			}
+			// 書式の無いモード (ORIGINAL など) は値だけを渡す
+			if (string.IsNullOrEmpty(format))
+				format = "{0}";
+
+			commandLine = string.Format(this.CommandText, string.Format(format, this.Channel)).Trim();
+
+			// 先頭の語 ("" で囲まれていればその中) が実行するファイル、残りが引数
+			if (commandLine.StartsWith("\""))
+			{
+				int end = commandLine.IndexOf('"', 1);
+				if (end < 0) end = commandLine.Length;
+				fileName = commandLine.Substring(1, end - 1);
+				arguments = (end + 1 < commandLine.Length) ? commandLine.Substring(end + 1).Trim() : "";
+			}
+			else
+			{
+				int end = commandLine.IndexOf(' ');
+				if (end < 0) end = commandLine.Length;
+				fileName = commandLine.Substring(0, end);
+				arguments = commandLine.Substring(end).Trim();
+			}
+
+			try
+			{
+				System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo(fileName, arguments);
+				info.UseShellExecute = false;
+				info.CreateNoWindow = true;
+
+				using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(info))
+				{
+					if (this.WaitCommand)
+						process.WaitForExit();
+				}
+			}
+			catch (System.ComponentModel.Win32Exception exception)
+			{
+				throw new ITuner.TunerException("選局のコマンドを実行できませんでした。", exception);
+			}
 		}
 
 		/// <summary>

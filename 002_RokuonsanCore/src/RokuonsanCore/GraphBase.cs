@@ -5,6 +5,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Win32.SafeHandles;
 using DorteRa.Core;
+using System.Collections.Generic;
+using MediaHostStub;
 
 namespace RokuonsanCore
 {
@@ -447,6 +449,194 @@ namespace RokuonsanCore
             // GraphEventCallback fires once per registration. Register again to receive the next
             // signal.
             _registeredWaitHandle = ThreadPool.RegisterWaitForSingleObject(_waitHandle, new WaitOrTimerCallback(GraphEventCallback), null, -1, true);
+        }
+
+        /// <summary>
+        /// Creates the filter graph manager and takes its control, seeking, position, event and
+        /// audio interfaces; graph events are then waited for on the thread pool.
+        /// </summary>
+        protected unsafe GraphBase()
+        {
+            _mediaEventExLock = new object();
+            // Same default as ProfileSetting.MuteLevel; capture graphs take the profile's value.
+            _muteLevel = 21;
+            try
+            {
+                // CoCreateInstance(CLSID_FilterGraph) and QueryInterface for each interface
+                object graph = FilterFactory.Create(FilterFactory.CLSID_FilterGraph);
+                _graphBuilder = new GraphBuilderHandle(ComCookie.Wrap<NativeValueType3>(graph));
+                _mediaControl = new MediaControlHandle(ComCookie.Wrap<IMediaControl>(graph));
+                _mediaEventEx = new MediaEventExHandle(ComCookie.Wrap<IMediaEventEx>(graph));
+                _mediaSeeking = new MediaSeekingHandle(ComCookie.Wrap<IMediaSeeking>(graph));
+                _mediaPosition = new MediaPositionHandle(ComCookie.Wrap<IMediaPosition>(graph));
+                _basicAudio = new BasicAudioHandle(ComCookie.Wrap<IBasicAudio>(graph));
+                // IMediaEventEx::GetEventHandle; the graph owns the handle, so ownsHandle is false.
+                _waitHandle = new GraphBase.MySafeWaitHandle(ComCookie.Get<FilterGraph>(MediaEventEx).EventHandle.SafeWaitHandle.DangerousGetHandle(), false);
+                UpdateEvent();
+            }
+            catch (Exception exception)
+            {
+                ReleaseInterfaces();
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// The graph object behind the raw interface pointers.
+        /// </summary>
+        protected unsafe FilterGraph Graph
+        {
+            get
+            {
+                return ComCookie.Get<FilterGraph>(GraphBuilder);
+            }
+        }
+
+        /// <summary>
+        /// A COM error keeps its HRESULT; anything else becomes the inner exception.
+        /// </summary>
+        protected static GraphException ToGraphException(Exception exception)
+        {
+            if (exception is GraphException)
+            {
+                return (GraphException)exception;
+            }
+
+            if (exception is COMException)
+            {
+                return new GraphException(((COMException)exception).ErrorCode);
+            }
+
+            return new GraphException(exception.Message, exception);
+        }
+
+        /// <summary>
+        /// Adds the audio renderer named by outputDevice, or the first one when it is empty or
+        /// unknown.
+        /// </summary>
+        private protected unsafe CaptureFilterHandle AddAudioRenderer(string outputDevice)
+        {
+            List<DeviceEntry> renderers = DeviceCatalog.GetDevices(DeviceCatalog.AudioRendererCategory);
+            DeviceEntry entry = renderers.Find(delegate (DeviceEntry e) { return e.Name == outputDevice || e.DisplayName == outputDevice; });
+            if (entry == null)
+            {
+                if (renderers.Count == 0)
+                {
+                    throw new GraphException("オーディオ レンダラがありません。");
+                }
+
+                entry = renderers[0];
+            }
+
+            Filter renderer = DeviceCatalog.CreateFilter(entry);
+            Graph.AddFilter(renderer, entry.Name);
+            return new CaptureFilterHandle(ComCookie.Wrap<NativeValueType8>(renderer));
+        }
+
+        public unsafe void Start()
+        {
+            try
+            {
+                ComCookie.Get<FilterGraph>(MediaControl).Run();
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        public unsafe void Stop()
+        {
+            try
+            {
+                ComCookie.Get<FilterGraph>(MediaControl).Stop();
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        public unsafe _FilterState GetState()
+        {
+            return ComCookie.Get<FilterGraph>(MediaControl).State;
+        }
+
+        /// <summary>
+        /// Stream time of the graph as a TimeSpan.
+        /// </summary>
+        public ValueType GetGraphTime()
+        {
+            return Graph.GetTime();
+        }
+
+        /// <summary>
+        /// Writes the graph to path. The stand-in host writes a text list of filters and
+        /// connections, not a GRF storage.
+        /// </summary>
+        public void SaveGraph(string path)
+        {
+            try
+            {
+                Graph.Save(path);
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// 0 is silence; otherwise each step below 100 lowers the level by MuteLevel hundredths of
+        /// a dB, so volume 0+ sits MuteLevel dB below full (IBasicAudio units, -10000 to 0).
+        /// </summary>
+        private unsafe void SetVolumeCore(int volume)
+        {
+            try
+            {
+                ComCookie.Get<FilterGraph>(BasicAudio).Volume = (volume <= 0) ? -10000 : -(100 - volume) * _muteLevel;
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Drains the graph's event queue and raises MediaEvent for each, through the
+        /// synchronizing object when one is set, then waits for the next signal.
+        /// </summary>
+        private unsafe void GraphEventCallback(object state, bool timedOut)
+        {
+            lock (_mediaEventExLock)
+            {
+                if (_mediaEventEx == null)
+                {
+                    return;
+                }
+
+                FilterGraph graph = ComCookie.Get<FilterGraph>(MediaEventEx);
+                int code, param1, param2;
+                while (graph.GetEvent(out code, out param1, out param2))
+                {
+                    MediaEventArgs e = new MediaEventArgs(code, param1, param2);
+                    ISynchronizeInvoke synchronizingObject = _synchronizingObject;
+                    if (synchronizingObject != null && synchronizingObject.InvokeRequired)
+                    {
+                        synchronizingObject.BeginInvoke(new MediaEventHandler(OnMediaEvent), new object[] { e });
+                    }
+                    else
+                    {
+                        OnMediaEvent(e);
+                    }
+                }
+
+                // A handler may have released the graph.
+                if (_mediaEventEx != null)
+                {
+                    UpdateEvent();
+                }
+            }
         }
 
         /// <summary>

@@ -60,6 +60,78 @@ namespace RokuonsanCore
             this.Initialize();
         }
 
+        [DllImport("hid.dll", SetLastError = true)]
+        private static extern byte HidD_SetFeature(IntPtr hidDeviceObject, IntPtr reportBuffer, uint reportBufferLength);
+
+        [DllImport("hid.dll", SetLastError = true)]
+        private static extern byte HidD_GetFeature(IntPtr hidDeviceObject, IntPtr reportBuffer, uint reportBufferLength);
+
+        [DllImport("hid.dll", SetLastError = true)]
+        private static extern byte HidD_FlushQueue(IntPtr hidDeviceObject);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern int CloseHandle(IntPtr handle);
+
+        [DllImport("kernel32.dll")]
+        private static extern uint GetLastError();
+
+        private const uint GENERIC_READ = 0x80000000;
+        private const uint GENERIC_WRITE = 0x40000000;
+        private const uint FILE_SHARE_READ = 0x00000001;
+        private const uint FILE_SHARE_WRITE = 0x00000002;
+        private const uint OPEN_EXISTING = 3;
+
+        /// <summary>
+        /// Creates the manual-reset event kept beside the device handle (closed in DisposeUnmanaged).
+        /// The device itself is opened by the derived constructor once its own fields are set.
+        /// </summary>
+        private unsafe void Initialize()
+        {
+            this._event = (IntPtr)Module1.CreateEventW(null, 1, 0, null);
+
+            if (this._event == IntPtr.Zero)
+            {
+                this._event = (IntPtr)(-1);
+                throw new ITuner.TunerException((uint)Marshal.GetLastWin32Error());
+            }
+        }
+
+        /// <summary>
+        /// Walks the HID device interfaces and opens the deviceNumber-th one (counting from 0) whose
+        /// vendor, product and version IDs all match. Returns -1 when there is none.
+        /// </summary>
+        private unsafe IntPtr OpenHIDDevice(ushort productID, ushort vendorID, ushort versionID, int deviceNumber)
+        {
+            Guid hidGuid = Guid.Empty;
+            string path;
+            IntPtr handle;
+            int found = 0;
+            // HIDD_ATTRIBUTES: ULONG Size, USHORT VendorID, ProductID, VersionNumber
+            ushort* attributes = stackalloc ushort[6];
+
+            Module1.HidD_GetHidGuid((_GUID*)&hidGuid);
+
+            for (int index = 0; null != (path = DeviceIOTuner.GetDevicePath(hidGuid, index)); index++)
+            {
+                fixed (char* p = path)
+                {
+                    handle = (IntPtr)Module1.CreateFileW(p, GENERIC_READ | GENERIC_WRITE, FILE_SHARE_READ | FILE_SHARE_WRITE, null, OPEN_EXISTING, 0, null);
+                }
+                if (handle == (IntPtr)(-1)) continue;
+
+                *(uint*)attributes = 12;
+                if ((0 != Module1.HidD_GetAttributes((void*)handle, (_HIDD_ATTRIBUTES*)attributes))
+                    && (attributes[2] == vendorID) && (attributes[3] == productID) && (attributes[4] == versionID))
+                {
+                    if (found == deviceNumber) return handle;
+                    found++;
+                }
+                CloseHandle(handle);
+            }
+
+            return (IntPtr)(-1);
+        }
+
         protected unsafe void SetFeature(byte* buff, int size)
         {
             bool rtnbool;

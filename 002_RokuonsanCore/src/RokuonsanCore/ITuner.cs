@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using DorteRa;
 using DorteRa.Core;
 using System.Windows.Forms;
-using DorteRa.Utilitys;
 
 namespace RokuonsanCore
 {

@@ -149,7 +149,72 @@ namespace RokuonsanCore
         public LRT_FMAM100U_Tuner(int deviceNumber)
             : base(0x818A, 0x10C4, 0x0100, deviceNumber)
         {
+            this.OpenHIDDevice();
+        }
 
+        /// <summary>
+        /// Band values as in DirectShow's AMTunerModeType, so AM and FM cast straight from
+        /// TunerModeType; Init is the device's power-on band, AM.
+        /// </summary>
+        private enum tagAMTunerModeType
+        {
+            Init = 0,
+            FM = 2,
+            AM = 4,
+        }
+
+        /// <summary>
+        /// Every feature report of this unit is 17 bytes, report ID first: 1 band, 2 tune, 3 FM
+        /// antenna, 4 status.
+        /// </summary>
+        private const int ReportSize = 17;
+
+        private unsafe void SetTuner(tagAMTunerModeType mode)
+        {
+            byte* buff = stackalloc byte[ReportSize];
+
+            buff[0] = 1;
+            buff[1] = (byte)mode;
+            this.SetFeature(buff, ReportSize);
+        }
+
+        /// <summary>
+        /// The frequency goes in Hz, big-endian, in bytes 2 to 5.
+        /// </summary>
+        private unsafe void SetTuner(tagAMTunerModeType mode, uint frequency)
+        {
+            byte* buff = stackalloc byte[ReportSize];
+
+            buff[0] = 2;
+            buff[1] = (byte)mode;
+            buff[2] = (byte)(frequency >> 24);
+            buff[3] = (byte)(frequency >> 16);
+            buff[4] = (byte)(frequency >> 8);
+            buff[5] = (byte)frequency;
+            this.SetFeature(buff, ReportSize);
+        }
+
+        private unsafe void SetFMAntenna([MarshalAs(UnmanagedType.U1)] bool on)
+        {
+            byte* buff = stackalloc byte[ReportSize];
+
+            buff[0] = 3;
+            buff[1] = (byte)(on ? 1 : 0);
+            this.SetFeature(buff, ReportSize);
+        }
+
+        /// <summary>
+        /// Reads the status report: byte 1 bit 0 busy, bytes 2 to 5 the frequency, byte 7 sync,
+        /// byte 9 strength (divided by 100, as RadioMate reads the same unit).
+        /// </summary>
+        private unsafe TunerInfo GetTunerInfo()
+        {
+            byte* buff = stackalloc byte[ReportSize];
+
+            buff[0] = 4;
+            this.GetFeature(buff, ReportSize);
+
+            return new TunerInfo((buff[2] << 24) | (buff[3] << 16) | (buff[4] << 8) | buff[5], 1 == buff[7], buff[9] / 100.0f, 0 != (buff[1] & 1));
         }
 
         public override int[] FullScan(int skip, ITuner.TunerNotifyEventHandler notify, object arg)

@@ -6,6 +6,39 @@ namespace RokuonsanCore {
 		private TunerModeType _tunerModeType = TunerModeType.AM;
 		private int _frequency = 522000;
 
+		/// <summary>
+		/// The unit's USB IDs are not in the source that survives; vendor 0 marks them as unknown
+		/// until they are filled in from a real unit.
+		/// </summary>
+		public PCA_RCU2Tuner(int deviceNumber)
+			: base(0x0001, 0x0000, 0x0000, deviceNumber) {
+			OpenHIDDevice();
+		}
+
+		/// <summary>
+		/// 8-byte feature report, report ID 0: byte 1 command (1 tune), byte 2 the TunerModeType
+		/// value, bytes 4 to 7 the frequency in Hz (channel in ORIGINAL), little-endian.
+		/// </summary>
+		private unsafe void SetTuner(TunerModeType mode, uint frequency) {
+			byte* buff = stackalloc byte[8];
+			buff[1] = 1;
+			buff[2] = (byte)mode;
+			*(uint*)(buff + 4) = frequency;
+			SetFeature(buff, 8);
+		}
+
+		/// <summary>
+		/// Status report, report ID 0: byte 2 bit 0 stereo, byte 3 level, bytes 4 to 7 the
+		/// frequency, little-endian.
+		/// </summary>
+		private unsafe void GetState(ref int freq, ref float level, ref bool stereo) {
+			byte* buff = stackalloc byte[8];
+			GetFeature(buff, 8);
+			stereo = 0 != (buff[2] & 1);
+			level = buff[3];
+			freq = *(int*)(buff + 4);
+		}
+
 		public override int Channel {
 			get {
 				return _frequency;

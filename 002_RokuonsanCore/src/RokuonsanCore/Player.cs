@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
+using MediaHostStub;
 
 namespace RokuonsanCore
 {
@@ -27,6 +28,124 @@ namespace RokuonsanCore
                 double rate;
                 rate = _rate;
                 return rate;
+            }
+            set
+            {
+                // IMediaSeeking::SetRate
+                try
+                {
+                    Source.Rate = value;
+                }
+                catch (Exception exception)
+                {
+                    throw ToGraphException(exception);
+                }
+
+                _rate = value;
+            }
+        }
+
+        private CaptureFilterHandle _source;
+
+        private CaptureFilterHandle _renderer;
+
+        /// <summary>
+        /// Builds the playback graph for path (file source → audio renderer on outputDevice).
+        /// The stand-in host reads PCM WAVE files only.
+        /// </summary>
+        public unsafe Player(string path, string outputDevice)
+        {
+            _path = path;
+            _rate = 1.0;
+            try
+            {
+                // IGraphBuilder::RenderFile
+                FileSource source = new FileSource(path);
+                Graph.AddFilter(source, path);
+                _source = new CaptureFilterHandle(ComCookie.Wrap<NativeValueType8>(source));
+                _renderer = AddAudioRenderer(outputDevice);
+                Graph.Connect(source, ComCookie.Get<Filter>(CaptureFilterHandle.op_PointerDereference(_renderer)));
+            }
+            catch (Exception exception)
+            {
+                Dispose();
+                throw ToGraphException(exception);
+            }
+        }
+
+        private unsafe FileSource Source
+        {
+            get
+            {
+                return ComCookie.Get<FilterGraph>(MediaSeeking).Find<FileSource>();
+            }
+        }
+
+        /// <summary>
+        /// Position in milliseconds.
+        /// </summary>
+        public long GetPosition()
+        {
+            return (long)Source.Position.TotalMilliseconds;
+        }
+
+        public void SetPosition(long position)
+        {
+            try
+            {
+                Source.Position = TimeSpan.FromMilliseconds(position);
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Length in milliseconds.
+        /// </summary>
+        public long GetMaxPosition()
+        {
+            return (long)Source.Duration.TotalMilliseconds;
+        }
+
+        /// <summary>
+        /// Toggles between paused and running.
+        /// </summary>
+        public unsafe void Pause()
+        {
+            try
+            {
+                if (GetIsPaused())
+                {
+                    ComCookie.Get<FilterGraph>(MediaControl).Run();
+                }
+                else
+                {
+                    ComCookie.Get<FilterGraph>(MediaControl).Pause();
+                }
+            }
+            catch (Exception exception)
+            {
+                throw ToGraphException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Releases the player's own filters.
+        /// </summary>
+        private void fld()
+        {
+            if (_source != null)
+            {
+                ((IDisposable)_source).Dispose();
+                _source = null;
+            }
+
+            if (_renderer != null)
+            {
+                ((IDisposable)_renderer).Dispose();
+                _renderer = null;
             }
         }
 

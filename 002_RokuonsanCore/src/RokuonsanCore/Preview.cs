@@ -1,6 +1,3 @@
-using RokuonsanCore.Properties;
-using RokuonsanComponent;
-
 namespace RokuonsanCore
 {
     /// <summary>

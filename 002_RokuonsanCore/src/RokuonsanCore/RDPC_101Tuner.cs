@@ -19,6 +19,55 @@ namespace RokuonsanCore
         private TunerModeType _tunerModeType;
         private int _frequency;
 
+        /// <summary>
+        /// Starts in AM at 522000 Hz. The unit's USB IDs are not in the source that survives;
+        /// vendor 0 marks them as unknown until they are filled in from a real unit.
+        /// </summary>
+        public RDPC_101Tuner(int deviceNumber)
+            : base(0x0003, 0x0000, 0x0000, deviceNumber)
+        {
+            this._tunerModeType = TunerModeType.AM;
+            this._frequency = 522000;
+            this.OpenHIDDevice();
+        }
+
+        /// <summary>
+        /// 8-byte feature report, report ID 0: byte 1 command (1 tune), byte 2 the TunerModeType
+        /// value, bytes 4 to 7 the frequency in Hz, little-endian.
+        /// </summary>
+        private unsafe void SetTuner(TunerModeType mode, uint frequency)
+        {
+            byte* buff = stackalloc byte[8];
+
+            buff[1] = 1;
+            buff[2] = (byte)mode;
+            *(uint*)(buff + 4) = frequency;
+            this.SetFeature(buff, 8);
+        }
+
+        /// <summary>
+        /// Status report: byte 1 the TunerState, byte 3 strength, bytes 4 to 7 the frequency. While
+        /// the unit scans, the read is repeated every 100 ms, for 10 s at most.
+        /// </summary>
+        private unsafe void GetState(ref int frequency, ref float strength)
+        {
+            byte* buff = stackalloc byte[8];
+
+            for (int i = 0; i < 100; i++)
+            {
+                this.GetFeature(buff, 8);
+
+                if ((TunerState)buff[1] != TunerState.Scanning)
+                {
+                    strength = buff[3];
+                    frequency = *(int*)(buff + 4);
+                    return;
+                }
+                System.Threading.Thread.Sleep(100);
+            }
+            throw new ITuner.TunerException("チューナー状態の取得に失敗しました。");
+        }
+
         public override int Channel
         {
             get { return this._frequency; }

@@ -146,6 +146,54 @@ namespace RokuonsanCore
             // 10 from it.
             this._lastSignalBuff = new byte[17];
             this._lastSignalTime = 0;
+            this.OpenHIDDevice();
+        }
+
+        /// <summary>
+        /// Same unit and reports as LRT_FMAM100U_Tuner: 17 bytes, report ID first; 1 band, 2 tune,
+        /// 4 status. The band byte is the TunerModeType value.
+        /// </summary>
+        private unsafe void SetTuner(TunerModeType mode)
+        {
+            byte* buff = stackalloc byte[17];
+
+            buff[0] = 1;
+            buff[1] = (byte)mode;
+            this.SetFeature(buff, 17);
+        }
+
+        private unsafe void SetTuner(TunerModeType mode, uint frequency)
+        {
+            byte* buff = stackalloc byte[17];
+
+            buff[0] = 2;
+            buff[1] = (byte)mode;
+            buff[2] = (byte)(frequency >> 24);
+            buff[3] = (byte)(frequency >> 16);
+            buff[4] = (byte)(frequency >> 8);
+            buff[5] = (byte)frequency;
+            this.SetFeature(buff, 17);
+            // The cached status belongs to the old frequency.
+            this._lastSignalTime = 0;
+        }
+
+        /// <summary>
+        /// Reads the status report into _lastSignalBuff unless the last read is under 100 ms old,
+        /// so the three signal getters share one read.
+        /// </summary>
+        private unsafe void UpdateLastSignalBuff()
+        {
+            if ((this._lastSignalTime != 0) && (Environment.TickCount - this._lastSignalTime < 100))
+            {
+                return;
+            }
+
+            fixed (byte* buff = this._lastSignalBuff)
+            {
+                buff[0] = 4;
+                this.GetFeature(buff, this._lastSignalBuff.Length);
+            }
+            this._lastSignalTime = Environment.TickCount;
         }
 
         public override int[] FullScan(int skip, ITuner.TunerNotifyEventHandler notify, object arg)

@@ -21,6 +21,45 @@ namespace RokuonsanCore
         private int _min;
         private int _max;
 
+        /// <summary>
+        /// Both versions have Griffin's vendor and product IDs and differ in the version number.
+        /// Starts in AM at 530000 Hz.
+        /// </summary>
+        public RadioSHARKTuner(RadioSHARKVersion version, int deviceNumber)
+            : base(0x627A, 0x077D, (ushort)(version == RadioSHARKVersion.radioSHARK2 ? 0x0010 : 0x0001), deviceNumber)
+        {
+            this._version = (int)version;
+            this._tunerModeType = TunerModeType.AM;
+            this._frequency = 530000;
+            this._min = 530000;
+            this._max = 1710000;
+            this.OpenHIDDevice();
+        }
+
+        /// <summary>
+        /// 8-byte feature report, report ID 0: byte 1 command (1 tune, 3 blue light), byte 2 the
+        /// TunerModeType value, byte 3 the brightness, bytes 4 to 7 the frequency in Hz,
+        /// little-endian.
+        /// </summary>
+        private unsafe void SetTuner(TunerModeType mode, uint frequency)
+        {
+            byte* buff = stackalloc byte[8];
+
+            buff[1] = 1;
+            buff[2] = (byte)mode;
+            *(uint*)(buff + 4) = frequency;
+            this.SetFeature(buff, 8);
+        }
+
+        private unsafe void SetBlueLight(byte brightness)
+        {
+            byte* buff = stackalloc byte[8];
+
+            buff[1] = 3;
+            buff[3] = brightness;
+            this.SetFeature(buff, 8);
+        }
+
         public override int Channel
         {
             get { return this._frequency; }

@@ -1,5 +1,4 @@
 using System;
-using RokuonsanCore.Properties;
 
 namespace RokuonsanCore
 {

@@ -1,4 +1,5 @@
 using System;
+using MediaHostStub;
 
 namespace RokuonsanCore {
 	public class RawCompressorSetting : CompressorSetting {
@@ -27,6 +28,14 @@ namespace RokuonsanCore {
 					return "." + FileEextension;
 				}
 			}
+		}
+		/// <summary>
+		/// キャプチャしたPCMをヘッダ無しでそのままファイルに書き込みます。
+		/// </summary>
+		public override unsafe void CreateGraph(string foldername, NativeValueType3* graphBuilder, NativeValueType5* captureGraphBuilder2,
+			NativeValueType8* captureFilter, AudioTag tag) {
+			WaveFileWriter writer = new WaveFileWriter(foldername, PipeCompressorSetting.WaveHeaderMode.HeaderNon, null);
+			ComCookie.Get<CaptureGraphBuilder>(captureGraphBuilder2).RenderStream(ComCookie.Get<Filter>(captureFilter), null, new SinkFilter("File Writer", writer));
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
+using System.Windows.Forms;
 using DorteRa;
 using DorteRa.Core;
 
@@ -34,14 +35,14 @@ namespace RokuonsanCore
 
             #region protected
 
-            public override void InsertItem(int index, RokuonsanDevice_Scheduler item)
+            protected override void InsertItem(int index, RokuonsanDevice_Scheduler item)
             {
                 base.InsertItem(index, item);
                 //値
                 this.Install(item);
             }
 
-            public override void SetItem(int index, RokuonsanDevice_Scheduler item)
+            protected override void SetItem(int index, RokuonsanDevice_Scheduler item)
             {
                 // Capture the outgoing item before replacing it, so it can be unhooked from the
                 // event and channel namespace afterwards.
@@ -65,7 +66,7 @@ namespace RokuonsanCore
                 }
             }
 
-            public override void RemoveItem(int index)
+            protected override void RemoveItem(int index)
             {
                 RokuonsanDevice_Scheduler old = null;
                 //前の値
@@ -85,7 +86,7 @@ namespace RokuonsanCore
             }
 
             /// <summary>すべての要素を削除します。</summary>
-            public override void ClearItems()
+            protected override void ClearItems()
             {
                 // Snapshot the items before clearing, because after base.ClearItems the list can
                 // no longer be walked to unhook them.
@@ -312,7 +313,7 @@ namespace RokuonsanCore
 
             #region protected
 
-            public override void InsertItem(int index, RokuonsanChannel item)
+            protected override void InsertItem(int index, RokuonsanChannel item)
             {
                 base.InsertItem(index, item);
                 //値
@@ -320,7 +321,7 @@ namespace RokuonsanCore
                 this.OnUpdate(this, new EventArgs());
             }
 
-            public override void SetItem(int index, RokuonsanChannel item)
+            protected override void SetItem(int index, RokuonsanChannel item)
             {
                 RokuonsanChannel old = null;
                 //前の値
@@ -335,7 +336,7 @@ namespace RokuonsanCore
                 this.OnUpdate(this, new EventArgs());
             }
 
-            public override void RemoveItem(int index)
+            protected override void RemoveItem(int index)
             {
                 RokuonsanChannel old = null;
                 //前の値
@@ -349,7 +350,7 @@ namespace RokuonsanCore
             }
 
             /// <summary>すべての要素を削除します。</summary>
-            public override void ClearItems()
+            protected override void ClearItems()
             {
                 RokuonsanChannel[] array = this.ToArray();
                 base.ClearItems();
@@ -405,8 +406,8 @@ namespace RokuonsanCore
             /// <remarks>見つからない場合は null を返します。</remarks>
             public virtual RokuonsanChannel GetChannelSetting(TunerModeType mode, int channel)
             {
-                // TunerModeType.Null never matches, even if channels are stored with that mode.
-                if (mode != TunerModeType.Null)
+                // TunerModeType.Non never matches, even if channels are stored with that mode.
+                if (mode != TunerModeType.Non)
                 {
                     //一致したらRokuonsanChannelのインスタンスを返す
                     foreach (RokuonsanChannel item in this)
@@ -444,6 +445,12 @@ namespace RokuonsanCore
 
         /// <summary>テレビチューナ</summary>
         private static RokuonsanTuner _tuner = new RokuonsanTuner();
+
+        /// <summary>オーディオキャプチャデバイスの分類 (CLSID_AudioInputDeviceCategory)</summary>
+        private static readonly Guid CLSID_AudioInputDeviceCategory = new Guid("33D9A762-90C8-11d0-BD43-00A0C911CE86");
+
+        /// <summary>ビデオキャプチャデバイスの分類 (CLSID_VideoInputDeviceCategory)</summary>
+        private static readonly Guid CLSID_VideoInputDeviceCategory = new Guid("860BB310-5D01-11d0-BD3B-00A0C911CE86");
 
         /// <summary>
         /// A single static key shared by all captures and devices; it works only as a "work already
@@ -493,12 +500,12 @@ namespace RokuonsanCore
                     bool isPreview = false;
                     if (CurrentDevice != null)
                     {
-                        // In None and After modes, preview on the outgoing device is turned off
+                        // In Off and After modes, preview on the outgoing device is turned off
                         // before the switch. Any other mode leaves it running. Errors while
                         // stopping are swallowed so the switch still happens.
                         switch (DeviceChangePreview)
                         {
-                            case DeviceChangePreviewMode.None:
+                            case DeviceChangePreviewMode.Off:
                             case DeviceChangePreviewMode.After:
                                 try
                                 {
@@ -1012,7 +1019,7 @@ namespace RokuonsanCore
             {
                 // Combines the device states with bitwise OR, which assumes
                 // RokuonsanModelStateType values are flags. An empty list gives Null.
-                int state = (int)RokuonsanModelStateType.Null;
+                int state = (int)RokuonsanModelStateType.Standby;
 
                 foreach (RokuonsanDevice_Scheduler item in this.ProfileSettingList)
                 {
@@ -1339,7 +1346,7 @@ namespace RokuonsanCore
 
         private void OnRokuonsanEvent(RokuonsanEventType type)
         {
-            OnRokuonsanEvent(type, null); 
+            OnRokuonsanEvent(type, (object)null); 
         }
 
         #endregion
@@ -1387,6 +1394,51 @@ namespace RokuonsanCore
             // The caller's setting object is renamed in place, so the caller sees the final title.
             profile.Title = title;
             this.ProfileSettingList.Add(new RokuonsanDevice_Scheduler(profile));
+        }
+
+        /// <summary>オーディオキャプチャデバイスごとにプロファイルを作成して追加します。</summary>
+        /// <returns>作成したプロファイルの数。</returns>
+        public int CreateAudioInputDeviceProfile()
+        {
+            return CreateDeviceProfile(CLSID_AudioInputDeviceCategory);
+        }
+
+        /// <summary>ビデオキャプチャデバイスごとにプロファイルを作成して追加します。</summary>
+        /// <returns>作成したプロファイルの数。</returns>
+        public int CreateVideoCaptureDeviceProfile()
+        {
+            return CreateDeviceProfile(CLSID_VideoInputDeviceCategory);
+        }
+
+        /// <summary>
+        /// 指定した分類のデバイスごとに、そのデバイスを使うプロファイルを作成して追加します。
+        /// 表題名が重なる場合は AddNewProfile が " (n)" を付けます。
+        /// </summary>
+        private int CreateDeviceProfile(Guid category)
+        {
+            int count = 0;
+            DeviceMoniker[] monikers = DeviceMoniker.GetDevices(category);
+            try
+            {
+                foreach (DeviceMoniker moniker in monikers)
+                {
+                    ProfileSetting profile = new ProfileSetting();
+                    profile.Title = moniker.Name;
+                    profile.CaptureDeviceName = moniker.Name;
+                    profile.DisplayName = moniker.DevicePath;
+
+                    this.AddNewProfile(profile);
+                    count++;
+                }
+            }
+            finally
+            {
+                foreach (DeviceMoniker moniker in monikers)
+                {
+                    moniker.Dispose();
+                }
+            }
+            return count;
         }
 
         /// <summary>チャンネルを新規追加します。</summary>
@@ -1501,7 +1553,7 @@ namespace RokuonsanCore
         /// <remarks>見つからない場合は null を返します。</remarks>
         public RokuonsanChannel GetChannelSetting(TunerModeType mode, int channel)
         {
-            if (mode != TunerModeType.Null)
+            if (mode != TunerModeType.Non)
             {
                 foreach (RokuonsanChannel item in this.ChannelList)
                 {
@@ -1534,7 +1586,7 @@ namespace RokuonsanCore
         {
             // Returns null when the profile has no usable tuner: AvailableTunerMode of 0 or a Null
             // mode.
-            if (setting != null && setting.AvailableTunerMode != 0 && setting.TunerMode != TunerModeType.Null)
+            if (setting != null && setting.AvailableTunerMode != 0 && setting.TunerMode != TunerModeType.Non)
             {
                 return GetChannelSetting(setting.TunerMode, setting.TunerChannel);
             }
@@ -1578,6 +1630,90 @@ namespace RokuonsanCore
                     dev.WorkerThread.AddWork(new ParameterizedThreadStart(ScheduleCompleteActioningThread), null, _addScheduleCompleteActionID, 99, false);
                 }
             }
+        }
+
+        /// <summary>
+        /// 予約録音の完了後に ScheduleAction を実行します。
+        /// ワーカースレッドから SynchronizingObject のスレッドで同期実行され、
+        /// SchedulableCompleteActioning でキャンセルされた場合は何もしません。
+        /// </summary>
+        private void ScheduleCompleteActioningThread(object data)
+        {
+            ScheduleCompleteAction action = this.ScheduleAction;
+            if (action == ScheduleCompleteAction.Non)
+            {
+                return;
+            }
+
+            CancelEventArgs e = new CancelEventArgs();
+            OnSchedulableCompleteActioning(this, e);
+            if (e.Cancel)
+            {
+                return;
+            }
+
+            switch (action)
+            {
+                case ScheduleCompleteAction.Close:
+                    // Close and shutdown run only when no device records or waits on a timer.
+                    if (this.GetIsClausable_All())
+                    {
+                        Application.Exit();
+                    }
+                    break;
+
+                case ScheduleCompleteAction.Shutdown:
+                    if (this.GetIsClausable_All())
+                    {
+                        ShutdownWindows();
+                    }
+                    break;
+
+                case ScheduleCompleteAction.Suspend:
+                    // Suspend and hibernate run only when every device may be suspended.
+                    if (this.GetIsSuspendable_All())
+                    {
+                        Application.SetSuspendState(PowerState.Suspend, false, false);
+                    }
+                    break;
+
+                case ScheduleCompleteAction.Hibernate:
+                    if (this.GetIsSuspendable_All())
+                    {
+                        Application.SetSuspendState(PowerState.Hibernate, false, false);
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// シャットダウンの特権を有効にして、Windowsをシャットダウンします。
+        /// </summary>
+        private static unsafe void ShutdownWindows()
+        {
+            const uint TOKEN_ADJUST_PRIVILEGES = 0x20;
+            const uint TOKEN_QUERY = 0x8;
+            const uint SE_PRIVILEGE_ENABLED = 0x2;
+            const uint EWX_SHUTDOWN = 0x1;
+            const uint EWX_POWEROFF = 0x8;
+
+            void* token = null;
+            if (Module1.OpenProcessToken(Module1.GetCurrentProcess(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, &token) != 0)
+            {
+                // 特権1つの TOKEN_PRIVILEGES: PrivilegeCount(4), LUID(8), Attributes(4)
+                byte* privileges = stackalloc byte[16];
+                fixed (char* name = "SeShutdownPrivilege")
+                {
+                    if (Module1.LookupPrivilegeValueW(null, name, (_LUID*)(privileges + 4)) != 0)
+                    {
+                        *(uint*)privileges = 1;
+                        *(uint*)(privileges + 12) = SE_PRIVILEGE_ENABLED;
+                        Module1.AdjustTokenPrivileges(token, 0, (_TOKEN_PRIVILEGES*)privileges, 0, null, null);
+                    }
+                }
+                Module1.CloseHandle(token);
+            }
+            Module1.ExitWindowsEx(EWX_SHUTDOWN | EWX_POWEROFF, 0);
         }
 
         #endregion

@@ -281,7 +281,7 @@ namespace RokuonsanCore {
 
 
                 (
-                this.RadioMode2TunerModeType(station.Mode),
+                RadioMode2TunerModeType(station.Mode),
                 decimal.ToInt32(freq)
                 );
             this.Title = station.Title;
@@ -324,7 +324,7 @@ namespace RokuonsanCore {
                 throw new ArgumentNullException("TunerMode");
             }
             this._tunerMode = tunerMode;
-            this.Station.Mode = this.TunerModeType2RadioMode(tunerMode);
+            this.Station.Mode = TunerModeType2RadioMode(tunerMode);
             this._channel = ch;
             // The channel number goes into the station frequency unchanged, so channel 80000
             // becomes frequency 80000.
@@ -416,6 +416,39 @@ namespace RokuonsanCore {
                     break;
             }
             return result;
+        }
+
+        /// <summary>
+        /// チューナーの種類を番組表の放送の種類に変換します。
+        /// </summary>
+        /// <remarks>番組表に無い種類 (SW など) は RadioMode.Unknown になります。</remarks>
+        public static RadioMode TunerModeType2RadioMode(TunerModeType mode) {
+            switch (mode) {
+                case TunerModeType.AM:
+                    return RadioMode.AM;
+                case TunerModeType.FM:
+                    return RadioMode.FM;
+                case TunerModeType.TV:
+                    return RadioMode.TV;
+                default:
+                    return RadioMode.Unknown;
+            }
+        }
+        /// <summary>
+        /// 番組表の放送の種類をチューナーの種類に変換します。
+        /// </summary>
+        /// <remarks>RadioMode.Unknown は TunerModeType.Non になります。</remarks>
+        public static TunerModeType RadioMode2TunerModeType(RadioMode mode) {
+            switch (mode) {
+                case RadioMode.AM:
+                    return TunerModeType.AM;
+                case RadioMode.FM:
+                    return TunerModeType.FM;
+                case RadioMode.TV:
+                    return TunerModeType.TV;
+                default:
+                    return TunerModeType.Non;
+            }
         }
         #endregion
         #region INotifyPropertyChanged メンバ

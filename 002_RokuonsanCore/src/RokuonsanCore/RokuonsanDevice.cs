@@ -8,7 +8,6 @@ using System.Security.Permissions;
 using System.Collections.Generic;
 using DorteRa.Core;
 using DorteRa.Core.Radio;
-using DorteRa.Core.Music.iTunes;
 namespace RokuonsanCore
 {
     public partial class RokuonsanDevice : RokuonsanDeviceSetting, IPreviewTarget
@@ -167,6 +166,28 @@ namespace RokuonsanCore
             get
             {
                 return this.State.IsRecording;
+            }
+        }
+
+        /// <summary>
+        /// The graph reports no available TV audio mode when the device has no audio mode control.
+        /// </summary>
+        public bool IsAudioMode
+        {
+            get
+            {
+                if (this.CurrentCaptureGraph == null)
+                {
+                    return false;
+                }
+                try
+                {
+                    return (this.CurrentCaptureGraph.GetAvailableTVAudioModes() != AudioMode.NON);
+                }
+                catch (GraphBase.GraphException)
+                {
+                    return false;
+                }
             }
         }
 
@@ -605,6 +626,25 @@ namespace RokuonsanCore
         protected void OnRokuonsanEvent(RokuonsanEventType type)
         {
             this.OnRokuonsanEvent(type, null);
+        }
+
+        /// <summary>
+        /// サウンドレンダラのプロパティページを表示します。
+        /// </summary>
+        public void ShowSoundRender(System.Windows.Forms.IWin32Window owner)
+        {
+            if (this.CurrentCaptureGraph == null)
+            {
+                throw new RokuonsanException("Graphがありません。");
+            }
+            try
+            {
+                this.CurrentCaptureGraph.ShowSoundRender(owner);
+            }
+            catch (GraphBase.GraphException exception)
+            {
+                throw new RokuonsanException("サウンドレンダラのプロパティを表示出来ませんでした。", exception);
+            }
         }
 
         public void SaveGraph(string path)
@@ -1174,6 +1214,33 @@ namespace RokuonsanCore
                     this._registerTag = registerTag;
                 }
             }
+            /// <summary>
+            /// 録音したファイルを iTunes のプレイリストに登録します。
+            /// プレイリスト名は RegisterTag で選んだタグの値を空白でつないだもので、
+            /// 値が無い場合は既定のプレイリスト名です。
+            /// </summary>
+            unsafe void AddiTunesThread(object param)
+            {
+                AddiTunesThreadArgs args = (AddiTunesThreadArgs)param;
+                List<string> names = new List<string>();
+
+                if (_tag != null)
+                {
+                    if ((args.RegisterTag & iTunesRegisterTag.Title) != 0 && !string.IsNullOrEmpty(_tag.Title)) names.Add(_tag.Title);
+                    if ((args.RegisterTag & iTunesRegisterTag.Album) != 0 && !string.IsNullOrEmpty(_tag.Album)) names.Add(_tag.Album);
+                    if ((args.RegisterTag & iTunesRegisterTag.Artist) != 0 && !string.IsNullOrEmpty(_tag.Artist)) names.Add(_tag.Artist);
+                    if ((args.RegisterTag & iTunesRegisterTag.Genre) != 0 && !string.IsNullOrEmpty(_tag.Genre)) names.Add(_tag.Genre);
+                }
+
+                string playListName = (names.Count != 0) ? string.Join(" ", names.ToArray()) : args.DefaultPlayListName;
+
+                fixed (char* path = _path)
+                fixed (char* name = playListName)
+                {
+                    Module1.iTunes_AddiTunesPlayList(path, name);
+                }
+            }
+
             /// <summary>
             /// Runs on the worker thread and reads the recording's path, profile name, channel, tag
             /// and program from this state object after the device has already moved to the

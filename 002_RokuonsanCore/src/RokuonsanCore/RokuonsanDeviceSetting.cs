@@ -28,7 +28,7 @@ namespace RokuonsanCore
 
 		private PropertyChangedEventHandler _propertyChanged;
 
-		public int Volume
+		public virtual int Volume
 		{
 			get
 			{
@@ -47,7 +47,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public string OutputDevice
+		public virtual string OutputDevice
 		{
 			get
 			{
@@ -64,7 +64,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public string SaveDirectory
+		public virtual string SaveDirectory
 		{
 			get
 			{
@@ -88,7 +88,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public int MaxFileNameLength
+		public virtual int MaxFileNameLength
 		{
 			get
 			{
@@ -111,7 +111,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public string OutputRecordingDevice
+		public virtual string OutputRecordingDevice
 		{
 			get
 			{
@@ -128,7 +128,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public bool GraphErrorStop
+		public virtual bool GraphErrorStop
 		{
 			// The U1 marshalling keeps the bools one byte wide when crossing into unmanaged code.
 			[return: MarshalAs(UnmanagedType.U1)]
@@ -148,7 +148,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public bool AddiTunesPlayList
+		public virtual bool AddiTunesPlayList
 		{
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
@@ -167,7 +167,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public iTunesRegisterTag iTunesTag
+		public virtual iTunesRegisterTag iTunesTag
 		{
 			get
 			{
@@ -184,7 +184,7 @@ namespace RokuonsanCore
 			}
 		}
 
-		public string DefaultiTunesPlayListName
+		public virtual string DefaultiTunesPlayListName
 		{
 			get
 			{

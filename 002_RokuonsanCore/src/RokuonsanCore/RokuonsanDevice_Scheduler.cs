@@ -1,11 +1,10 @@
 using System;
 using System.IO;
 using System.ComponentModel;
-using RokuonsanComponent;
 using DorteRa.Core;
 using System.Threading;
 using DorteRa.Core.Radio;
-using DorteRa.Core.Radio.RadioView;
+using static DorteRa.Core.Radio.RadioView;
 
 namespace RokuonsanCore
 {
@@ -127,17 +126,17 @@ namespace RokuonsanCore
                 {
                     if (this.RecordingTimerSetting.IsSuspendable == true)
                     {
-                        n |= RokuonsanModelStateType.RecordingTimerSuspendable;
+                        n |= RokuonsanModelStateType.SuspendTimer;
                     }
                     else
                     {
                         if (this.RecordingTimerSetting.StartedTime == null)
                         {
-                            n |= RokuonsanModelStateType.RecordingTimer;
+                            n |= RokuonsanModelStateType.StartTimer;
                         }
                         else
                         {
-                            n |= RokuonsanModelStateType.RecordingTimerRecording;
+                            n |= RokuonsanModelStateType.StopTimer;
                         }
                     }
                 }
@@ -176,12 +175,12 @@ namespace RokuonsanCore
         /// <param name="beforeExternalTool">タイマー録音開始前に実行する外部ツールの設定。</param>
         /// <param name="externalTool">録音終了後に実行する外部ツールの設定。</param>
         /// <param name="beginTime">録音を開始する時間。NULL の場合はただちに開始。</param>
-        /// <param name="recordingTime">録音を行う時間。</param>
+        /// <param name="recordingTime">録音を行う時間。NULL の場合は自動で停止しない。</param>
         /// <param name="margin">録音のマージン。</param>
         /// <param name="suspendMargin">録音を再開するマージン</param>
         public void SetRecordTimer(string fileName, AudioTag tag, RadioProgram radioProgram, string directryName,
             CompressorSetting compressor, RokuonsanChannel channel, ExternalToolSetting? beforeExternalTool, ExternalToolSetting? externalTool,
-            DateTime? beginTime, TimeSpan recordingTime, int margin, int suspendMargin)
+            DateTime? beginTime, TimeSpan? recordingTime, int margin, int suspendMargin)
         {
             SuspendableTimer? morningTimer = null;
             TimerSetting? _rs = null;
@@ -374,6 +373,49 @@ namespace RokuonsanCore
         }
 
         /// <summary>
+        /// タイマで設定した録音開始の時間になったときに録音を開始します。
+        /// </summary>
+        /// <param name="state">予約設定。</param>
+        private void _suspendableTimer_RecStart(object? state)
+        {
+            // Read the setting before clearing the timer, as in _suspendableTimer_Suspend.
+            TimerSetting _rs = this.RecordingTimerSetting;
+
+            if (this.RecordingTimer != null)
+            {
+                this.RecordingTimer.Dispose();
+                this.RecordingTimer = null;
+            }
+
+            try
+            {
+                this.StartRecording(_rs.FileName, _rs.Compressor, _rs.Channel, _rs.Tag, _rs.Directory, _rs.ExternalTool, _rs.RadioProgram);
+                // From here StateType reports StopTimer instead of StartTimer.
+                _rs.StartedTime = DateTime.Now;
+
+                // 録音時間の指定が無い場合は自動で停止しない (通常の録音として続く)。
+                if (_rs.RecordingTime != null)
+                {
+                    // The stop time counts from the requested start, so the margin only makes the
+                    // recording begin earlier. With no fixed start, it counts from the actual start.
+                    DateTime endTime = (_rs.BeginTime != null) ? (DateTime)_rs.BeginTime : (DateTime)_rs.StartedTime;
+                    endTime = endTime + (TimeSpan)_rs.RecordingTime;
+
+                    SuspendableTimer timer = new SuspendableTimer(endTime);
+                    timer.SynchronizingObject = this.SynchronizingObject; /*タイマを発動させるためのスレッドにフォームを紐付け。*/
+                    timer.Start(new TimerCallback(this._suspendableTimer_RecStop), _rs);
+                    this.RecordingTimer = timer;
+                }
+
+                base.OnRokuonsanEvent(RokuonsanEventType.RecordingTimerStart, _rs);
+            }
+            catch (RokuonsanException rex)
+            {
+                base.OnRokuonsanEvent(RokuonsanEventType.RecordingTimerError, rex);
+            }
+        }
+
+        /// <summary>
         /// タイマで設定した時間が経過したときに録音を停止する場合に TimeElapsed イベントが発生します。
         /// </summary>
         /// <param name="state">予約設定。</param>
@@ -493,7 +535,7 @@ namespace RokuonsanCore
             private readonly ExternalToolSetting? _beforeExternalTool;
             private readonly ExternalToolSetting? _externalTool;
             private readonly DateTime? _beginTime;
-            private readonly TimeSpan _recordingTime;
+            private readonly TimeSpan? _recordingTime;
             private readonly int _margin;
             private DateTime? _startedTime;
             private bool _isSuspendable;
@@ -553,8 +595,8 @@ namespace RokuonsanCore
                 get { return this._beginTime; }
             }
 
-            /// <summary>録音を行う時間を取得します。</summary>
-            public TimeSpan RecordingTime
+            /// <summary>録音を行う時間を取得します。NULL の場合は自動で停止しない。</summary>
+            public TimeSpan? RecordingTime
             {
                 get { return this._recordingTime; }
             }
@@ -621,11 +663,11 @@ namespace RokuonsanCore
             /// <param name="beforeExternalTool">タイマー録音開始前に実行する外部ツールの設定。</param>
             /// <param name="externalTool">録音終了後に実行する外部ツールの設定。</param>
             /// <param name="beginTime">録音を開始する時間。NULL の場合はただちに開始。</param>
-            /// <param name="recordingTime">録音を行う時間。</param>
+            /// <param name="recordingTime">録音を行う時間。NULL の場合は自動で停止しない。</param>
             /// <param name="margin">録音のマージン。</param>
             public TimerSetting(string fileName, AudioTag? tag, RadioProgram radioProgram, string directory,
                 CompressorSetting compressor, RokuonsanChannel channel, ExternalToolSetting? beforeExternalTool, ExternalToolSetting? externalTool,
-                DateTime? beginTime, TimeSpan recordingTime, int margin)
+                DateTime? beginTime, TimeSpan? recordingTime, int margin)
             {
                 this._directory = directory;
                 this._fileName = fileName;

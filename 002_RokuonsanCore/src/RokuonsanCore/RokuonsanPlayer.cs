@@ -674,6 +674,105 @@ namespace RokuonsanCore
         }
 
         /// <summary>
+        /// ファイルの再生を開始します。再生中なら止めてから開始します。
+        /// </summary>
+        /// <param name="path">再生するファイル</param>
+        /// <param name="type">起動モード (Chase は録音中の位置から)</param>
+        public void Start(string path, PlayerStartType type)
+        {
+            if (string.IsNullOrEmpty(path))
+                throw new ArgumentNullException("path");
+
+            this.Stop();
+
+            // 拡張子ごとの再生モード。External は関連付けられたプログラムで開く
+            string extension = System.IO.Path.GetExtension(path).TrimStart('.');
+            RokuonsanModelMediaFilePlayMode mode = this.MediaFilePlayModes.Find(m => string.Equals(m.Extension, extension, StringComparison.OrdinalIgnoreCase));
+            this.AddPlayedFile(path);
+            if (mode != null && mode.PlayMode == RokuonsanPlayMode.External)
+            {
+                System.Diagnostics.Process.Start(path);
+                return;
+            }
+
+            Player player;
+            try
+            {
+                player = new Player(path, this.OutputDevice);
+            }
+            catch (GraphBase.GraphException)
+            {
+                // 録音を始めたばかりのファイルはまだ読めないことがあるので、待ってから一度だけやり直す
+                if (type == PlayerStartType.Default)
+                    throw;
+                System.Threading.Thread.Sleep(this.ReadWaitSecond * 1000);
+                player = new Player(path, this.OutputDevice);
+            }
+            player.SynchronizingObject = this._synchronizingObject;
+            player.Volume = this.Volume;
+            player.Rate = this.Rate;
+            player.MediaEvent += new MediaEventHandler(this.Player_MediaEvent);
+            if (type == PlayerStartType.Chase)
+            {
+                player.SetPosition(player.GetMaxPosition());
+            }
+            player.Start();
+            this._player = player;
+
+            try
+            {
+                CurrentLyricsView view = new CurrentLyricsView(path);
+                view.SynchronizingObject = this._synchronizingObject;
+                view.GetCurrentPosition += this.CurrentLyricsView_GetCurrentPosition;
+                view.CurrentLyricsChanged += this.CurrentLyricsView_CurrentLyricsChanged;
+                this.LyricsView = view;
+            }
+            catch (LyricsException) { }
+
+            this.CallPropertyChangedEvent();
+        }
+
+        /// <summary>
+        /// 再生履歴の先頭にファイルを加えます。
+        /// </summary>
+        private void AddPlayedFile(string path)
+        {
+            this._playedFiles.Remove(path);
+            this._playedFiles.Insert(0, path);
+            while (this._playedFiles.Count > this.MaxLogCount)
+                this._playedFiles.RemoveAt(this._playedFiles.Count - 1);
+        }
+
+        /// <summary>
+        /// 再生を停止します。再生中でない場合は何もしません。
+        /// </summary>
+        public void Stop()
+        {
+            if (!this.IsPlay)
+                return;
+
+            // The player is taken out of the field first, so IsPlay is already false while it is
+            // being disposed and for the notifications below.
+            Player player = this._player;
+            this._player = null;
+
+            player.MediaEvent -= new MediaEventHandler(this.Player_MediaEvent);
+            using (player) ;
+
+            this.LyricsView = null;
+            this.PlayAudioTitle = null;
+            this.PlayAudioArtist = null;
+            this.PlayAudioAlbum = null;
+            this.PlayAudioGenre = null;
+            this.PlayAudioTrack = null;
+            this.PlayAudioYear = null;
+            this.PlayAudioComment = null;
+
+            // IsPlay, PlayFile, the times and positions all changed together.
+            this.CallPropertyChangedEvent();
+        }
+
+        /// <summary>
         /// 再生の一時停止/再開を切り替えます。
         /// </summary>
         public void Pause()

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Runtime.InteropServices;
 using DorteRa.Core;
 
@@ -334,6 +335,31 @@ namespace RokuonsanCore
         /// </summary>
         public virtual String SettingText
         {
+            get
+            {
+                // The reverse of the setter: each Settings entry becomes one child element of a
+                // flat root. No settings give null, so an empty profile value stays empty. The XML
+                // declaration stays in: the setter's first node must not be the root, or reading the
+                // root moves onto the first entry and that entry is skipped.
+                Dictionary<string, string> sets = Settings;
+
+                if (sets == null)
+                    return null;
+
+                StringBuilder sb = new StringBuilder();
+
+                using (System.Xml.XmlWriter xml = System.Xml.XmlWriter.Create(sb))
+                {
+                    xml.WriteStartElement("TunerSetting");
+                    foreach (KeyValuePair<string, string> item in sets)
+                    {
+                        xml.WriteElementString(item.Key, item.Value);
+                    }
+                    xml.WriteEndElement();
+                }
+
+                return sb.ToString();
+            }
             set
             {
                 System.Xml.XmlTextReader xml;
@@ -498,6 +524,23 @@ namespace RokuonsanCore
         }
 
         public abstract ITuner CreateTuner();
+
+        /// <summary>
+        /// プロファイルのチューナ設定から、チューナプラグインを通してチューナを作成します。
+        /// </summary>
+        /// <param name="guid">チューナプラグインのGUID (ProfileSetting.TunerGuid)。</param>
+        /// <param name="settingText">チューナプラグインの設定 (ProfileSetting.TunerSetting)。</param>
+        /// <returns>チューナのインスタンス。プラグインが見つからない場合は null。</returns>
+        public static ITuner CreateTuner(Guid guid, string settingText)
+        {
+            ITunerPlugin plugin = CreateTunerPlugin(guid);
+
+            if (plugin == null)
+                return null;
+
+            plugin.SettingText = settingText;
+            return plugin.CreateTuner();
+        }
     }
 
     #endregion

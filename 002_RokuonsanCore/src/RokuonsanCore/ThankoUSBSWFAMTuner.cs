@@ -15,6 +15,30 @@ namespace RokuonsanCore
         private int _max;
         private int _tuningGranularity;
         private DateTime _lastUpdate;
+
+        /// <summary>
+        /// The unit's USB IDs are not in the source that survives; vendor 0 marks them as unknown
+        /// until they are filled in from a real unit.
+        /// </summary>
+        public ThankoUSBSWFAMTuner(int deviceNumber)
+            : base(0x0004, 0x0000, 0x0000, deviceNumber)
+        {
+            this.OpenHIDDevice();
+        }
+
+        /// <summary>
+        /// 8-byte feature report, report ID 0: byte 1 command (1 tune), byte 2 the TunerModeType
+        /// value, bytes 4 to 7 the frequency in Hz, little-endian.
+        /// </summary>
+        private unsafe void SetTuner(TunerModeType mode, uint frequency)
+        {
+            byte* buff = stackalloc byte[8];
+
+            buff[1] = 1;
+            buff[2] = (byte)mode;
+            *(uint*)(buff + 4) = frequency;
+            this.SetFeature(buff, 8);
+        }
         public override int Channel
         {
             get { return this._frequency; }
@@ -130,6 +154,16 @@ namespace RokuonsanCore
         }
 
         public override float GetSignalNoiseRatio()
+        {
+            throw new ITuner.TunerException("対応していません");
+        }
+
+        public override bool GetSignalPresent()
+        {
+            throw new ITuner.TunerException("対応していません");
+        }
+
+        public override float GetSignalStrength()
         {
             throw new ITuner.TunerException("対応していません");
         }

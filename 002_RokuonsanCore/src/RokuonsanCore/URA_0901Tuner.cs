@@ -9,6 +9,41 @@ namespace RokuonsanCore {
 		private LastCommand _lastCommand = LastCommand.Non;
 		private enum LastCommand { Non, ModeChange, Tuning, }
 
+		/// <summary>
+		/// The unit's USB IDs are not in the source that survives; vendor 0 marks them as unknown
+		/// until they are filled in from a real unit.
+		/// </summary>
+		public URA_0901Tuner(int deviceNumber)
+			: base(0x0002, 0x0000, 0x0000, deviceNumber) {
+			OpenHIDDevice();
+		}
+
+		/// <summary>
+		/// 8-byte feature report, report ID 0: byte 1 command (1 tune, 2 status request), byte 2
+		/// the TunerModeType value, bytes 4 to 7 the frequency in Hz, little-endian.
+		/// </summary>
+		private unsafe void SetTuner(TunerModeType mode, uint frequency) {
+			byte* buff = stackalloc byte[8];
+			buff[1] = 1;
+			buff[2] = (byte)mode;
+			*(uint*)(buff + 4) = frequency;
+			SetFeature(buff, 8, LastCommand.Tuning);
+		}
+
+		/// <summary>
+		/// The status request goes through the waiting SetFeature, so the state read is the one
+		/// after the last command; byte 3 level, bytes 4 to 7 the frequency.
+		/// </summary>
+		private unsafe void GetState(ref int freq, ref float level) {
+			byte* buff = stackalloc byte[8];
+			buff[1] = 2;
+			SetFeature(buff, 8, LastCommand.Non);
+			buff[1] = 0;
+			GetFeature(buff, 8);
+			level = buff[3];
+			freq = *(int*)(buff + 4);
+		}
+
 		public override int Channel {
 			get {
 				return _frequency;

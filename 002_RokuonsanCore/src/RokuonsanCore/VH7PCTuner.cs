@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using static RokuonsanCore.ITuner;
 
 namespace RokuonsanCore
 {
@@ -189,6 +190,82 @@ namespace RokuonsanCore
 		private bool _powerOffTuner = false;
 		private static int _tunerCount = 0;
 		private static Thread _thread;
+
+		/// <summary>
+		/// Device interface of the VH7PC's USB driver. The driver's own GUID is not in the source
+		/// that survives; this one stands for it until it is filled in from a real unit.
+		/// </summary>
+		private static readonly Guid VH7PCGuid = new Guid("5C7D6A3E-2F4B-4E8A-9C1D-7B3E0F2A6D91");
+
+		/// <summary>
+		/// Control codes of the driver: CTL_CODE(FILE_DEVICE_UNKNOWN, 0x800 / 0x801, METHOD_BUFFERED,
+		/// FILE_ANY_ACCESS). Write sends one remote-control command, Read returns the status block.
+		/// </summary>
+		private const uint IOCTL_VH7PC_WRITE = 0x00222000;
+		private const uint IOCTL_VH7PC_READ = 0x00222004;
+		private const int StateSize = 32;
+
+		/// <summary>
+		/// The power-off instance: it is marked before the device opens, so OpenDevice neither counts
+		/// it nor waits for the power-off thread that creates it.
+		/// </summary>
+		public VH7PCTuner(int deviceNumber)
+			: base(VH7PCGuid, deviceNumber)
+		{
+			_powerOffTuner = true;
+			OpenDevice();
+		}
+
+		/// <summary>
+		/// Opens the device, then sets the speaker mute and, when asked, Auto/Mono as the profile's
+		/// settings say.
+		/// </summary>
+		public VH7PCTuner([MarshalAs(UnmanagedType.U1)] bool autoPowerOff, int powerOffInterval, [MarshalAs(UnmanagedType.U1)] bool mute, [MarshalAs(UnmanagedType.U1)] bool setAuto, [MarshalAs(UnmanagedType.U1)] bool auto, int deviceNumber)
+			: base(VH7PCGuid, deviceNumber)
+		{
+			_autoPowerOff = autoPowerOff;
+			_powerOffInterval = powerOffInterval;
+			OpenDevice();
+			if (mute)
+				SetMute(true);
+			if (setAuto)
+				SetAuto(auto);
+		}
+
+		/// <summary>
+		/// Sends the command with the value in its low byte, big-endian, and returns the driver's
+		/// answer.
+		/// </summary>
+		private unsafe byte[] Write(uint code, byte value)
+		{
+			uint command = code | value;
+			byte* inBuff = stackalloc byte[4];
+			byte* outBuff = stackalloc byte[4];
+			inBuff[0] = (byte)(command >> 24);
+			inBuff[1] = (byte)(command >> 16);
+			inBuff[2] = (byte)(command >> 8);
+			inBuff[3] = (byte)command;
+			int size = WriteDevice(IOCTL_VH7PC_WRITE, inBuff, 4, outBuff, 4);
+			byte[] answer = new byte[size];
+			Marshal.Copy((IntPtr)outBuff, answer, 0, size);
+			return answer;
+		}
+
+		/// <summary>
+		/// Returns the status block ReadState decodes; a short block is refused.
+		/// </summary>
+		private unsafe byte[] Read()
+		{
+			byte[] state = new byte[StateSize];
+			int size;
+			fixed (byte* outBuff = state)
+			{
+				size = WriteDevice(IOCTL_VH7PC_READ, null, 0, outBuff, StateSize);
+			}
+			if (size < 24)
+				throw new TunerException("VH7PCの状態を読めませんでした。");
+			return state;
+		}
 		/// <summary>
 		/// Repeats the command up to 100 times, 100 ms apart (about 10 s), until the read-back
 		/// state matches.

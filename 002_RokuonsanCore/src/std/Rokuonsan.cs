@@ -324,6 +324,15 @@ namespace Rokuonsan
         {
         }
 
+        /// <summary>
+        /// 呼び出し側が BufferCount / BufferSize に入れた値に合わせて、数値欄の有効・無効を揃えます。
+        /// </summary>
+        private void BufferNegotiationDialog_Load(object sender, EventArgs e)
+        {
+            this.checkBox_BufferCount_CheckedChanged(sender, e);
+            this.checkBox_BufferSize_CheckedChanged(sender, e);
+        }
+
         private void BufferNegotiationDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Releases the native object when the dialog closes rather than waiting for Dispose.
@@ -690,6 +699,36 @@ namespace Rokuonsan
             ((ISupportInitialize) this.numericUpDown_Tolerance).EndInit();
             base.ResumeLayout(false);
             base.PerformLayout();
+        }
+
+        /// <summary>
+        /// 許容値 (1～1000)。呼び出し側が表示前に入れ、OK の後に読みます。
+        /// </summary>
+        public int Tolerance
+        {
+            get
+            {
+                return decimal.ToInt32(this.numericUpDown_Tolerance.Value);
+            }
+            set
+            {
+                this.numericUpDown_Tolerance.Value = value;
+            }
+        }
+
+        /// <summary>
+        /// BufferNegotiationDialog と同じく、OK は DialogResult で閉じるだけです。
+        /// </summary>
+        private void button_OK_Click(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// 許容値の欄を選択状態にして開きます。
+        /// </summary>
+        private void ClockSlaveDialog_Load(object sender, EventArgs e)
+        {
+            this.numericUpDown_Tolerance.Select(0, this.numericUpDown_Tolerance.Text.Length);
         }
 
         /// <summary>

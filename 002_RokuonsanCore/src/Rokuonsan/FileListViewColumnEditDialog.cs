@@ -1,0 +1,56 @@
+using System;
+using System.Windows.Forms;
+
+namespace Rokuonsan
+{
+	/// <summary>
+	/// ファイルリストに表示するカラムを入力するフォーム
+	/// </summary>
+	public partial class FileListViewColumnEditDialog : Form
+	{
+		/// <summary>
+		/// <see cref="FileListViewColumnEditDialog"/>の初期化を行います。
+		/// </summary>
+		public FileListViewColumnEditDialog()
+		{
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// カラムに表示するファイルの項目の番号を取得します。
+		/// </summary>
+		public int FileDataNumber
+		{
+			get
+			{
+				return (int)this.numericUpDown_FileDataNumber.Value;
+			}
+		}
+
+		/// <summary>
+		/// カラム名を取得します。
+		/// </summary>
+		public string FileDataName
+		{
+			get
+			{
+				return this.textBox_FileDataName.Text;
+			}
+		}
+
+		/// <summary>
+		/// フォームが閉じられる前に発生するイベント
+		/// </summary>
+		/// <param name="sender">イベントを発生させたオブジェクト</param>
+		/// <param name="e">イベントデータを格納しているクラス</param>
+		/// <exception cref="RokuonsanFormException">入力した情報が不正です。</exception>
+		private void FileListViewColumnEditDialog_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (this.DialogResult == DialogResult.OK && string.IsNullOrEmpty(this.FileDataName))
+			{
+				e.Cancel = true;
+				throw new RokuonsanFormException("カラム名を入力してください。");
+			}
+		}
+	}
+}

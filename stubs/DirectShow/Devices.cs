@@ -1,0 +1,142 @@
+// Stand-in for the Windows device catalogue that DirectShow enumerates through the System Device
+// Enumerator (ICreateDevEnum / IMoniker / IPropertyBag): audio capture devices, audio renderers and
+// ACM audio compressors. The devices are named by a setting: the ini file in the environment
+// variable ROKUONSAN_MEDIAHOST, else mediahost.ini beside the program (see stubs/mediahost.ini).
+// Each capture device does real work: it plays a WAV file in a loop or makes a sine tone.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace MediaHostStub
+{
+    public class DeviceEntry
+    {
+        public Guid Category;
+        public string Name;
+        public string Spec;
+        /// <summary>IMoniker::GetDisplayName 相当 ("@device:stub:{分類}\名前")。</summary>
+        public string DisplayName { get { return "@device:stub:" + Category.ToString("B") + "\\" + Name; } }
+    }
+
+    public static class DeviceCatalog
+    {
+        public static readonly Guid AudioInputDeviceCategory = new Guid("33D9A762-90C8-11d0-BD43-00A0C911CE86");
+        public static readonly Guid AudioRendererCategory = new Guid("E0F158E1-CB04-11d0-BD4E-00A0C911CE86");
+        public static readonly Guid AudioCompressorCategory = new Guid("33D9A761-90C8-11d0-BD43-00A0C911CE86");
+
+        /// <summary>分類に属する機器の一覧 (ICreateDevEnum::CreateClassEnumerator)。毎回設定を読み直します。</summary>
+        public static List<DeviceEntry> GetDevices(Guid category)
+        {
+            List<DeviceEntry> list = new List<DeviceEntry>();
+            foreach (DeviceEntry e in Load()) if (e.Category == category) list.Add(e);
+            return list;
+        }
+
+        public static DeviceEntry Find(string displayNameOrName)
+        {
+            foreach (DeviceEntry e in Load())
+                if (e.DisplayName == displayNameOrName || e.Name == displayNameOrName) return e;
+            return null;
+        }
+
+        /// <summary>IMoniker::BindToObject(IBaseFilter)。</summary>
+        public static Filter CreateFilter(DeviceEntry e)
+        {
+            if (e.Category == AudioInputDeviceCategory) return new CaptureSource(e.Name, e.Spec);
+            if (e.Category == AudioRendererCategory) return new AudioRenderer(e.Name);
+            if (e.Category == AudioCompressorCategory) return new PcmCodec(e.Name);
+            throw new NotSupportedException(e.Name);
+        }
+
+        static List<DeviceEntry> Load()
+        {
+            string path = Environment.GetEnvironmentVariable("ROKUONSAN_MEDIAHOST");
+            if (string.IsNullOrEmpty(path)) path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mediahost.ini");
+            string[] lines = File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8)
+                : new string[] { "[AudioInput]", "Stand-in tone 440Hz = tone:440", "[AudioRenderer]", "Stand-in audio renderer = null", "[AudioCompressor]", "PCM = pcm" };
+            List<DeviceEntry> list = new List<DeviceEntry>();
+            Guid category = Guid.Empty;
+            foreach (string raw in lines)
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith(";")) continue;
+                if (line == "[AudioInput]") { category = AudioInputDeviceCategory; continue; }
+                if (line == "[AudioRenderer]") { category = AudioRendererCategory; continue; }
+                if (line == "[AudioCompressor]") { category = AudioCompressorCategory; continue; }
+                int eq = line.IndexOf('=');
+                if (eq <= 0 || category == Guid.Empty) continue;
+                list.Add(new DeviceEntry { Category = category, Name = line.Substring(0, eq).Trim(), Spec = line.Substring(eq + 1).Trim() });
+            }
+            return list;
+        }
+    }
+
+    /// <summary>キャプチャ デバイス: "tone:周波数" ならサイン波、"wav:パス" なら WAVE ファイルを繰り返し送ります。</summary>
+    public class CaptureSource : PushSource
+    {
+        readonly string _spec;
+        WaveFileReader _wav;
+        long _frame;
+
+        public CaptureSource(string name, string spec) : base(name) { _spec = spec; }
+
+        /// <summary>IAMStreamConfig::SetFormat。WAVE ファイルの機器はファイルの形式のみ。</summary>
+        public void SetFormat(WaveFormat format)
+        {
+            if (IsWav && !format.SameAs(Wav.Format))
+                throw new NotSupportedException(Name + " は " + Wav.Format + " のみ出力できます (スタンドインは形式変換をしません)。");
+            Connected(format);
+        }
+
+        bool IsWav { get { return _spec.StartsWith("wav:", StringComparison.OrdinalIgnoreCase); } }
+        WaveFileReader Wav { get { return _wav ?? (_wav = new WaveFileReader(_spec.Substring(4))); } }
+
+        protected override WaveFormat DefaultFormat() { return IsWav ? Wav.Format : new WaveFormat(); }
+
+        protected override byte[] Produce(int frames)
+        {
+            WaveFormat f = Format;
+            byte[] buf = new byte[frames * f.BlockAlign];
+            if (IsWav)
+            {
+                int done = 0;
+                while (done < buf.Length)
+                {
+                    byte[] part = new byte[buf.Length - done];
+                    int n = Wav.Read(_frame, part, part.Length / f.BlockAlign);
+                    if (n <= 0) { _frame = 0; if (Wav.Frames == 0) break; continue; }
+                    Buffer.BlockCopy(part, 0, buf, done, n);
+                    done += n; _frame += n / f.BlockAlign;
+                }
+                return buf;
+            }
+            double freq = double.Parse(_spec.Substring(_spec.IndexOf(':') + 1), System.Globalization.CultureInfo.InvariantCulture);
+            for (int i = 0; i < frames; i++, _frame++)
+            {
+                double v = 0.5 * Math.Sin(2 * Math.PI * freq * _frame / f.SampleRate);
+                for (int c = 0; c < f.Channels; c++)
+                {
+                    int o = i * f.BlockAlign + c * f.BitsPerSample / 8;
+                    if (f.BitsPerSample == 8) buf[o] = (byte)(128 + v * 127);
+                    else { short s = (short)(v * 32767); buf[o] = (byte)s; buf[o + 1] = (byte)(s >> 8); }
+                }
+            }
+            return buf;
+        }
+
+        public override void Dispose() { base.Dispose(); if (_wav != null) _wav.Dispose(); }
+    }
+
+    /// <summary>ACM コーデックの代わり。PCM をそのまま通すことしかできません (他の形式は NotSupported)。</summary>
+    public class PcmCodec : Filter
+    {
+        public PcmCodec(string name) : base(name) { }
+
+        public void SetFormat(WaveFormat output)
+        {
+            if (Format != null && !output.SameAs(Format))
+                throw new NotSupportedException(Name + ": スタンドインの ACM は形式変換をしません (" + Format + " → " + output + ")。");
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Windows.Forms;
+using RokuonsanCore;
+using Xunit;
+
+namespace Rokuonsan.Tests
+{
+	public class CompressorDialogTests
+	{
+		static T Find<T>(Control form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		[Fact]
+		public void LameCompressorIsSavedToTheCaptureAndShownAgain()
+		{
+			// MP3(lame_enc.dll) のタブでビットレートとステレオモードを選んで保存すると、
+			// キャプチャのコンプレッサ一覧に加わり、デバイスの現在のコンプレッサになる
+			using (Form owner = new Form())
+			{
+				var capture = new RokuonsanCapture(owner);
+				var device = new RokuonsanDevice(new ProfileSetting());
+				using (var dialog = new CompressorDialog(capture, device))
+				{
+					dialog.Show();
+					Find<TabControl>(dialog, "tabControl1").SelectedIndex = 3;
+					Find<Control>(dialog, "textBox_Title").Text = "MP3 192kbps";
+					Find<ComboBox>(dialog, "comboBox_LameBitrate").SelectedItem = 192;
+					Find<ComboBox>(dialog, "comboBox_LameStereoMode").SelectedIndex = (int)LameCompressorSetting.StereoMode.Stereo;
+					Find<Button>(dialog, "button_Save").PerformClick();
+				}
+
+				Assert.Equal(1, capture.CompressorSettingList.Count);
+				var lame = Assert.IsType<LameCompressorSetting>(capture.CompressorSettingList[0]);
+				Assert.Equal("MP3 192kbps", lame.Title);
+				Assert.Equal(192, lame.Bitrate);
+				Assert.Equal(LameCompressorSetting.StereoMode.Stereo, lame.Stereo);
+				Assert.Same(lame, device.CurrentCompressorSetting);
+
+				// 開き直すと、デバイスの現在のコンプレッサがそのタブに表示される
+				using (var dialog = new CompressorDialog(capture, device))
+				{
+					dialog.Show();
+					Assert.Equal(3, Find<TabControl>(dialog, "tabControl1").SelectedIndex);
+					Assert.Equal(192, Find<ComboBox>(dialog, "comboBox_LameBitrate").SelectedItem);
+					Assert.Equal("MP3 192kbps", Find<Control>(dialog, "textBox_Title").Text);
+				}
+			}
+		}
+	}
+}
