@@ -109,4 +109,25 @@ internal partial class Module1
             return unchecked((int)0x80040200);
         }
     }
+
+    /// <summary>
+    /// 録音したファイル p0 を iTunes の p1 という名前のプレイリストに登録します。プレイリストが無ければ作ります。
+    /// HRESULT を返します。
+    /// </summary>
+    public static unsafe partial int iTunes_AddiTunesPlayList(char* p0, char* p1)
+    {
+        try
+        {
+            iTunesStub.iTunesApp app = new iTunesStub.iTunesApp();
+            string name = new string(p1);
+            iTunesStub.IITUserPlaylist playList = app.GetPlaylist(name) ?? app.CreatePlaylist(name);
+            playList.AddFile(new string(p0));
+            return 0;
+        }
+        catch (Exception)
+        {
+            // E_FAIL
+            return unchecked((int)0x80004005);
+        }
+    }
 }

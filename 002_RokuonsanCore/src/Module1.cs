@@ -79,8 +79,8 @@ internal partial class Module1
     public static extern unsafe int OpenProcessToken(void* p0, uint p1, void** p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public static extern unsafe int iTunes_AddiTunesPlayList(char* p0, char* p1);
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    public static unsafe partial int iTunes_AddiTunesPlayList(char* p0, char* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]

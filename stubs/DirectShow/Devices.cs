@@ -3,6 +3,7 @@
 // ACM audio compressors. The devices are named by a setting: the ini file in the environment
 // variable ROKUONSAN_MEDIAHOST, else mediahost.ini beside the program (see stubs/mediahost.ini).
 // Each capture device does real work: it plays a WAV file in a loop or makes a sine tone.
+// A capture device may also stand in for a TV card's audio multiplex (IAMTVAudio), keeping its mode.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -54,7 +55,7 @@ namespace MediaHostStub
             string path = Environment.GetEnvironmentVariable("ROKUONSAN_MEDIAHOST");
             if (string.IsNullOrEmpty(path)) path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mediahost.ini");
             string[] lines = File.Exists(path) ? File.ReadAllLines(path, Encoding.UTF8)
-                : new string[] { "[AudioInput]", "Stand-in tone 440Hz = tone:440", "[AudioRenderer]", "Stand-in audio renderer = null", "[AudioCompressor]", "PCM = pcm" };
+                : new string[] { "[AudioInput]", "Stand-in tone 440Hz = tone:440,tvaudio", "[AudioRenderer]", "Stand-in audio renderer = null", "[AudioCompressor]", "PCM = pcm" };
             List<DeviceEntry> list = new List<DeviceEntry>();
             Guid category = Guid.Empty;
             foreach (string raw in lines)
@@ -79,7 +80,14 @@ namespace MediaHostStub
         WaveFileReader _wav;
         long _frame;
 
-        public CaptureSource(string name, string spec) : base(name) { _spec = spec; }
+        /// <summary>IAMTVAudio。設定の末尾に ",tvaudio" がある機器だけが持ちます (TV チューナの音声多重)。</summary>
+        public readonly TVAudio TVAudio;
+
+        public CaptureSource(string name, string spec) : base(name)
+        {
+            if (spec.EndsWith(",tvaudio", StringComparison.OrdinalIgnoreCase)) { TVAudio = new TVAudio(); spec = spec.Substring(0, spec.Length - 8); }
+            _spec = spec;
+        }
 
         /// <summary>IAMStreamConfig::SetFormat。WAVE ファイルの機器はファイルの形式のみ。</summary>
         public void SetFormat(WaveFormat format)
@@ -126,6 +134,24 @@ namespace MediaHostStub
         }
 
         public override void Dispose() { base.Dispose(); if (_wav != null) _wav.Dispose(); }
+    }
+
+    /// <summary>
+    /// IAMTVAudio の代わり: 音声多重 (モノラル/ステレオ、主音声/副音声/主+副) の今のモードを機器として覚えています。
+    /// ビットは TVAudioMode と同じ (MONO 1, STEREO 2, LANG_A 0x10, LANG_B 0x20, LANG_C 0x40)。放送はステレオの二か国語とします。
+    /// </summary>
+    public class TVAudio
+    {
+        public const int HardwareSupportedModes = 0x1 | 0x2 | 0x10 | 0x20 | 0x40;
+        public int AvailableModes = HardwareSupportedModes;
+        public int Mode = 0x2 | 0x10;
+
+        /// <summary>IAMTVAudio::put_TVAudioMode。機器に無いモードは E_INVALIDARG。</summary>
+        public void PutMode(int mode)
+        {
+            if ((mode & ~HardwareSupportedModes) != 0) throw new ArgumentException("対応していない音声モードです。(0x" + mode.ToString("X") + ")");
+            Mode = mode;
+        }
     }
 
     /// <summary>ACM コーデックの代わり。PCM をそのまま通すことしかできません (他の形式は NotSupported)。</summary>

@@ -237,7 +237,25 @@ namespace MediaHostStub
         readonly FileStream _stream;
         public readonly WaveFormat Format;
         public readonly long DataOffset;
-        public readonly long DataLength;
+        long _dataLength;
+        bool _recording;
+        /// <summary>録音中のファイルは、読んでいる間に伸びる末尾までです。</summary>
+        public long DataLength { get { return _recording ? _stream.Length - DataOffset : _dataLength; } }
+
+        /// <summary>録音中 (data のサイズが未だ書かれていない) のファイルかどうか。録音が終わってサイズが書かれたら false になります。</summary>
+        public bool Recording
+        {
+            get
+            {
+                if (_recording)
+                {
+                    _stream.Position = DataOffset - 4;
+                    uint size = new BinaryReader(_stream).ReadUInt32();
+                    if (size != 0 && size != 0xFFFFFFFF) { _dataLength = Math.Min(size, _stream.Length - DataOffset); _recording = false; }
+                }
+                return _recording;
+            }
+        }
 
         public WaveFileReader(string path)
         {
@@ -255,7 +273,8 @@ namespace MediaHostStub
                 {
                     DataOffset = _stream.Position;
                     // 録音中 (サイズ未確定, 0 または 0xFFFFFFFF) のファイルは末尾までをデータとします
-                    DataLength = (size == 0 || size == 0xFFFFFFFF || DataOffset + size > _stream.Length) ? _stream.Length - DataOffset : size;
+                    _recording = size == 0 || size == 0xFFFFFFFF;
+                    _dataLength = (DataOffset + size > _stream.Length) ? _stream.Length - DataOffset : size;
                     break;
                 }
                 else _stream.Position += size + (size & 1);
@@ -300,7 +319,8 @@ namespace MediaHostStub
         {
             byte[] buf = new byte[frames * Format.BlockAlign];
             int n = _reader.Read(Interlocked.Read(ref _frame), buf, frames);
-            if (n <= 0) return null;
+            // 録音中のファイルの末尾では、続きが書かれるのを待ちます
+            if (n <= 0) return _reader.Recording ? new byte[0] : null;
             Interlocked.Add(ref _frame, n / Format.BlockAlign);
             if (n < buf.Length) Array.Resize(ref buf, n);
             return buf;

@@ -1162,6 +1162,7 @@ namespace Rokuonsan
             this.toolStripComboBox_Compressor.IntegralHeight = false;
             this.toolStripComboBox_Compressor.Name = "toolStripComboBox_Compressor";
             this.toolStripComboBox_Compressor.Size = new System.Drawing.Size(121, 26);
+            this.toolStripComboBox_Compressor.SelectionChangeCommitted += new System.EventHandler(this.toolStripComboBox_SelectedItem_SelectionChangeCommitted);
             // 
             // toolStripButton_CompressorEdit
             // 
@@ -1288,6 +1289,7 @@ namespace Rokuonsan
             this.toolStripComboBox_Channel.IntegralHeight = false;
             this.toolStripComboBox_Channel.Name = "toolStripComboBox_Channel";
             this.toolStripComboBox_Channel.Size = new System.Drawing.Size(121, 26);
+            this.toolStripComboBox_Channel.SelectionChangeCommitted += new System.EventHandler(this.toolStripComboBox_SelectedItem_SelectionChangeCommitted);
             // 
             // toolStripButton_ChannelEdit
             // 

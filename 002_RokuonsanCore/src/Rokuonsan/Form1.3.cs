@@ -272,6 +272,8 @@ namespace Rokuonsan
 			}
 			BindPlayFileTag();
 			BindRadioProgram();
+			Model.Capture.PropertyChanged+=new PropertyChangedEventHandler(Model_PropertyChanged);
+			Model.Player.PropertyChanged+=new PropertyChangedEventHandler(Model_PropertyChanged);
 
 			timer1.Start();
 			timer2.Start();
@@ -574,6 +576,19 @@ namespace Rokuonsan
 			{
 				toolStripLabel_Player_Time_End.DataBindings[0].ReadValue();
 			}
+			foreach(Binding b in toolStripStatusLabel_CurrentProgram.DataBindings)
+			{
+				b.ReadValue();
+			}
+			// 選択中のプロファイル、コンプレッサ、チャンネル(Monoのバインディングはモデルの変更通知を受けないので読み直す)。
+			// 開いている間は選択を妨げないよう読み直さない。
+			foreach(ToolStripComboBoxEx c in new ToolStripComboBoxEx[]{toolStripComboBox_ProfileList,toolStripComboBox_Compressor,toolStripComboBox_Channel})
+			{
+				if(!c.DroppedDown && c.DataBindings["SelectedItem"]!=null)
+				{
+					c.DataBindings["SelectedItem"].ReadValue();
+				}
+			}
 			if(!_suspendSeek && toolStripTrackBar_Player_SeekBar.DataBindings.Count>0)
 			{
 				toolStripTrackBar_Player_SeekBar.DataBindings[0].ReadValue();
@@ -851,9 +866,10 @@ namespace Rokuonsan
 		{
 			// The source value is a fraction of the track length; with a maximum of 1000, 0.25
 			// gives 250, and values above 1 are clamped to the maximum.
-			e.Value=toolStripTrackBar_Player_SeekBar.Maximum*(double)e.Value;
+			// TrackBar.Valueはintなので、intにして渡す(Monoのバインディングはdoubleを変換しない)
+			e.Value=(int)(toolStripTrackBar_Player_SeekBar.Maximum*(double)e.Value);
 
-			if((double)e.Value > toolStripTrackBar_Player_SeekBar.Maximum)
+			if((int)e.Value > toolStripTrackBar_Player_SeekBar.Maximum)
 			{
 				e.Value=toolStripTrackBar_Player_SeekBar.Maximum;
 			}
@@ -879,6 +895,29 @@ namespace Rokuonsan
 				 && e.BindingCompleteContext==BindingCompleteContext.DataSourceUpdate)
 			{
 				e.Binding.ReadValue();
+			}
+		}
+		/// <summary>
+		/// Mono の Binding はデータソースの PropertyChanged を受けないので、変わったプロパティに結んだ表示を読み直します。
+		/// (音量は Model に結んでいますが、通知は Capture の Volume から来ます)
+		/// </summary>
+		private void Model_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			System.Collections.Generic.List<IBindableComponent> components=new System.Collections.Generic.List<IBindableComponent>();
+			components.Add(this);
+			foreach(ToolStrip ts in new ToolStrip[]{toolStrip1,toolStrip2,toolStrip3,toolStrip4,toolStrip5,statusStrip1})
+			{
+				foreach(ToolStripItem item in ts.Items)
+				{
+					if(item is IBindableComponent){components.Add((IBindableComponent)item);}
+				}
+			}
+			foreach(IBindableComponent c in components)
+			{
+				foreach(Binding b in c.DataBindings)
+				{
+					if(string.IsNullOrEmpty(e.PropertyName) || b.BindingMemberInfo.BindingField==e.PropertyName){b.ReadValue();}
+				}
 			}
 		}
 		#endregion

@@ -253,7 +253,15 @@ namespace Rokuonsan
 		/// </summary>
 		private string GetDetailsOf(string path, int column)
 		{
-			System.Type shellType = System.Type.GetTypeFromProgID("Shell.Application");
+			System.Type shellType = null;
+			try
+			{
+				shellType = System.Type.GetTypeFromProgID("Shell.Application");
+			}
+			catch (System.NotImplementedException)
+			{
+				// COMの無い環境(Mono)ではProgIDを引けない
+			}
 			if (shellType == null)
 			{
 				return "";

@@ -204,6 +204,12 @@ namespace Rokuonsan
 				_b.WriteValue();
 		}
 
+		private void toolStripComboBox_SelectedItem_SelectionChangeCommitted(object sender,EventArgs e)
+		{
+			// 選択したコンプレッサ、チャンネルをすぐに反映する。
+			((IBindableComponent)sender).DataBindings["SelectedItem"].WriteValue();
+		}
+
 		private void toolStripButton_Bnagumi_Click(object sender,EventArgs e)
 		{
 			ShowRadioWindow();

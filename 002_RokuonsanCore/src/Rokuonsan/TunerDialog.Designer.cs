@@ -25,6 +25,7 @@ namespace Rokuonsan
 			this.label2 = new System.Windows.Forms.Label();
 			this.numericUpDown_Channel = new System.Windows.Forms.NumericUpDown();
 			this.button_Tune = new System.Windows.Forms.Button();
+			this.button_Scan = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.label3 = new System.Windows.Forms.Label();
 			this.textBox_Title = new DorteRa.Controls.FormTextBox();
@@ -57,6 +58,7 @@ namespace Rokuonsan
 			// 
 			// groupBox1
 			// 
+			this.groupBox1.Controls.Add(this.button_Scan);
 			this.groupBox1.Controls.Add(this.button_Tune);
 			this.groupBox1.Controls.Add(this.numericUpDown_Channel);
 			this.groupBox1.Controls.Add(this.label2);
@@ -122,6 +124,16 @@ namespace Rokuonsan
 			this.button_Tune.Text = "選局";
 			this.button_Tune.UseVisualStyleBackColor = true;
 			this.button_Tune.Click += new System.EventHandler(this.button_Tune_Click);
+			// 
+			// button_Scan
+			// 
+			this.button_Scan.Location = new System.Drawing.Point(24, 74);
+			this.button_Scan.Name = "button_Scan";
+			this.button_Scan.Size = new System.Drawing.Size(75, 23);
+			this.button_Scan.TabIndex = 5;
+			this.button_Scan.Text = "検索";
+			this.button_Scan.UseVisualStyleBackColor = true;
+			this.button_Scan.Click += new System.EventHandler(this.button_Scan_Click);
 			// 
 			// groupBox2
 			// 
@@ -209,6 +221,7 @@ namespace Rokuonsan
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.NumericUpDown numericUpDown_Channel;
 		private System.Windows.Forms.Button button_Tune;
+		private System.Windows.Forms.Button button_Scan;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.Label label3;
 		private DorteRa.Controls.FormTextBox textBox_Title;

@@ -124,6 +124,26 @@ namespace Rokuonsan
 			_device.CurrentChannel = new RokuonsanChannel(this.TunerMode, (int)this.numericUpDown_Channel.Value);
 		}
 		/// <summary>
+		/// 検索ボタンがクリックされた時に発生するイベント
+		/// </summary>
+		/// <param name="sender">イベントを発生させたオブジェクト</param>
+		/// <param name="e">イベントデータを格納しているクラス</param>
+		/// <exception cref="RokuonsanFormException">チューナが検索に対応していません。</exception>
+		private void button_Scan_Click(object sender, EventArgs e)
+		{
+			// 選ばれている選局方法で、今のチャンネルから上に向かって局のあるチャンネルを探す
+			try
+			{
+				_device.Tuner.TunerMode = this.TunerMode;
+				_device.Tuner.AutoScan(true, 1, null, null);
+			}
+			catch (ITuner.TunerException ex)
+			{
+				throw new RokuonsanFormException("局を検索出来ませんでした。", ex);
+			}
+			this.numericUpDown_Channel.Value = _device.Tuner.Channel;
+		}
+		/// <summary>
 		/// 追加ボタンがクリックされた時に発生するイベント
 		/// </summary>
 		/// <param name="sender">イベントを発生させたオブジェクト</param>

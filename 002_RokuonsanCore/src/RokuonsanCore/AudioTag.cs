@@ -976,5 +976,157 @@ namespace RokuonsanCore
 
 			return total;
 		}
+
+
+		/*
+		 * タグ読み込み用関数群 (ID3Tag_Create、LISTTag_Createの書いたものを読む)
+		 */
+
+		/// <summary>
+		/// ファイルのタグを読み込みます。
+		/// 先頭のID3v2タグ、またはWAVEファイルのLIST(INFO)チャンクを読み、無ければ空のタグを返します。
+		/// </summary>
+		/// <param name="path">読み込むファイル。</param>
+		/// <returns>読み込んだタグ。</returns>
+		public static AudioTag Read(string path)
+		{
+			AudioTag tag = new AudioTag();
+			using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			{
+				BinaryReader reader = new BinaryReader(stream);
+				byte[] header = reader.ReadBytes(12);
+				if (header.Length == 12 && header[0] == 'I' && header[1] == 'D' && header[2] == '3')
+				{
+					//サイズはヘッダを除いた7ビットずつのビッグエンディアン
+					int size = (header[6] << 21) | (header[7] << 14) | (header[8] << 7) | header[9];
+					stream.Position = 10;
+					byte[] frames = reader.ReadBytes(size);
+					if ((header[5] & 0x80) != 0)
+					{
+						frames = ID3Tag_DecodeAsync(frames);
+					}
+					tag.ID3Tag_ReadFrames(frames);
+				}
+				else if (header.Length == 12 && System.Text.Encoding.ASCII.GetString(header, 0, 4) == "RIFF" && System.Text.Encoding.ASCII.GetString(header, 8, 4) == "WAVE")
+				{
+					while (stream.Position + 8 <= stream.Length)
+					{
+						string id = System.Text.Encoding.ASCII.GetString(reader.ReadBytes(4));
+						uint size = reader.ReadUInt32();
+						if (id == "LIST")
+						{
+							tag.LISTTag_ReadChunks(reader.ReadBytes((int)size));
+							break;
+						}
+						//録音中のdataチャンクはサイズが0のままで、LISTはまだ無い
+						if (size == 0 || size == 0xFFFFFFFF)
+						{
+							break;
+						}
+						stream.Position += size + (size & 1);
+					}
+				}
+			}
+			return tag;
+		}
+
+		/// <summary>
+		/// EncodeAsyncの逆で、0xFFの直後に挿入された0x00を取り除きます。
+		/// </summary>
+		private static byte[] ID3Tag_DecodeAsync(byte[] data)
+		{
+			MemoryStream stream = new MemoryStream(data.Length);
+			for (int i = 0; i < data.Length; i++)
+			{
+				if (!(data[i] == 0x00 && i > 0 && data[i - 1] == 0xFF))
+				{
+					stream.WriteByte(data[i]);
+				}
+			}
+			return stream.ToArray();
+		}
+
+		/// <summary>
+		/// ID3v2のフレームを読みます。フレームサイズはID3Tag_WriteFrameHeaderと同じくただのビッグエンディアン。
+		/// </summary>
+		private void ID3Tag_ReadFrames(byte[] frames)
+		{
+			int pos = 0;
+			while (pos + 10 <= frames.Length && frames[pos] != 0x00)//0x00からはパディング
+			{
+				string id = System.Text.Encoding.ASCII.GetString(frames, pos, 4);
+				int size = (frames[pos + 4] << 24) | (frames[pos + 5] << 16) | (frames[pos + 6] << 8) | frames[pos + 7];
+				pos += 10;
+				if (size <= 0 || pos + size > frames.Length)
+				{
+					break;
+				}
+				// 1バイト目がエンコーディング、COMMはその後に言語(3バイト)
+				int textStart = (id == "COMM") ? 4 : 1;
+				if ((id[0] == 'T' || id == "COMM") && size > textStart && frames[pos] <= 3)
+				{
+					string text = ID3EncodingToEncoding((ID3Encoding)frames[pos]).GetString(frames, pos + textStart, size - textStart);
+					// 終端、BOM、COMMの空のディスクリプタを除く
+					string value = null;
+					foreach (string part in text.Split('\0'))
+					{
+						if (part.Trim('\uFEFF').Length != 0)
+						{
+							value = part.Trim('\uFEFF');
+						}
+					}
+					switch (id)
+					{
+						case "TIT2": this.Title = value; break;
+						case "TPE1": this.Artist = value; break;
+						case "TALB": this.Album = value; break;
+						case "TYER":
+						case "TDRC": this.Year = value; break;
+						case "TCON": this.Genre = value; break;
+						case "TRCK": this.Track = value; break;
+						case "TSSE": this.Encoder = value; break;
+						case "TMED": this.Media = value; break;
+						case "COMM": this.Comments = value; break;
+					}
+				}
+				pos += size;
+			}
+		}
+
+		/// <summary>
+		/// LISTチャンク(INFO)のサブチャンクを読みます。文字列はShift_JISでnul終端。
+		/// </summary>
+		private void LISTTag_ReadChunks(byte[] list)
+		{
+			System.Text.Encoding encoder = System.Text.Encoding.GetEncoding("Shift_JIS");
+			if (list.Length < 4 || System.Text.Encoding.ASCII.GetString(list, 0, 4) != "INFO")
+			{
+				return;
+			}
+			int pos = 4;
+			while (pos + 8 <= list.Length)
+			{
+				string id = System.Text.Encoding.ASCII.GetString(list, pos, 4);
+				int size = BitConverter.ToInt32(list, pos + 4);
+				pos += 8;
+				if (size < 0 || pos + size > list.Length)
+				{
+					break;
+				}
+				string value = encoder.GetString(list, pos, size).TrimEnd('\0');
+				switch (id)
+				{
+					case "INAM": this.Title = value; break;
+					case "IART": this.Artist = value; break;
+					case "IPRD": this.Album = value; break;
+					case "ICRD": this.Year = value; break;
+					case "IGNR": this.Genre = value; break;
+					case "ISFT": this.Encoder = value; break;
+					case "IMED": this.Media = value; break;
+					case "ICMT": this.Comments = value; break;
+				}
+				pos += size + (size & 1);
+			}
+		}
 	}
 }

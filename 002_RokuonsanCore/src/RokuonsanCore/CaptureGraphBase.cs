@@ -75,6 +75,24 @@ namespace RokuonsanCore
             _tunerSettingText = profile.TunerSetting;
             MuteLevel = profile.MuteLevel;
             CreateCaptureGraph(profile.Format, outputDevice);
+
+            // チューナが対応する選局方法をプロファイルに記録し、チューナをプロファイルの選局に合わせる
+            profile.AvailableTunerMode = (_tuner != null) ? _tuner.AvailableTunerMode : TunerModeType.Non;
+            if (_tuner != null && profile.TunerMode != TunerModeType.Non && (_tuner.AvailableTunerMode & profile.TunerMode) == profile.TunerMode)
+            {
+                try
+                {
+                    _tuner.TunerMode = profile.TunerMode;
+                    if (profile.TunerChannel >= _tuner.MinChannel && profile.TunerChannel <= _tuner.MaxChannel) _tuner.Channel = profile.TunerChannel;
+                }
+                catch (ITuner.TunerException exception)
+                {
+                    Dispose();
+                    throw new GraphException("チューナを選局出来ませんでした。", exception);
+                }
+            }
+            // プロファイルに記録したオーディオモードに戻す
+            if (_tvAudio != null && (profile.AudioModeSetting & (AudioMode.MODE | AudioMode.LANG)) != AudioMode.NON) SetTVAudioMode(profile.AudioModeSetting & (AudioMode.MODE | AudioMode.LANG));
         }
 
         /// <summary>
@@ -100,6 +118,9 @@ namespace RokuonsanCore
                 Filter capture = DeviceCatalog.CreateFilter(device);
                 graph.AddFilter(capture, device.Name);
                 _captureFilter = new CaptureFilterHandle(ComCookie.Wrap<NativeValueType8>(capture));
+                // TV オーディオ (IAMTVAudio) を持つデバイスなら使う
+                CaptureSource source = capture as CaptureSource;
+                if (source != null && source.TVAudio != null) _tvAudio = new TVAudioHandle(ComCookie.Wrap<NativeValueType9>(source.TVAudio));
 
                 // 出力形式
                 if (format != null && format.Length > 0)
@@ -182,27 +203,36 @@ namespace RokuonsanCore
         }
 
         #region TVオーディオ
-        // スタンドインのメディアホストのデバイスは IAMTVAudio を持たないので、_tvAudio は作られません。
-        // その場合、モードは NON で、変更は出来ません。
+        // IAMTVAudio を持たないデバイスでは _tvAudio は作られません。その場合、モードは NON で、変更は出来ません。
+
+        unsafe TVAudio TVAudio { get { return (_tvAudio == null) ? null : ComCookie.Get<TVAudio>(TVAudioHandle.op_PointerDereference(_tvAudio)); } }
 
         public AudioMode GetTVAudioMode()
         {
-            return AudioMode.NON;
+            return (TVAudio == null) ? AudioMode.NON : (AudioMode)TVAudio.Mode;
         }
 
         public void SetTVAudioMode(AudioMode value)
         {
-            throw new GraphException("TVオーディオがありません。");
+            if (TVAudio == null) throw new GraphException("TVオーディオがありません。");
+            try
+            {
+                TVAudio.PutMode((int)value);
+            }
+            catch (ArgumentException exception)
+            {
+                throw new GraphException("TVオーディオのモードを設定出来ませんでした。", exception);
+            }
         }
 
         public AudioMode GetAvailableTVAudioModes()
         {
-            return AudioMode.NON;
+            return (TVAudio == null) ? AudioMode.NON : (AudioMode)TVAudio.AvailableModes;
         }
 
         public AudioMode GetHardwareSupportedTVAudioModes()
         {
-            return AudioMode.NON;
+            return (TVAudio == null) ? AudioMode.NON : (AudioMode)TVAudio.HardwareSupportedModes;
         }
         #endregion
 

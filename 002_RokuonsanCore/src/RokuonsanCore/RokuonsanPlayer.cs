@@ -725,9 +725,20 @@ namespace RokuonsanCore
                 view.SynchronizingObject = this._synchronizingObject;
                 view.GetCurrentPosition += this.CurrentLyricsView_GetCurrentPosition;
                 view.CurrentLyricsChanged += this.CurrentLyricsView_CurrentLyricsChanged;
+                view.TimerUpdate = true;
                 this.LyricsView = view;
             }
             catch (LyricsException) { }
+
+            // 再生するファイルのタグ
+            AudioTag tag = AudioTag.Read(path);
+            this.PlayAudioTitle = tag.Title;
+            this.PlayAudioArtist = tag.Artist;
+            this.PlayAudioAlbum = tag.Album;
+            this.PlayAudioGenre = tag.Genre;
+            this.PlayAudioTrack = tag.Track;
+            this.PlayAudioYear = tag.Year;
+            this.PlayAudioComment = tag.Comments;
 
             this.CallPropertyChangedEvent();
         }
@@ -794,6 +805,8 @@ namespace RokuonsanCore
                 case ((int)MediaEventExCodes.EC_COMPLETE):
                     // Reaching the end of the media tears the player down, so IsPlay becomes false
                     // after a complete run.
+                    if (this.NotLogCompletePlayedFile)
+                        this._playedFiles.Remove(this.PlayFile);
                     this.Stop();
                     break;
                 case ((int)MediaEventExCodes.EC_ERRORABORT):

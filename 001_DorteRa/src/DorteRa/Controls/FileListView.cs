@@ -222,7 +222,8 @@ namespace DorteRa.Controls
                 {
                     try
                     {
-                        this._watcher = new FileSystemWatcher(value);
+                        // 監視は OS の区切り文字のフルパスで行う (Mono の監視は "\" 区切りのパスを読み替えない)
+                        this._watcher = new FileSystemWatcher(Path.GetFullPath(value));
                         this._watcher.SynchronizingObject = this;
                         this._watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.Size | NotifyFilters.LastWrite;
                         this._watcher.Created += new FileSystemEventHandler(this.Watcher_Created);

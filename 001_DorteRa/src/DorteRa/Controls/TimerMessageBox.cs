@@ -131,11 +131,11 @@ namespace DorteRa.Controls
             this.label_text.Text = string.Format("残り{0:f1}秒･･･", spanSec);
 
             // The dialog closes only once elapsed time strictly exceeds Timer. The flag is set
-            // before Close so FormClosed keeps TimerResult.
+            // before DialogResult (which may already close a modal form) so FormClosed keeps TimerResult.
             if (this.Timer < (System.Environment.TickCount - this._beginTime))
             {
-                this.DialogResult = this.TimerResult;
                 this._setResult = true;
+                this.DialogResult = this.TimerResult;
 
                 this.Close();
             }

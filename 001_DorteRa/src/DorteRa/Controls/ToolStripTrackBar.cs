@@ -21,6 +21,7 @@ namespace DorteRa.Controls
         {
             this.TrackBar.AutoSize = false;
             this.TrackBar.TickStyle = TickStyle.None;
+            this.TrackBar.Maximum = 100;
             this.TrackBar.Size = new Size(100, 23);
         }
 
@@ -42,7 +43,7 @@ namespace DorteRa.Controls
             set { this.TrackBar.Minimum = value; }
         }
 
-        [DefaultValue(10)]
+        [DefaultValue(100)]
         public int Maximum
         {
             get { return this.TrackBar.Maximum; }
