@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DorteRa.Controls;
@@ -148,10 +149,124 @@ namespace Rokuonsan.Tests
 			Assert.Equal(Path.Combine(_dir, "c.mp3") + " 番組", File.ReadAllText(output).Trim());
 		}
 
-		static bool WaitFor(Func<bool> condition)
+		/// <summary>Form1 の録音ファイルの一覧 (Form1_Load と同じ列とポップアップ) に録音フォルダを表示し、path を選びます。</summary>
+		static FileListView ShowList(Form1 form, string dir, string path)
+		{
+			form.Model = new RokuonsanModel(form);
+			FileListView list = Field<FileListView>(form, "fileListView1");
+			foreach (ColumnSetting cs in new MySettings().ColumnSettings)
+				list.Columns.Add(cs.Name, cs.Text, cs.Width);
+			typeof(Form1).GetField("_fileListViewMenuItem_ExternalTool", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new MenuItem("外部ツール"));
+			form.Show();
+			list.FileFilter = form.Model.Player.ShowExtensions;
+			list.WatchDirectory = dir;
+			list.Items.Cast<FileListView.FileListViewItem>().Single(i => i.Path == path).Selected = true;
+			return list;
+		}
+
+		static T Field<T>(Form1 form, string name)
+		{
+			return (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		static void Call(Form1 form, string name, params object[] args)
+		{
+			typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+		}
+
+		[Fact]
+		public void FileListPopupRunsAToolOnTheFileAndSetsPlayedFlags()
+		{
+			// 一覧の右クリックで、外部ツールの一覧から選んだツールが選択中のファイルについて (@FIL) 実行され、
+			// 再生済み/途中までのフラグがフラグ列に付き、消せる
+			string path = WriteWave("d.wav", 1, null, false);
+			string output = Path.Combine(_dir, "tool.txt");
+			using (Form1 form = new Form1())
+			{
+				FileListView list = ShowList(form, _dir, path);
+				form.Model.Capture.ExternalToolSettingList.Add(new ExternalToolSetting { Title = "記録", FileName = "/bin/sh", Arguments = "-c \"echo @FIL > " + output + "\"" });
+				Call(form, "fileListView1_Popup", list.ContextMenu, EventArgs.Empty);
+				MenuItem tools = Field<MenuItem>(form, "_fileListViewMenuItem_ExternalTool");
+				Assert.Equal("記録", Assert.Single(tools.MenuItems.Cast<MenuItem>()).Text);
+				tools.MenuItems[0].PerformClick();
+				Assert.True(WaitFor(() => File.Exists(output) && File.ReadAllText(output).Trim() == path), "ツールがファイルについて実行されない");
+
+				ListViewItem.ListViewSubItem flag = list.SelectedFileItems[0].SubItems[list.Columns["Flag"].Index];
+				Call(form, "fileListView1_PlayedFlag_1_Click", null, EventArgs.Empty);
+				Assert.Equal("1", flag.Text);
+				Call(form, "fileListView1_PlayedFlag_2_Click", null, EventArgs.Empty);
+				Assert.Equal("2", flag.Text);
+				Call(form, "fileListView1_PlayedFlag_3_Click", null, EventArgs.Empty);
+				Assert.Equal("", flag.Text);
+			}
+		}
+
+		[Fact]
+		public void ColumnMenuAddsAndDeletesAFileDataColumn()
+		{
+			// 列ヘッダのメニューの「追加」で、ダイアログで入れた番号と名前の列が加わり (名前は番号、Tag に番号)、
+			// 加えた列だけが編集・削除でき、削除すると消える
+			string path = WriteWave("e.wav", 1, null, false);
+			using (Form1 form = new Form1())
+			{
+				FileListView list = ShowList(form, _dir, path);
+				EventHandler answer = null;
+				answer = delegate
+				{
+					FileListViewColumnEditDialog dialog = Application.OpenForms.OfType<FileListViewColumnEditDialog>().FirstOrDefault();
+					if (dialog == null) return;
+					Application.Idle -= answer;
+					((NumericUpDown)dialog.Controls.Find("numericUpDown_FileDataNumber", true)[0]).Value = 27;
+					dialog.Controls.Find("textBox_FileDataName", true)[0].Text = "時間";
+					dialog.DialogResult = DialogResult.OK;
+				};
+				Application.Idle += answer;
+				Call(form, "toolStripMenuItem_FileListViewColumn_Add_Click", null, EventArgs.Empty);
+
+				ColumnHeader added = list.Columns["27"];
+				Assert.Equal(new object[] { "時間", 27, list.Columns.Count - 1 }, new object[] { added.Text, added.Tag, added.Index });
+				Assert.True(WaitFor(() => list.Items[0].SubItems.Count == list.Columns.Count), "加えた列の欄が出来ない");
+
+				ContextMenuStrip menu = Field<ContextMenuStrip>(form, "contextMenuStrip_FileListViewColumn");
+				menu.Tag = added;
+				Call(form, "toolStripMenuItem_FileListViewColumn_Delete_Click", null, EventArgs.Empty);
+				Assert.Null(list.Columns["27"]);
+				menu.Tag = list.Columns["Flag"];
+				Call(form, "toolStripMenuItem_FileListViewColumn_Delete_Click", null, EventArgs.Empty);
+				Assert.NotNull(list.Columns["Flag"]);
+			}
+		}
+
+		[Fact]
+		public void Mp3RecordedWithLamePlaysWithItsLength()
+		{
+			// LAME のコンプレッサで 2 秒録音した MP3 は、一覧から再生でき、長さとタグが読め、途中へシーク出来る
+			using (Form owner = new Form())
+			using (RokuonsanModel model = new RokuonsanModel(owner))
+			{
+				owner.CreateControl();
+				model.Capture.CreateAudioInputDeviceProfile();
+				RokuonsanDevice_Scheduler device = model.Capture.ProfileSettingList[0];
+				device.StartRecording("mp3", new LameCompressorSetting { Title = "MP3", Bitrate = 128 }, null, new AudioTag("番組"), _dir, null, null);
+				string path = device.RecordingFile;
+				WaitFor(() => false, 2000);
+				device.StopRecording();
+				Assert.Equal(".mp3", Path.GetExtension(path));
+
+				model.Player.Start(path, RokuonsanPlayer.PlayerStartType.Default);
+				Assert.True(model.Player.IsPlay);
+				Assert.Equal("番組", model.Player.PlayAudioTitle);
+				Assert.InRange(model.Player.PlayMaxPosition, 1800, 2600);
+				model.Player.PlayPosition = 1000;
+				Assert.True(WaitFor(() => model.Player.PlayPosition > 1100), "MP3 の再生が進まない");
+				model.Player.Stop();
+			}
+		}
+
+		static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
 		{
 			Stopwatch sw = Stopwatch.StartNew();
-			while (!condition() && sw.ElapsedMilliseconds < 5000)
+			while (!condition() && sw.ElapsedMilliseconds < milliseconds)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(20);

@@ -1,12 +1,14 @@
 // Stand-in for Windows' DirectShow media host: the filter graph manager (IGraphBuilder,
 // ICaptureGraphBuilder2, IMediaControl, IMediaSeeking/IMediaPosition, IMediaEventEx, IBasicAudio),
-// the Infinite Pin Tee, the Sample Grabber, the audio renderer, the WAVE file source and the file
-// sink that program-side writer filters plug into. PCM only; it does no format conversion.
+// the Infinite Pin Tee, the Sample Grabber, the audio renderer, the WAVE/MP3 file source and the file
+// sink that program-side writer filters plug into. PCM only; it does no format conversion, except that
+// the file source decodes MP3 to PCM with the hip decoder of libmp3lame (as DirectShow's MP3 decoder would).
 // Buffers flow from a source filter's thread, in real time, through connected filters.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
@@ -231,11 +233,30 @@ namespace MediaHostStub
         }
     }
 
+    /// <summary>ファイル ソースが読むファイル (RenderFile が内容から選ぶソースとデコーダの代わり)。</summary>
+    public abstract class AudioFileReader : IDisposable
+    {
+        public WaveFormat Format;
+        public abstract long Frames { get; }
+        /// <summary>録音中で、まだ伸びるファイルかどうか。</summary>
+        public virtual bool Recording { get { return false; } }
+        public abstract int Read(long frame, byte[] buffer, int frames);
+        public abstract void Dispose();
+
+        /// <summary>先頭が RIFF なら WAVE、それ以外は MP3 として開きます。</summary>
+        public static AudioFileReader Open(string path)
+        {
+            byte[] head = new byte[4];
+            using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) s.Read(head, 0, 4);
+            if (Encoding.ASCII.GetString(head) == "RIFF") return new WaveFileReader(path);
+            return new Mp3FileReader(path);
+        }
+    }
+
     /// <summary>WAVE ファイル (RIFF/fmt/data) の読み取り。</summary>
-    public class WaveFileReader : IDisposable
+    public class WaveFileReader : AudioFileReader
     {
         readonly FileStream _stream;
-        public readonly WaveFormat Format;
         public readonly long DataOffset;
         long _dataLength;
         bool _recording;
@@ -243,7 +264,7 @@ namespace MediaHostStub
         public long DataLength { get { return _recording ? _stream.Length - DataOffset : _dataLength; } }
 
         /// <summary>録音中 (data のサイズが未だ書かれていない) のファイルかどうか。録音が終わってサイズが書かれたら false になります。</summary>
-        public bool Recording
+        public override bool Recording
         {
             get
             {
@@ -282,9 +303,9 @@ namespace MediaHostStub
             if (Format == null || DataOffset == 0) throw new NotSupportedException(path + " に fmt/data チャンクがありません。");
         }
 
-        public long Frames { get { return DataLength / Format.BlockAlign; } }
+        public override long Frames { get { return DataLength / Format.BlockAlign; } }
 
-        public int Read(long frame, byte[] buffer, int frames)
+        public override int Read(long frame, byte[] buffer, int frames)
         {
             long bytes = Math.Min((long)frames * Format.BlockAlign, DataLength - frame * Format.BlockAlign);
             if (bytes <= 0) return 0;
@@ -292,18 +313,139 @@ namespace MediaHostStub
             return _stream.Read(buffer, 0, (int)bytes);
         }
 
-        public void Dispose() { _stream.Dispose(); }
+        public override void Dispose() { _stream.Dispose(); }
     }
 
-    /// <summary>WAVE ファイル ソース (再生用, IMediaSeeking の位置を持ちます)。</summary>
+    /// <summary>
+    /// MP3 ファイル (MPEG Layer-3) の読み取り。フレームの位置を数えて長さとシークに使い、
+    /// libmp3lame の hip デコーダで 16 ビット PCM に復号します。ID3v2 タグは飛ばします。
+    /// </summary>
+    public class Mp3FileReader : AudioFileReader
+    {
+        const string LameLibrary = "libmp3lame.so.0";
+        [DllImport(LameLibrary)] static extern IntPtr hip_decode_init();
+        [DllImport(LameLibrary)] static extern int hip_decode_exit(IntPtr hip);
+        [DllImport(LameLibrary)] static extern int hip_decode(IntPtr hip, byte[] mp3buf, IntPtr len, short[] pcm_l, short[] pcm_r);
+
+        static readonly int[] Bitrates1 = { 0, 32, 40, 48, 56, 64, 80, 96, 112, 128, 160, 192, 224, 256, 320 };
+        static readonly int[] Bitrates2 = { 0, 8, 16, 24, 32, 40, 48, 56, 64, 80, 96, 112, 128, 144, 160 };
+
+        readonly FileStream _stream;
+        readonly List<long> _offsets = new List<long>(); // 各フレームの位置と、最後に終わりの位置
+        readonly int _samplesPerFrame;
+        readonly short[] _left = new short[1152 * 16], _right = new short[1152 * 16];
+        IntPtr _hip;
+        int _next;           // 次にデコーダに渡すフレーム
+        byte[] _pcm = new byte[0];
+        int _pcmLength;      // 復号済みの PCM (バイト)
+        long _pcmStart;      // その先頭のサンプル位置
+
+        public Mp3FileReader(string path)
+        {
+            _stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            byte[] h = new byte[10];
+            long pos = 0;
+            if (_stream.Read(h, 0, 10) == 10 && h[0] == 'I' && h[1] == 'D' && h[2] == '3')
+                pos = 10 + ((h[6] << 21) | (h[7] << 14) | (h[8] << 7) | h[9]) + ((h[5] & 0x10) != 0 ? 10 : 0);
+            while (pos + 4 <= _stream.Length)
+            {
+                _stream.Position = pos;
+                _stream.Read(h, 0, 4);
+                int rate, channels, samples;
+                int size = ParseHeader(h, out rate, out channels, out samples);
+                if (size == 0) { pos++; continue; }
+                if (pos + size > _stream.Length) break;
+                if (Format == null) { Format = new WaveFormat { SampleRate = rate, Channels = channels }; _samplesPerFrame = samples; }
+                _offsets.Add(pos);
+                pos += size;
+            }
+            _offsets.Add(pos);
+            if (Format == null) { _stream.Dispose(); throw new NotSupportedException(path + " は WAVE でも MP3 でもありません (スタンドインはこの二つだけ読めます)。"); }
+        }
+
+        /// <summary>MPEG Audio Layer-3 のフレーム ヘッダならフレームのバイト数を、違えば 0 を返します。</summary>
+        static int ParseHeader(byte[] h, out int rate, out int channels, out int samples)
+        {
+            int version = (h[1] >> 3) & 3; // 3: MPEG1, 2: MPEG2, 0: MPEG2.5
+            int bitrate = h[2] >> 4, rateIndex = (h[2] >> 2) & 3;
+            rate = channels = samples = 0;
+            if (h[0] != 0xFF || (h[1] & 0xE0) != 0xE0 || version == 1 || ((h[1] >> 1) & 3) != 1 || bitrate == 0 || bitrate == 15 || rateIndex == 3) return 0;
+            rate = new int[] { 44100, 48000, 32000 }[rateIndex] >> (version == 3 ? 0 : version == 2 ? 1 : 2);
+            channels = (h[3] >> 6) == 3 ? 1 : 2;
+            samples = version == 3 ? 1152 : 576;
+            return samples / 8 * (version == 3 ? Bitrates1 : Bitrates2)[bitrate] * 1000 / rate + ((h[2] >> 1) & 1);
+        }
+
+        public override long Frames { get { return (long)(_offsets.Count - 1) * _samplesPerFrame; } }
+
+        public override int Read(long frame, byte[] buffer, int frames)
+        {
+            int block = Format.BlockAlign;
+            long end = Math.Min(frame + frames, Frames);
+            if (frame >= end) return 0;
+            if (_hip == IntPtr.Zero || frame < _pcmStart || frame > _pcmStart + _pcmLength / block + _samplesPerFrame) Restart(frame);
+            // 読み終えた PCM は捨てて詰めます
+            int done = (int)Math.Min(frame - _pcmStart, _pcmLength / block) * block;
+            Buffer.BlockCopy(_pcm, done, _pcm, 0, _pcmLength - done);
+            _pcmLength -= done;
+            _pcmStart += done / block;
+            while (_pcmStart + _pcmLength / block < end && _next < _offsets.Count - 1) Decode();
+            // 復号出来なかった所は無音
+            Array.Clear(buffer, 0, (int)(end - frame) * block);
+            long from = Math.Max(frame, _pcmStart), to = Math.Min(end, _pcmStart + _pcmLength / block);
+            if (from < to) Buffer.BlockCopy(_pcm, (int)(from - _pcmStart) * block, buffer, (int)(from - frame) * block, (int)(to - from) * block);
+            return (int)(end - frame) * block;
+        }
+
+        /// <summary>frame を含む MP3 フレームより前から復号し直します (ビット リザーバは前のフレームの 511 バイトまで)。</summary>
+        void Restart(long frame)
+        {
+            if (_hip != IntPtr.Zero) hip_decode_exit(_hip);
+            _hip = hip_decode_init();
+            int k = (int)(frame / _samplesPerFrame), start = k;
+            while (start > 0 && (k - start < 2 || _offsets[k] - _offsets[start] < 1024)) start--;
+            _next = start;
+            _pcmStart = (long)start * _samplesPerFrame;
+            _pcmLength = 0;
+        }
+
+        /// <summary>次のフレームをデコーダに渡します。出てきた PCM は、渡したフレームの終わりまでのものです。</summary>
+        void Decode()
+        {
+            byte[] mp3 = new byte[_offsets[_next + 1] - _offsets[_next]];
+            _stream.Position = _offsets[_next];
+            _stream.Read(mp3, 0, mp3.Length);
+            int n = hip_decode(_hip, mp3, (IntPtr)mp3.Length, _left, _right);
+            _next++;
+            if (n <= 0) return;
+            int block = Format.BlockAlign;
+            if (_pcmLength + n * block > _pcm.Length) Array.Resize(ref _pcm, _pcmLength + n * block);
+            for (int i = 0; i < n; i++)
+            {
+                BitConverter.GetBytes(_left[i]).CopyTo(_pcm, _pcmLength + i * block);
+                if (Format.Channels == 2) BitConverter.GetBytes(_right[i]).CopyTo(_pcm, _pcmLength + i * block + 2);
+            }
+            _pcmLength += n * block;
+            _pcmStart = (long)_next * _samplesPerFrame - _pcmLength / block;
+        }
+
+        public override void Dispose()
+        {
+            if (_hip != IntPtr.Zero) hip_decode_exit(_hip);
+            _hip = IntPtr.Zero;
+            _stream.Dispose();
+        }
+    }
+
+    /// <summary>WAVE/MP3 ファイル ソース (再生用, IMediaSeeking の位置を持ちます)。</summary>
     public class FileSource : PushSource
     {
-        readonly WaveFileReader _reader;
+        readonly AudioFileReader _reader;
         long _frame;
 
         public FileSource(string path) : base(path)
         {
-            _reader = new WaveFileReader(path);
+            _reader = AudioFileReader.Open(path);
             Format = _reader.Format;
         }
 

@@ -505,7 +505,8 @@ namespace DorteRa.Core.Radio {
         }
 
         private void RadioView_Load(object sender, EventArgs e) {
-            UpdateStations();
+            // ハンドルが出来る前に取得した番組はInvokeできずに捨てられるので、取り直す
+            UpdateProgramData();
         }
 
         /// <summary>

@@ -264,7 +264,6 @@ namespace Rokuonsan
 		/// </summary>
 		/// <param name="sender">イベントを発生させたオブジェクト</param>
 		/// <param name="e">イベントデータを格納しているクラス</param>
-		/// <exception cref="RokuonsanFormException">入力した情報が不正です。</exception>
 		private void TimerDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// OKボタンなら
@@ -281,10 +280,11 @@ namespace Rokuonsan
 						throw new RokuonsanFormException("録音時間が0です。");
 					}
 				}
-				catch (RokuonsanFormException)
+				catch (RokuonsanFormException ex)
 				{
 					e.Cancel = true;
-					throw;
+					// FormClosing から投げると Mono ではフォームが二度と閉じられなくなるので、ここで知らせる
+					MySettings.MyThreadException(ex, true);
 				}
 			}
 		}

@@ -51,7 +51,7 @@ namespace RokuonsanCore
 
         /// <summary>
         /// Builds the playback graph for path (file source → audio renderer on outputDevice).
-        /// The stand-in host reads PCM WAVE files only.
+        /// The stand-in host reads PCM WAVE and MP3 files.
         /// </summary>
         public unsafe Player(string path, string outputDevice)
         {

@@ -426,7 +426,8 @@ namespace DorteRa.Controls
                 columns[column.DisplayIndex] = column;
             }
 
-            int left = 0;
+            // 横にスクロールしている分、列は左にずれている (項目の左端が同じだけずれる)
+            int left = this.Items.Count > 0 ? this.Items[0].Bounds.Left : 0;
             foreach (ColumnHeader column in columns)
             {
                 if (point.X >= left && point.X < left + column.Width)

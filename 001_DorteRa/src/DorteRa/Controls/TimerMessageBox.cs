@@ -252,8 +252,9 @@ namespace DorteRa.Controls
         {
             // Any close that didn't set the flag, such as the title-bar close button or Alt+F4,
             // yields Cancel. The buttons' DialogResult values come from the designer; their Click
-            // handlers only set the flag.
-            if (!_setResult)
+            // handlers only set the flag, and where the button closes the form before its Click
+            // handler runs (Mono), the OK button's result is already in DialogResult.
+            if (!_setResult && this.DialogResult != DialogResult.OK)
             {
                 // ×ボタンで閉じたなら、キャンセルになる
                 this.DialogResult = DialogResult.Cancel;

@@ -19,8 +19,11 @@ namespace DorteRa.Core.Radio
             using (YahooDialog dlg = new YahooDialog())
             {
                 dlg.GeterArgText = arg;
+                // 閉じた後のTreeViewはハンドルを作る前の選択を返す(Mono)ので、閉じる時に読んでおく
+                string selected = arg;
+                dlg.FormClosing += delegate { selected = dlg.GeterArgText; };
                 if (DialogResult.OK == dlg.ShowDialog(dialogOwner))
-                    return dlg.GeterArgText;
+                    return selected;
             }
 
             return arg;

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DorteRa.Core;
+using DorteRa.Core.Radio;
+using RokuonsanCore;
+using Xunit;
+
+namespace Rokuonsan.Tests
+{
+	/// <summary>
+	/// モデル (issue 3): プロファイルの保存と読み込み、デバイスのマクロで作る録音ファイルのパス。
+	/// </summary>
+	public class ModelTests : IDisposable
+	{
+		readonly WaveSource _source = new WaveSource();
+		readonly Form _owner = new Form();
+
+		public void Dispose()
+		{
+			_owner.Dispose();
+			_source.Dispose();
+		}
+
+		[Fact]
+		public void ProfileWithTwoDevicesChannelsCompressorsAndToolsIsSavedAndLoaded()
+		{
+			var capture = new RokuonsanCapture(_owner);
+			Assert.Equal(2, capture.CreateAudioInputDeviceProfile());
+			capture.CompressorSettingList.Add(new WAVECompressorSetting { Title = "WAVE" });
+			capture.CompressorSettingList.Add(new PipeCompressorSetting { Title = "FLAC", CommandLine = "flac -", FileEextension = "flac", HeaderMode = PipeCompressorSetting.WaveHeaderMode.HeaderNon });
+			capture.ProfileSettingList[0].CurrentCompressorSetting = capture.CompressorSettingList[1];
+			capture.ProfileSettingList[1].CurrentCompressorSetting = capture.CompressorSettingList[0];
+			capture.CurrentDevice = capture.ProfileSettingList[1];
+			capture.ChannelList.Add(new RokuonsanChannel("FM A", TunerModeType.FM, 80500000));
+			capture.ChannelList.Add(new RokuonsanChannel("AM B", TunerModeType.AM, 954000));
+			capture.ExternalToolSettingList.Add(new ExternalToolSetting { Title = "変換", FileName = "/bin/echo", Arguments = "@FIL" });
+
+			// Form1 の終了と起動と同じく、profile.xml に書いて新しいキャプチャに読む
+			string path = Path.Combine(_source.Dir, "profile.xml");
+			SettingSerializer.Save<RokuonsanProfile>(path, capture.SaveProfile());
+			var loaded = new RokuonsanCapture(_owner);
+			loaded.LoadProfile(SettingSerializer.Load<RokuonsanProfile>(path));
+
+			Assert.Equal(new[] { "WAV source", "Tone" }, loaded.ProfileSettingList.Select(d => d.CurrentProfileSetting.CaptureDeviceName).ToArray());
+			Assert.Same(loaded.ProfileSettingList[1], loaded.CurrentDevice);
+			var pipe = Assert.IsType<PipeCompressorSetting>(loaded.ProfileSettingList[0].CurrentCompressorSetting);
+			Assert.Equal(new object[] { "FLAC", "flac -", ".flac" }, new object[] { pipe.Title, pipe.CommandLine, pipe.Extension });
+			Assert.Same(loaded.CompressorSettingList[0], loaded.ProfileSettingList[1].CurrentCompressorSetting);
+			Assert.Equal(new[] { "AM B 954000 AM", "FM A 80500000 FM" }, loaded.ChannelList.Select(c => c.Title + " " + c.Channel + " " + c.TunerMode).ToArray());
+			var tool = Assert.Single(loaded.ExternalToolSettingList);
+			Assert.Equal(new[] { "変換", "/bin/echo", "@FIL" }, new[] { tool.Title, tool.FileName, tool.Arguments });
+		}
+
+		[Fact]
+		public void RecordingPathIsBuiltByTheDeviceMacrosFromChannelTagAndProgramme()
+		{
+			var capture = new RokuonsanCapture(_owner);
+			capture.SaveDirectory = _source.Dir;
+			capture.CreateAudioInputDeviceProfile();
+			RokuonsanDevice_Scheduler device = capture.ProfileSettingList[0];
+			// チャンネルを録るには FM のチューナ (HID の代役) がいる。チューナは録音のグラフがプロファイルからプラグインで作る。
+			// プラグインはプログラムのフォルダ (xunit ではランナーのフォルダ) から探されるので、見つかったことにしておく
+			FieldInfo plugins = typeof(BaseTunerPlugin).GetField("_tunerTypes", BindingFlags.NonPublic | BindingFlags.Static);
+			object saved = plugins.GetValue(null);
+			plugins.SetValue(null, new[] { typeof(LRT_FMAM100U_TunerPlugin) });
+			device.CurrentProfileSetting.TunerGuid = new LRT_FMAM100U_TunerPlugin().PluginGuid;
+			device.CurrentProfileSetting.AvailableTunerMode = TunerModeType.FM;
+			var channel = new RokuonsanChannel("FM A", TunerModeType.FM, 80500000);
+			var program = new RadioProgram("番組/題", "", "出演者", "", "", new DateTime(2026, 1, 2, 21, 0, 0), TimeSpan.FromHours(1));
+			device.StartRecording("@PRO_@CHA_@TIT_@ART_@PTI_@PPE", new WAVECompressorSetting { Title = "WAVE" }, channel,
+				new AudioTag("題", "人", "", "", ""), null, null, program);
+			string file = device.RecordingFile;
+			device.StopRecording();
+			plugins.SetValue(null, saved);
+			// ファイル名に使えない文字は置き換えられ、同じ名前が既にあれば番号が付く
+			Assert.Equal(Path.Combine(_source.Dir, "WAV source_FM A_題_人_番組_題_出演者.wav"), file.Replace('\\', '/'));
+		}
+	}
+}
