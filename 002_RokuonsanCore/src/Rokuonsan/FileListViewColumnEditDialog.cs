@@ -43,13 +43,13 @@ namespace Rokuonsan
 		/// </summary>
 		/// <param name="sender">イベントを発生させたオブジェクト</param>
 		/// <param name="e">イベントデータを格納しているクラス</param>
-		/// <exception cref="RokuonsanFormException">入力した情報が不正です。</exception>
 		private void FileListViewColumnEditDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (this.DialogResult == DialogResult.OK && string.IsNullOrEmpty(this.FileDataName))
 			{
+				// FormClosing から投げると Mono ではダイアログが閉じられなくなるので、ここで知らせる
 				e.Cancel = true;
-				throw new RokuonsanFormException("カラム名を入力してください。");
+				MySettings.MyThreadException(new RokuonsanFormException("カラム名を入力してください。"), true);
 			}
 		}
 	}

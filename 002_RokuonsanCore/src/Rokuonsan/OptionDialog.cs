@@ -153,10 +153,12 @@ namespace Rokuonsan
 					}
 				}
 			}
-			catch (RokuonsanFormException)
+			catch (RokuonsanFormException ex)
 			{
+				// FormClosing から投げると Mono ではダイアログが閉じられなくなるので、ここで知らせる
 				e.Cancel = true;
-				throw;
+				MySettings.MyThreadException(ex, true);
+				return;
 			}
 
 			var settings = MySettings.Instance;

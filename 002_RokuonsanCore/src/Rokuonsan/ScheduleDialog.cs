@@ -586,12 +586,12 @@ namespace Rokuonsan
 						throw new RokuonsanFormException("最低一つの曜日にチェックを入れてください。");
 					}
 				}
-				catch (RokuonsanFormException)
+				catch (RokuonsanFormException ex)
 				{
-					// Cancel keeps the dialog open. The exception is still passed up so the caller
-					// can show the message.
+					// Cancel keeps the dialog open. The message is shown here: thrown out of
+					// FormClosing, it leaves the dialog unable to close at all under Mono.
 					e.Cancel = true;
-					throw;
+					MySettings.MyThreadException(ex, true);
 				}
 			}
 			return;
