@@ -189,6 +189,8 @@ namespace Rokuonsan.Tests
 					Find<Button>(dialog, "button_OK").PerformClick();
 				});
 				Call(window, "toolStripMenuItem_Edit_Click", null, EventArgs.Empty);
+				// サイトに繋がらない取得 (取得子のエラーになる) が済むまで待つ
+				WaitFor(() => channel.CurrentRadioProgramText != "TBSラジオ");
 
 				ChannelSetting setting = channel.SaveSetting();
 				Assert.Equal("tokyo,AM,2", setting.GeterOptions.Single(o => o.Guid == yahoo.Guid).Option);
