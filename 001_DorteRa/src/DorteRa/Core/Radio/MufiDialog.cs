@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DorteRa.Core.Radio
@@ -15,7 +16,7 @@ namespace DorteRa.Core.Radio
 		Button button_OK = new Button();
 		Button button_Cancel = new Button();
 
-		/// <summary>選んだMufi放送局ID（例 "TBS-RADIO"）</summary>
+		/// <summary>選んだ局のID（Mufi なら例 "TBS-RADIO"）</summary>
 		public string SelectID
 		{
 			get
@@ -32,12 +33,18 @@ namespace DorteRa.Core.Radio
 		}
 
 		public MufiDialog(IRadioProgramGeter geter)
+			: this(geter, "Mufi放送局の選択", RadioView.MufiRadioStation.Select(st => st.Name + ":" + st.MufiID).ToArray())
+		{
+		}
+
+		/// <summary>局の一覧 ("局名:ID") と取得オブジェクトを指定して初期化する。</summary>
+		protected MufiDialog(IRadioProgramGeter geter, string title, string[] items)
 		{
 			if (geter == null)
 				throw new ArgumentNullException("geter");
 			_geter = geter;
 
-			Text = "Mufi放送局の選択";
+			Text = title;
 			ClientSize = new Size(260, 420);
 			FormBorderStyle = FormBorderStyle.SizableToolWindow;
 			StartPosition = FormStartPosition.CenterParent;
@@ -45,8 +52,7 @@ namespace DorteRa.Core.Radio
 			comboBox_IDs.Location = new Point(12, 12);
 			comboBox_IDs.Width = 236;
 			comboBox_IDs.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			foreach (RadioStation st in RadioView.MufiRadioStation)
-				comboBox_IDs.Items.Add(st.Name + ":" + st.MufiID);
+			comboBox_IDs.Items.AddRange(items);
 			comboBox_IDs.TextChanged += new EventHandler(comboBox_IDs_TextChanged);
 
 			radioView1.Location = new Point(12, 40);
