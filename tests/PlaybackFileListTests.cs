@@ -238,6 +238,26 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void DetailColumnsShowTheLengthAndTagOfEachFile()
+		{
+			// シェルの無い所でも、詳細の列 (シェルの番号: 21 長さ、10 タイトル、22 ビットレート) にファイルの値が出て、知らない番号は空
+			string path = WriteWave("g.wav", 65, new AudioTag("番組名", "出演者", "アルバム", "ラジオ", "3", "コメント"), false);
+			using (Form1 form = new Form1())
+			{
+				FileListView list = ShowList(form, _dir, path);
+				list.Columns["21"].Tag = 21;
+				foreach (int number in new[] { 10, 22, 27 })
+					list.Columns.Add(number.ToString(), number.ToString()).Tag = number;
+				Call(form, "UpdateFileListViewColumn");
+
+				Func<ListViewItem> item = () => list.Items.Cast<FileListView.FileListViewItem>().Single(i => i.Path == path);
+				Func<string[]> details = () => new[] { "21", "10", "22", "27" }.Select(n => item().SubItems.Count > list.Columns[n].Index ? item().SubItems[list.Columns[n].Index].Text : null).ToArray();
+				Assert.True(WaitFor(() => details()[0] == "0:01:05"), "長さが出ない");
+				Assert.Equal(new[] { "0:01:05", "番組名", "1411kbps", "" }, details());
+			}
+		}
+
+		[Fact]
 		public void Mp3RecordedWithLamePlaysWithItsLength()
 		{
 			// LAME のコンプレッサで 2 秒録音した MP3 は、一覧から再生でき、長さとタグが読め、途中へシーク出来る

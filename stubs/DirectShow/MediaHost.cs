@@ -238,6 +238,8 @@ namespace MediaHostStub
     {
         public WaveFormat Format;
         public abstract long Frames { get; }
+        /// <summary>音声データのバイト数 (MP3 ではフレームの合計)。</summary>
+        public abstract long DataLength { get; }
         /// <summary>録音中で、まだ伸びるファイルかどうか。</summary>
         public virtual bool Recording { get { return false; } }
         public abstract int Read(long frame, byte[] buffer, int frames);
@@ -261,7 +263,7 @@ namespace MediaHostStub
         long _dataLength;
         bool _recording;
         /// <summary>録音中のファイルは、読んでいる間に伸びる末尾までです。</summary>
-        public long DataLength { get { return _recording ? _stream.Length - DataOffset : _dataLength; } }
+        public override long DataLength { get { return _recording ? _stream.Length - DataOffset : _dataLength; } }
 
         /// <summary>録音中 (data のサイズが未だ書かれていない) のファイルかどうか。録音が終わってサイズが書かれたら false になります。</summary>
         public override bool Recording
@@ -377,6 +379,7 @@ namespace MediaHostStub
         }
 
         public override long Frames { get { return (long)(_offsets.Count - 1) * _samplesPerFrame; } }
+        public override long DataLength { get { return _offsets[_offsets.Count - 1] - _offsets[0]; } }
 
         public override int Read(long frame, byte[] buffer, int frames)
         {

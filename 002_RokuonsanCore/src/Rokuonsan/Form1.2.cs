@@ -523,6 +523,8 @@ namespace Rokuonsan
             this.toolStripTextBoxEx_FileListFilter.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.toolStripTextBoxEx_FileListFilter.Name = "toolStripTextBoxEx_FileListFilter";
             this.toolStripTextBoxEx_FileListFilter.Size = new System.Drawing.Size(200, 20);
+            // Mono の ToolStripTextBox は文字の幅を好みの幅にする (空なら 0) ので、この幅を下回らないようにします
+            this.toolStripTextBoxEx_FileListFilter.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.toolStripTextBoxEx_FileListFilter.SubText = "ファイルリストフィルタ";
             this.toolStripTextBoxEx_FileListFilter.SubTextColor = System.Drawing.Color.DeepSkyBlue;
             // 

@@ -249,7 +249,7 @@ namespace Rokuonsan
 			this.fileListView1_FileInitialize(sender, e);
 		}
 		/// <summary>
-		/// シェル(Shell.Application)のFolder.GetDetailsOfでファイルの詳細情報を取得します。シェルが無い場合は空文字列。
+		/// シェル(Shell.Application)のFolder.GetDetailsOfでファイルの詳細情報を取得します。シェルが無い場合は代役(stubs/Shell)に聞きます。
 		/// </summary>
 		private string GetDetailsOf(string path, int column)
 		{
@@ -264,7 +264,7 @@ namespace Rokuonsan
 			}
 			if (shellType == null)
 			{
-				return "";
+				shellType = typeof(ShellStub.Shell);
 			}
 			object shell = System.Activator.CreateInstance(shellType);
 			object folder = shellType.InvokeMember("NameSpace", System.Reflection.BindingFlags.InvokeMethod, null, shell, new object[] { System.IO.Path.GetDirectoryName(path) });
