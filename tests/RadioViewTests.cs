@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DorteRa.Core.Radio;
+using RokuonsanCore;
 using Xunit;
 
 namespace Rokuonsan.Tests
@@ -26,11 +27,11 @@ namespace Rokuonsan.Tests
 			}
 			public RadioProgram GetProgram(string arg, DateTime date)
 			{
-				return Array.Find(GetPrograms(arg, date), p => p.Begin <= date && date < p.End);
+				return Array.Find(GetPrograms(arg, date.AddHours(-5)), p => p.Begin <= date && date < p.End);
 			}
 			public string EditRadioStation(IWin32Window dialogOwner, string arg)
 			{
-				return arg;
+				return arg ?? "TBS";
 			}
 		}
 
@@ -70,6 +71,27 @@ namespace Rokuonsan.Tests
 				Assert.Equal(TimeSpan.FromHours(1), first.Time);
 				Assert.Equal("試験番組", window.RadioViewModeMenuItems[0].Text);
 			}
+		}
+
+		/// <summary>番組表モードでチャンネルの局を表示局の編集で決めると、そのモードの取得プラグインがチャンネルの番組の取得元になり、profile の GeterID に残る。</summary>
+		[Fact]
+		public void StationEditMakesTheModeTheChannelsSource()
+		{
+			var plugin = new DayGeterPlugin();
+			var channel = new RokuonsanChannel("TBSラジオ", TunerModeType.AM, 954000);
+			using (var window = new RadioWindow())
+			{
+				window.RadioViewModeMenuItems.Add(new RadioWindow.RadioViewModeMenuItem(plugin));
+				window.RadioView.Stations.Add(channel.Station);
+				window.RadioView.SelectedStation = channel.Station;
+				Assert.Equal(DialogResult.OK, window.RadioView.ShowEditDialog());
+			}
+			var restored = new RokuonsanChannel(channel.SaveSetting());
+			Assert.Same(plugin, restored.Station.Geter);
+			Assert.Equal("TBS", restored.Station.Option);
+			for (DateTime limit = DateTime.Now.AddSeconds(20); restored.CurrentRadioProgram == null && DateTime.Now < limit; Thread.Sleep(10)) { }
+			Assert.StartsWith("TBS ", restored.CurrentRadioProgram.Title);
+			Assert.InRange(DateTime.Now, restored.CurrentRadioProgram.Begin, restored.CurrentRadioProgram.End);
 		}
 	}
 }

@@ -518,6 +518,7 @@ namespace DorteRa.Core.Radio {
             switch(e.ListChangedType) {
                 case ListChangedType.Reset:
                     _programDictionary.Clear();
+                    ClearRadioProgram();
                     UpdateStations();
                     break;
                 case ListChangedType.ItemAdded:
@@ -1115,6 +1116,8 @@ namespace DorteRa.Core.Radio {
                 return DialogResult.Cancel;
             }
             SelectedStation.SetOption(geter, newArg);
+            // 局の指定を決めた取得オブジェクトを、その局の取得オブジェクトにする
+            SelectedStation.Geter = geter;
             return DialogResult.OK;
         }
         #endregion
