@@ -86,7 +86,7 @@ namespace Rokuonsan.Tests
 		{
 			// ホストの録音デバイス (mediahost.ini) からプロファイルを作り、チューナとコンプレッサを選ぶ
 			var capture = new RokuonsanCapture(_owner);
-			Assert.Equal(1, capture.CreateAudioInputDeviceProfile());
+			Assert.Equal(2, capture.CreateAudioInputDeviceProfile());
 			var device = capture.ProfileSettingList[0];
 			device.CurrentProfileSetting.TunerGuid = new LRT_FMAM100U_TunerPlugin().PluginGuid;
 			var wave = new WAVECompressorSetting { Title = "WAVE" };
@@ -98,7 +98,7 @@ namespace Rokuonsan.Tests
 
 			var restarted = Restart(capture);
 
-			var loaded = Assert.Single(restarted.ProfileSettingList);
+			var loaded = restarted.ProfileSettingList[0];
 			Assert.Same(loaded, restarted.CurrentDevice);
 			Assert.Equal("Stand-in tone 440Hz", loaded.CurrentProfileSetting.Title);
 			Assert.Equal(new LRT_FMAM100U_TunerPlugin().PluginGuid, loaded.CurrentProfileSetting.TunerGuid);

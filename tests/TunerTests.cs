@@ -74,5 +74,44 @@ namespace Rokuonsan.Tests
 
 			Assert.EndsWith("external-tuner fm 81300000", File.ReadAllLines(_log).Last());
 		}
+
+		[Fact]
+		public void DefaultTunerTunesTheCaptureDevicesTunerAndTheProfileKeepsIt()
+		{
+			// 「デフォルトチューナ」はキャプチャデバイスの IAMTVTuner (mediahost.ini の二つ目、",tvtuner") を操作する
+			string xml = Path.Combine(Path.GetTempPath(), "rokuonsan-amtuner-" + Guid.NewGuid().ToString("N") + ".xml");
+			// グラフはプラグインを Application.StartupPath (テストでは xunit の置き場所) から探すので、本体のアセンブリから探したものにする
+			typeof(BaseTunerPlugin).GetField("_tunerTypes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.SetValue(null, PluginLoader<ITunerPlugin>.LoadPluginType(typeof(BaseTunerPlugin).Assembly));
+			using (var owner = new System.Windows.Forms.Form())
+			{
+				var capture = new RokuonsanCapture(owner);
+				capture.CreateAudioInputDeviceProfile();
+				var plain = capture.ProfileSettingList[0];
+				var card = capture.ProfileSettingList[1];
+				plain.CurrentProfileSetting.TunerGuid = card.CurrentProfileSetting.TunerGuid = new AMTunerWrapperTunerPlugin().PluginGuid;
+
+				// チューナの無いトーンのデバイスでは、プラグインの TunerException でプレビューが始まらない
+				var error = Assert.Throws<GraphBase.GraphException>(() => plain.SetPreview(true));
+				Assert.IsType<ITuner.TunerException>(error.InnerException);
+
+				card.SetPreview(true);
+				card.Tuner.TunerMode = TunerModeType.AM;
+				card.Tuner.Channel = 666000;
+				Assert.True(card.Tuner.GetSignalPresent());
+				card.Stop();
+				Assert.Equal(new[] { 4, 666000 }, new[] { card.CurrentProfileSetting.AMTunerMode, card.CurrentProfileSetting.AMTunerChannel });
+
+				// profile.xml に保存して読み直すと、プレビューのチューナは同じ局に戻る
+				SettingSerializer.Save<RokuonsanProfile>(xml, capture.SaveProfile());
+				var restarted = new RokuonsanCapture(owner);
+				restarted.LoadProfile(SettingSerializer.Load<RokuonsanProfile>(xml));
+				File.Delete(xml);
+				var loaded = restarted.ProfileSettingList[1];
+				loaded.SetPreview(true);
+				Assert.Equal("AM:0666000Hz", loaded.Tuner.ChannelText);
+				loaded.Stop();
+			}
+		}
 	}
 }

@@ -3,7 +3,8 @@
 // ACM audio compressors. The devices are named by a setting: the ini file in the environment
 // variable ROKUONSAN_MEDIAHOST, else mediahost.ini beside the program (see stubs/mediahost.ini).
 // Each capture device does real work: it plays a WAV file in a loop or makes a sine tone.
-// A capture device may also stand in for a TV card's audio multiplex (IAMTVAudio), keeping its mode.
+// A capture device may also stand in for a TV card's audio multiplex (IAMTVAudio), keeping its mode,
+// and for its tuner (IAMTVTuner), keeping its mode and channel or frequency.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,8 +84,12 @@ namespace MediaHostStub
         /// <summary>IAMTVAudio。設定の末尾に ",tvaudio" がある機器だけが持ちます (TV チューナの音声多重)。</summary>
         public readonly TVAudio TVAudio;
 
+        /// <summary>IAMTVTuner。設定の末尾に ",tvtuner" がある機器だけが持ちます (",tvaudio" はその前)。</summary>
+        public readonly TVTuner TVTuner;
+
         public CaptureSource(string name, string spec) : base(name)
         {
+            if (spec.EndsWith(",tvtuner", StringComparison.OrdinalIgnoreCase)) { TVTuner = new TVTuner(); spec = spec.Substring(0, spec.Length - 8); }
             if (spec.EndsWith(",tvaudio", StringComparison.OrdinalIgnoreCase)) { TVAudio = new TVAudio(); spec = spec.Substring(0, spec.Length - 8); }
             _spec = spec;
         }
@@ -134,6 +139,45 @@ namespace MediaHostStub
         }
 
         public override void Dispose() { base.Dispose(); if (_wav != null) _wav.Dispose(); }
+    }
+
+    /// <summary>
+    /// IAMTVTuner の代わり: TV (チャンネル番号)、FM と AM (周波数 Hz) のチューナ。今のモードとチャンネル、国コードとチューニング空間を機器として覚えます。
+    /// モードの値は AMTunerModeType (TV 1, FM_RADIO 2, AM_RADIO 4)、範囲と刻みはモードごとの日本の放送帯。局は刻みの 5 つごと (FM は 0.5MHz ごと) にあるとします。
+    /// </summary>
+    public class TVTuner
+    {
+        // モードごとの 最小, 最大, 刻み (KSPROPERTY_TUNER_MODE_CAPS)
+        static readonly Dictionary<int, int[]> Caps = new Dictionary<int, int[]> { { 1, new[] { 1, 62, 1 } }, { 2, new[] { 76000000, 90000000, 100000 } }, { 4, new[] { 531000, 1602000, 9000 } } };
+        public int AvailableModes = 1 | 2 | 4;
+        public int Mode = 2;
+        public int Channel = 76000000;
+        public int CountryCode = 81;
+        public int TuningSpace = 0;
+
+        public int MinChannel { get { return Caps[Mode][0]; } }
+        public int MaxChannel { get { return Caps[Mode][1]; } }
+        public int Granularity { get { return Caps[Mode][2]; } }
+
+        /// <summary>IAMTuner::put_Mode。機器に無いモードは E_INVALIDARG。モードが変わるとチャンネルはその帯の最小になります。</summary>
+        public void PutMode(int mode)
+        {
+            if (!Caps.ContainsKey(mode) || (AvailableModes & mode) == 0) throw new ArgumentException("対応していないチューナのモードです。(" + mode + ")");
+            if (mode != Mode) { Mode = mode; Channel = MinChannel; }
+        }
+
+        /// <summary>IAMTuner::put_Channel。今のモードの範囲の外は E_INVALIDARG。</summary>
+        public void PutChannel(int channel)
+        {
+            if (channel < MinChannel || channel > MaxChannel) throw new ArgumentException("範囲の外のチャンネルです。(" + channel + ")");
+            Channel = channel;
+        }
+
+        /// <summary>IAMTuner::SignalPresent: 局のあるところで AMTUNER_SIGNALPRESENT (1)、ほかは AMTUNER_NOSIGNAL (0)。</summary>
+        public int SignalPresent()
+        {
+            return (Channel - MinChannel) / Granularity % 5 == 0 ? 1 : 0;
+        }
     }
 
     /// <summary>

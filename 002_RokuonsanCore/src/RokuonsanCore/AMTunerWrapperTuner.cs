@@ -27,14 +27,63 @@ namespace RokuonsanCore
         int _TuningGranularity;
         bool _IsChannel;
 
+        /// <summary>
+        /// キャプチャデバイスの IAMTVTuner を包みます。handle はこのチューナが解放します。
+        /// </summary>
+        internal AMTunerWrapperTuner(TVTunerHandle handle)
+        {
+            _TVTuner = handle;
+            _AvailableTunerMode = (TunerModeType)Device.AvailableModes;
+            ReadTuner();
+        }
+
+        unsafe MediaHostStub.TVTuner Device { get { return ComCookie.Get<MediaHostStub.TVTuner>(TVTuner); } }
+
+        /// <summary>
+        /// 機器の今のモードとチャンネル、そのモードの範囲と刻みを読み直します。TV はチャンネル、FM と AM は周波数で選局します。
+        /// </summary>
+        void ReadTuner()
+        {
+            _TunerMode = (TunerModeType)Device.Mode;
+            _Channel = Device.Channel;
+            _MinChannel = Device.MinChannel;
+            _MaxChannel = Device.MaxChannel;
+            _TuningGranularity = Device.Granularity;
+            _IsChannel = _TunerMode == TunerModeType.TV;
+        }
+
         public override int Channel
         {
             get { return _Channel; }
+            set
+            {
+                try
+                {
+                    Device.PutChannel(value);
+                }
+                catch (ArgumentException exception)
+                {
+                    throw new TunerException("チャンネルを設定出来ませんでした。", exception);
+                }
+                _Channel = Device.Channel;
+            }
         }
 
         public override TunerModeType TunerMode
         {
             get { return _TunerMode; }
+            set
+            {
+                try
+                {
+                    Device.PutMode((int)value);
+                }
+                catch (ArgumentException exception)
+                {
+                    throw new TunerException("チューナモードを設定出来ませんでした。", exception);
+                }
+                ReadTuner();
+            }
         }
 
         public override int MinChannel
@@ -103,6 +152,22 @@ namespace RokuonsanCore
                 }
                 _TVTuner = null;
             }
+        }
+
+        /// <summary>
+        /// IAMTuner::SignalPresent の値。HasNoSignalStrength (-1) も受信中です。
+        /// </summary>
+        public override bool GetSignalPresent()
+        {
+            return ((TunerSignalPresent)Device.SignalPresent()).HasFlag(TunerSignalPresent.SignalPresent);
+        }
+
+        /// <summary>
+        /// IAMTuner は強度を SignalPresent の値で返します。
+        /// </summary>
+        public override float GetSignalStrength()
+        {
+            return Device.SignalPresent();
         }
 
         /// <summary>

@@ -13,6 +13,14 @@ namespace RokuonsanCore
     {
         TVTunerHandle _TVTuner;
 
+        /// <summary>
+        /// キャプチャグラフが、デバイスの IAMTVTuner を CreateTuner の前に渡します。
+        /// </summary>
+        internal TVTunerHandle TVTuner
+        {
+            set { _TVTuner = value; }
+        }
+
         #region ITunerPluginItem メンバ
 
         public override string Title
@@ -26,6 +34,18 @@ namespace RokuonsanCore
         }
 
         #endregion
+
+        /// <summary>
+        /// 渡された IAMTVTuner を包むチューナを作ります。チューナを持たないデバイスでは TunerException。
+        /// </summary>
+        public override ITuner CreateTuner()
+        {
+            if (_TVTuner == null)
+            {
+                throw new ITuner.TunerException("キャプチャデバイスがチューナ (IAMTVTuner) を持っていません。");
+            }
+            return new AMTunerWrapperTuner(_TVTuner);
+        }
 
         /// <summary>
         /// Disposes the handle once and nulls it, so a second Dispose call does nothing.

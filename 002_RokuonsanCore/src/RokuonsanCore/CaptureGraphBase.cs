@@ -55,7 +55,7 @@ namespace RokuonsanCore
             _previewMode = EnumPreviewMode.CapturePin;
             _bufferCount = -1;
             _bufferSize = -1;
-            CreateCaptureGraph(null, null);
+            CreateCaptureGraph(null, null, null);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace RokuonsanCore
             _tunerGuid = profile.TunerGuid;
             _tunerSettingText = profile.TunerSetting;
             MuteLevel = profile.MuteLevel;
-            CreateCaptureGraph(profile.Format, outputDevice);
+            CreateCaptureGraph(profile.Format, outputDevice, profile);
 
             // チューナが対応する選局方法をプロファイルに記録し、チューナをプロファイルの選局に合わせる
             profile.AvailableTunerMode = (_tuner != null) ? _tuner.AvailableTunerMode : TunerModeType.Non;
@@ -99,7 +99,8 @@ namespace RokuonsanCore
         /// キャプチャフィルタ → InfTee → (サンプルグラバ, レンダラ) をつなぎ、チューナを作成します。
         /// 失敗したときは作りかけのグラフを解放して GraphException を投げます。
         /// </summary>
-        unsafe void CreateCaptureGraph(byte[] format, string outputDevice)
+        /// <param name="profile">TV チューナを戻すプロファイル (null で戻さない)</param>
+        unsafe void CreateCaptureGraph(byte[] format, string outputDevice, ProfileSetting profile)
         {
             try
             {
@@ -121,6 +122,12 @@ namespace RokuonsanCore
                 // TV オーディオ (IAMTVAudio) を持つデバイスなら使う
                 CaptureSource source = capture as CaptureSource;
                 if (source != null && source.TVAudio != null) _tvAudio = new TVAudioHandle(ComCookie.Wrap<NativeValueType9>(source.TVAudio));
+                // TV チューナ (IAMTVTuner) を持つデバイスなら使い、プロファイルに記録した状態に戻す
+                if (source != null && source.TVTuner != null)
+                {
+                    _tvTuner = new TVTunerHandle(ComCookie.Wrap<NativeValueType7>(source.TVTuner));
+                    if (profile != null) RestoreTVTuner(profile);
+                }
 
                 // 出力形式
                 if (format != null && format.Length > 0)
@@ -164,6 +171,9 @@ namespace RokuonsanCore
                     if (plugin != null)
                     {
                         if (!string.IsNullOrEmpty(_tunerSettingText)) plugin.SettingText = _tunerSettingText;
+                        // デフォルトチューナにはデバイスの IAMTVTuner を渡す (チューナが自分で解放する参照)
+                        AMTunerWrapperTunerPlugin amTunerPlugin = plugin as AMTunerWrapperTunerPlugin;
+                        if (amTunerPlugin != null && _tvTuner != null) amTunerPlugin.TVTuner = new TVTunerHandle(ComCookie.Wrap<NativeValueType7>(source.TVTuner));
                         _tuner = plugin.CreateTuner();
                     }
                 }
@@ -201,6 +211,35 @@ namespace RokuonsanCore
                 ComCookie.Get<Filter>(CaptureFilterHandle.op_PointerDereference(_soundRender)).ShowPropertyPage(owner);
             }
         }
+
+        #region TVチューナ
+        // IAMTVTuner を持たないデバイスでは _tvTuner は作られません。
+
+        unsafe TVTuner TVTuner { get { return (_tvTuner == null) ? null : ComCookie.Get<TVTuner>(TVTunerHandle.op_PointerDereference(_tvTuner)); } }
+
+        /// <summary>
+        /// TV チューナをプロファイルに記録した国コード・チューニング空間・モード・チャンネルに戻します (-1 とモードの 0 は記録なし)。
+        /// </summary>
+        void RestoreTVTuner(ProfileSetting profile)
+        {
+            if (profile.CountryCode >= 0) TVTuner.CountryCode = profile.CountryCode;
+            if (profile.TuningSpace >= 0) TVTuner.TuningSpace = profile.TuningSpace;
+            if (profile.AMTunerMode != 0) TVTuner.PutMode(profile.AMTunerMode);
+            if (profile.AMTunerChannel >= 0) TVTuner.PutChannel(profile.AMTunerChannel);
+        }
+
+        /// <summary>
+        /// TV チューナの今の国コード・チューニング空間・モード・チャンネルをプロファイルに記録します。
+        /// </summary>
+        public void SaveTVTuner(ProfileSetting profile)
+        {
+            if (TVTuner == null) return;
+            profile.CountryCode = TVTuner.CountryCode;
+            profile.TuningSpace = TVTuner.TuningSpace;
+            profile.AMTunerMode = TVTuner.Mode;
+            profile.AMTunerChannel = TVTuner.Channel;
+        }
+        #endregion
 
         #region TVオーディオ
         // IAMTVAudio を持たないデバイスでは _tvAudio は作られません。その場合、モードは NON で、変更は出来ません。

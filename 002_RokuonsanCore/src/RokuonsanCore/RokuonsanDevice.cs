@@ -597,6 +597,7 @@ namespace RokuonsanCore
                 {
                     this.CurrentProfileSetting.TunerMode = this.Tuner.TunerMode;
                     this.CurrentProfileSetting.TunerChannel = this.Tuner.Channel;
+                    if (this.CurrentCaptureGraph != null) this.CurrentCaptureGraph.SaveTVTuner(this.CurrentProfileSetting);
                 }
                 this.CallPropertyChangedEvent("CurrentChannel");
             }
