@@ -89,7 +89,7 @@ namespace Rokuonsan.Tests
 			return channel;
 		}
 
-		static void WaitFor(Func<bool> done)
+		internal static void WaitFor(Func<bool> done)
 		{
 			for (DateTime limit = DateTime.Now.AddSeconds(20); !done() && DateTime.Now < limit; Thread.Sleep(10))
 			{

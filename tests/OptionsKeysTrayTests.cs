@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
 using DorteRa.Core;
@@ -132,6 +133,40 @@ namespace Rokuonsan.Tests
 					form.Close();
 				}
 			});
+		}
+
+		[Fact]
+		public void MinimizedWindowHidesToTheTrayAndComesBackWithItsMenuAndToolbars()
+		{
+			// 最小化するとトレイだけになり (Form1_Resize)、トレイのクリックの「表示」(ShowMainWindow) で戻るとメニューもツールバーも見える。
+			// 最小化にはウィンドウマネージャが要るので openbox を立てる
+			Process wm = Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false });
+			try
+			{
+				StartupTests.KeepSettingFiles(delegate
+				{
+					using (Form1 form = new Form1())
+					{
+						form.Show();
+						GuideWindowTests.WaitFor(delegate
+						{
+							typeof(Form1).GetMethod("MinimizedMainwindow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+							return !form.Visible;
+						});
+						Assert.False(form.Visible);
+						typeof(Form1).GetMethod("ShowMainWindow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+						GuideWindowTests.WaitFor(() => form.WindowState == FormWindowState.Normal);
+						Assert.True(form.Visible);
+						Assert.True(Field<MenuStrip>(form, "menuStrip1").Visible);
+						Assert.True(Field<ToolStrip>(form, "toolStrip1").Visible);
+						form.Close();
+					}
+				});
+			}
+			finally
+			{
+				wm.Kill();
+			}
 		}
 	}
 }

@@ -37,7 +37,10 @@ namespace Rokuonsan
 		
 		private void ShowMainWindow()
 		{
+			// Mono は最小化のままの表示でも Resize を起こし、Form1_Resize がまた隠してしまうので、表示する間だけ外す
+			this.Resize -= this.Form1_Resize;
 			this.Visible = true;
+			this.Resize += this.Form1_Resize;
 			if (this.WindowState == FormWindowState.Minimized)
 			{
 				this.WindowState = FormWindowState.Normal;
