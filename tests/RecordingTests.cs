@@ -418,5 +418,103 @@ namespace Rokuonsan.Tests
 		}
 
 		#endregion
+
+		#region issue 19 と 18-2: ACM (PCM コンバータ、MPEG Layer-3) と WMA
+
+		/// <summary>WAV source のデバイス。メディアホストの代役に ACM の二つのコーデックを足します。</summary>
+		RokuonsanDevice AcmDevice(Form owner)
+		{
+			File.AppendAllText(Path.Combine(_source.Dir, "mediahost.ini"), "[AudioCompressor]\nPCM = pcm\nMPEG Layer-3 = mp3\n");
+			ProfileSetting profile = new ProfileSetting { Title = "WAV", CaptureDeviceName = "WAV source", DisplayName = DeviceCatalog.Find("WAV source").DisplayName };
+			return new RokuonsanDevice(profile) { SynchronizingObject = owner, SaveDirectory = _source.Dir };
+		}
+
+		/// <summary>CompressorDialog のタブ tab で choose してから保存した type のコンプレッサで、題 title を付けて録音します。</summary>
+		string RecordFromDialog(int tab, Type type, Action<CompressorDialog> choose, string title)
+		{
+			using (Form owner = new Form())
+			{
+				RokuonsanDevice device = AcmDevice(owner);
+				using (CompressorDialog dialog = new CompressorDialog(new RokuonsanCapture(owner), device))
+				{
+					dialog.Show();
+					WaveSource.Find<TabControl>(dialog, "tabControl1").SelectedIndex = tab;
+					WaveSource.Find<Control>(dialog, "textBox_Title").Text = title;
+					choose(dialog);
+					WaveSource.Find<Button>(dialog, "button_Save").PerformClick();
+				}
+				Assert.IsType(type, device.CurrentCompressorSetting);
+				string path = Record(device, device.CurrentCompressorSetting, new AudioTag(title));
+				device.Stop();
+				return path;
+			}
+		}
+
+		/// <summary>ffprobe が読むビットレートが bitRate で、長さが録音の長さ (約 2 秒) であることを確かめ、題 (TAG:title) を返します。</summary>
+		static string Probe(string path, string bitRate)
+		{
+			var info = new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -show_entries stream=bit_rate:format=duration:format_tags=title -of default=nw=1 \"" + path + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+			using (var p = System.Diagnostics.Process.Start(info))
+			{
+				var probe = p.StandardOutput.ReadToEnd().Split('\n').Where(l => l.Contains("=")).ToDictionary(l => l.Substring(0, l.IndexOf('=')).ToLowerInvariant(), l => l.Substring(l.IndexOf('=') + 1));
+				Assert.Equal(bitRate, probe["bit_rate"]);
+				Assert.InRange(double.Parse(probe["duration"], System.Globalization.CultureInfo.InvariantCulture), 1.5, 3.0);
+				return probe.ContainsKey("tag:title") ? probe["tag:title"] : null;
+			}
+		}
+
+		[Fact]
+		public void WaveAcmRecordsInTheChosenPcmFormat()
+		{
+			using (Form owner = new Form())
+			{
+				RokuonsanDevice device = AcmDevice(owner);
+				byte[] format = new WaveFormat { SampleRate = 22050, BitsPerSample = 16, Channels = 1 }.ToBytes();
+				string wav = Record(device, new RIFFCompressorSetting { Title = "22k", DisplayName = DeviceCatalog.Find("PCM").DisplayName, Format = format }, null);
+				byte[] bytes = File.ReadAllBytes(wav);
+				Assert.Equal(new object[] { 1, 22050, 16 }, new object[] { (int)BitConverter.ToInt16(bytes, 22), BitConverter.ToInt32(bytes, 24), (int)BitConverter.ToInt16(bytes, 34) });
+				short[] data = new short[WaveSource.WaveData(wav).Length / 2];
+				Buffer.BlockCopy(WaveSource.WaveData(wav), 0, data, 0, data.Length * 2);
+				Assert.InRange(data.Length / 22050.0, 1.5, 3.0);
+				// モノラルは左右の平均 (12000 sin 2x + 6000 sin x) / 2: 最大は約 8150
+				Assert.InRange(data.Max(), 8000, 8300);
+				device.Stop();
+			}
+		}
+
+		[Fact]
+		public void Mp3AcmRecordsTheBitRateChosenInTheDialogWithTheId3Tag()
+		{
+			string path = RecordFromDialog(1, typeof(MP3CompressorSetting), delegate(CompressorDialog dialog)
+			{
+				WaveSource.WhenShown(f => f is StreamConfigSettingDialog, delegate(Form f)
+				{
+					ComboBox list = WaveSource.Find<ComboBox>(f, "comboBox_List");
+					list.SelectedItem = list.Items.Cast<object>().Single(i => i.ToString() == "MPEG Layer-3, 96 kbps, 44.100 kHz, ステレオ");
+					f.AcceptButton.PerformClick();
+				});
+				WaveSource.Find<Button>(dialog, "button_MP3Stream").PerformClick();
+			}, "番組 ACM");
+			Probe(path, "96000");
+			Assert.Equal("番組 ACM", AudioTag.Read(path).Title);
+		}
+
+		[Fact]
+		public void WmaRecordsTheProfileChosenInTheDialogWithTheTag()
+		{
+			string path = RecordFromDialog(2, typeof(WMACompressorSetting), delegate(CompressorDialog dialog)
+			{
+				// 設定でプロファイルマネージャのプロファイルが並び、選ぶとそのプロファイルになる
+				WaveSource.Find<Button>(dialog, "button_WMASetting").PerformClick();
+				ComboBox profiles = WaveSource.Find<ComboBox>(dialog, "comboBox_WMA_Format");
+				profiles.DroppedDown = false;
+				profiles.SelectedItem = profiles.Items.Cast<object>().Single(i => i.ToString() == "Windows Media Audio 64 kbps, 44 kHz, ステレオ");
+				typeof(CompressorDialog).GetMethod("comboBox_WMA_Format_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { profiles, EventArgs.Empty });
+			}, "番組 WMA");
+			Assert.True(path.EndsWith(".wma"));
+			Assert.Equal("番組 WMA", Probe(path, "64000"));
+		}
+
+		#endregion
 	}
 }

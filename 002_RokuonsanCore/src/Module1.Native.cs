@@ -111,6 +111,15 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// WMCreateProfileManager: Windows Media Format のプロファイル マネージャを作り *p0 に入れます。HRESULT を返します。
+    /// </summary>
+    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** p0)
+    {
+        *p0 = ComCookie.Wrap<IWMProfileManager>(new WMProfileManager());
+        return 0;
+    }
+
+    /// <summary>
     /// 録音したファイル p0 を iTunes の p1 という名前のプレイリストに登録します。プレイリストが無ければ作ります。
     /// HRESULT を返します。
     /// </summary>

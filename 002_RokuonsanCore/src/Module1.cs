@@ -83,8 +83,8 @@ internal partial class Module1
     public static unsafe partial int iTunes_AddiTunesPlayList(char* p0, char* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public static extern unsafe int MyWMCreateProfileManager(IWMProfileManager** p0);
+    [MethodImpl(MethodImplOptions.PreserveSig)]
+    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** p0);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("KERNEL32.dll", EntryPoint = "GetLastError", SetLastError = true, CallingConvention = CallingConvention.StdCall)]

@@ -46,7 +46,7 @@ namespace MediaHostStub
         {
             if (e.Category == AudioInputDeviceCategory) return new CaptureSource(e.Name, e.Spec);
             if (e.Category == AudioRendererCategory) return new AudioRenderer(e.Name);
-            if (e.Category == AudioCompressorCategory) return new PcmCodec(e.Name);
+            if (e.Category == AudioCompressorCategory) return AcmCodec.Create(e.Name, e.Spec);
             throw new NotSupportedException(e.Name);
         }
 
@@ -151,18 +151,6 @@ namespace MediaHostStub
         {
             if ((mode & ~HardwareSupportedModes) != 0) throw new ArgumentException("対応していない音声モードです。(0x" + mode.ToString("X") + ")");
             Mode = mode;
-        }
-    }
-
-    /// <summary>ACM コーデックの代わり。PCM をそのまま通すことしかできません (他の形式は NotSupported)。</summary>
-    public class PcmCodec : Filter
-    {
-        public PcmCodec(string name) : base(name) { }
-
-        public void SetFormat(WaveFormat output)
-        {
-            if (Format != null && !output.SameAs(Format))
-                throw new NotSupportedException(Name + ": スタンドインの ACM は形式変換をしません (" + Format + " → " + output + ")。");
         }
     }
 }

@@ -627,6 +627,7 @@ namespace MediaHostStub
             if (clsid == CLSID_InfTee) return new Filter("Infinite Pin Tee Filter");
             if (clsid == CLSID_SampleGrabber) return new SampleGrabber();
             if (clsid == CLSID_NullRenderer) return new AudioRenderer("Null Renderer");
+            if (clsid == WMAsfWriter.CLSID) return new WMAsfWriter();
             // REGDB_E_CLASSNOTREG
             throw new System.Runtime.InteropServices.COMException("スタンドインのメディア ホストにないクラスです: " + clsid.ToString("B"), unchecked((int)0x80040154));
         }

@@ -41,6 +41,7 @@ namespace Rokuonsan
 		private System.Windows.Forms.TabPage tabPage3;
 		private System.Windows.Forms.Label label_WMA;
 		private System.Windows.Forms.Button button_WMASetting;
+		private System.Windows.Forms.ComboBox comboBox_WMA_Format;
 		private System.Windows.Forms.Label label8;
 		private System.Windows.Forms.Label label_MP3Input;
 		private System.Windows.Forms.Button button_MP3Input;
@@ -417,11 +418,27 @@ namespace Rokuonsan
 		}
 		#endregion
 		#region Control: button_WMASetting
-		private void button_WMASetting_Click( object sender, System.EventArgs e )
+		private unsafe void button_WMASetting_Click( object sender, System.EventArgs e )
 		{
-			// WMAのプロファイルはWindows Media Formatのプロファイルマネージャから作るが、
-			// このメディアホストには無い
-			throw new RokuonsanFormException( "Windows Media Formatがインストールされていないため、WMAのプロファイルを設定出来ません。" );
+			// WMAのプロファイルはWindows Media Formatのプロファイルマネージャのシステムプロファイルから選ぶ
+			IWMProfileManager* __manager__;
+			if ( Module1.MyWMCreateProfileManager( &__manager__ ) < 0 )
+			{	throw new RokuonsanFormException( "Windows Media Formatがインストールされていないため、WMAのプロファイルを設定出来ません。" );	}
+			using ( new NativePointerHandle( __manager__ ) )
+			{
+				MediaHostStub.WMProfileManager __profiles__ = ComCookie.Get<MediaHostStub.WMProfileManager>( __manager__ );
+				this.comboBox_WMA_Format.Items.Clear();
+				for ( int i = 0; i < __profiles__.SystemProfileCount; ++ i )
+				{
+					MediaHostStub.WMProfile __profile__ = __profiles__.LoadSystemProfile( i );
+					WMAProfileLsitItem __item__ = new WMAProfileLsitItem();
+					__item__.Title = __profile__.Name;
+					__item__.Bitrate = __profile__.Bitrate;
+					__item__.Profile = __profiles__.SaveProfile( __profile__ );
+					this.comboBox_WMA_Format.Items.Add( __item__ );
+				}
+			}
+			this.comboBox_WMA_Format.DroppedDown = true;
 		}
 		#endregion
 
@@ -632,6 +649,7 @@ namespace Rokuonsan
 			this.tabPage3 = new System.Windows.Forms.TabPage();
 			this.label8 = new System.Windows.Forms.Label();
 			this.button_WMASetting = new System.Windows.Forms.Button();
+			this.comboBox_WMA_Format = new System.Windows.Forms.ComboBox();
 			this.label_WMA = new System.Windows.Forms.Label();
 			this.tabPage4 = new System.Windows.Forms.TabPage();
 			this.label_Lame = new System.Windows.Forms.Label();
@@ -937,6 +955,7 @@ namespace Rokuonsan
 			// 
 			this.tabPage3.Controls.Add(this.label8);
 			this.tabPage3.Controls.Add(this.button_WMASetting);
+			this.tabPage3.Controls.Add(this.comboBox_WMA_Format);
 			this.tabPage3.Controls.Add(this.label_WMA);
 			this.tabPage3.Location = new System.Drawing.Point(4, 21);
 			this.tabPage3.Name = "tabPage3";
@@ -964,6 +983,16 @@ namespace Rokuonsan
 			this.button_WMASetting.Text = "設定";
 			this.button_WMASetting.UseVisualStyleBackColor = true;
 			this.button_WMASetting.Click += new System.EventHandler(this.button_WMASetting_Click);
+			// 
+			// comboBox_WMA_Format
+			// 
+			this.comboBox_WMA_Format.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBox_WMA_Format.FormattingEnabled = true;
+			this.comboBox_WMA_Format.Location = new System.Drawing.Point(219, 22);
+			this.comboBox_WMA_Format.Name = "comboBox_WMA_Format";
+			this.comboBox_WMA_Format.Size = new System.Drawing.Size(320, 20);
+			this.comboBox_WMA_Format.TabIndex = 5;
+			this.comboBox_WMA_Format.SelectionChangeCommitted += new System.EventHandler(this.comboBox_WMA_Format_SelectionChangeCommitted);
 			// 
 			// label_WMA
 			// 
@@ -1377,6 +1406,7 @@ namespace Rokuonsan
 		#region Control: comboBox_WMA_Format
 		private void comboBox_WMA_Format_SelectionChangeCommitted( object sender, System.EventArgs e )
 		{
+			this._wmaProfileText = ((WMAProfileLsitItem)this.comboBox_WMA_Format.SelectedItem).Profile;
 			this.OnUpdateControl();
 		}
 		#endregion

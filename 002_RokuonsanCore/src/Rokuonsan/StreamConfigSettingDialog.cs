@@ -109,8 +109,9 @@ namespace Rokuonsan
 
         /// <summary>
         /// displayName のデバイス (キャプチャデバイスか ACM コーデック) の出力ピンに設定出来る形式を一覧にします。
-        /// メディアホストは形式の一覧 (GetStreamCaps) を持たないので、ACM が知る PCM 形式を一つずつ設定してみて、
-        /// 受け付けたものを一覧にします。コーデックには入力形式 inputFormat (null なら指定なし) を与えます。
+        /// ACM コーデックはその形式の一覧 (acmFormatEnum) を、キャプチャデバイスは ACM が知る PCM 形式のうち
+        /// 出力ピンが受け付けたもの (メディアホストは GetStreamCaps を持たない) を一覧にします。
+        /// コーデックには入力形式 inputFormat (null なら指定なし) を与えます。
         /// </summary>
         public unsafe StreamConfigSettingDialog(string displayName, byte[] inputFormat)
             : this()
@@ -124,7 +125,7 @@ namespace Rokuonsan
             NativeValueType8* pointer = ComCookie.Wrap<NativeValueType8>(filter);
             try
             {
-                PcmCodec codec = filter as PcmCodec;
+                AcmCodec codec = filter as AcmCodec;
                 IAMStreamConfig* config = null;
                 if (codec == null)
                 {
@@ -137,44 +138,21 @@ namespace Rokuonsan
                     codec.Format = WaveFormat.FromBytes(inputFormat);
                 }
                 _list = new List<ComboBoxItem>();
-                foreach (int rate in new int[] { 8000, 11025, 16000, 22050, 32000, 44100, 48000 })
+                foreach (byte[] format in (codec == null) ? AcmCodec.PcmFormats() : codec.Formats())
                 {
-                    foreach (int bits in new int[] { 8, 16 })
+                    bool accepted = true;
+                    if (codec == null)
                     {
-                        foreach (int channels in new int[] { 1, 2 })
+                        fixed (byte* p = format)
                         {
-                            WaveFormat candidate = new WaveFormat();
-                            candidate.SampleRate = rate;
-                            candidate.BitsPerSample = bits;
-                            candidate.Channels = channels;
-                            byte[] format = candidate.ToBytes();
-                            bool accepted;
-                            if (codec == null)
-                            {
-                                fixed (byte* p = format)
-                                {
-                                    accepted = (Module1.SetStreamFormat(config, p, format.Length) >= 0);
-                                }
-                            }
-                            else
-                            {
-                                try
-                                {
-                                    codec.SetFormat(candidate);
-                                    accepted = true;
-                                }
-                                catch (NotSupportedException)
-                                {
-                                    accepted = false;
-                                }
-                            }
-                            if (accepted)
-                            {
-                                ComboBoxItem item = new ComboBoxItem(GetFormatText(format));
-                                item.Format = format;
-                                _list.Add(item);
-                            }
+                            accepted = (Module1.SetStreamFormat(config, p, format.Length) >= 0);
                         }
+                    }
+                    if (accepted)
+                    {
+                        ComboBoxItem item = new ComboBoxItem(GetFormatText(format));
+                        item.Format = format;
+                        _list.Add(item);
                     }
                 }
             }
@@ -197,9 +175,15 @@ namespace Rokuonsan
             int channels = BitConverter.ToUInt16(format, 2);
             int rate = BitConverter.ToInt32(format, 4);
             int bits = BitConverter.ToUInt16(format, 14);
+            string channelText = (channels == 1) ? "モノラル" : (channels == 2) ? "ステレオ" : channels + " チャンネル";
+            if (tag == 0x55)
+            {
+                // MPEGLAYER3WAVEFORMAT: nAvgBytesPerSec がビットレート
+                return string.Format(System.Globalization.CultureInfo.InvariantCulture, "MPEG Layer-3, {0} kbps, {1:0.000} kHz, {2}",
+                    BitConverter.ToInt32(format, 8) * 8 / 1000, rate / 1000.0, channelText);
+            }
             return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1:0.000} kHz, {2} ビット, {3}",
-                (tag == 1) ? "PCM" : "0x" + tag.ToString("X4"), rate / 1000.0, bits,
-                (channels == 1) ? "モノラル" : (channels == 2) ? "ステレオ" : channels + " チャンネル");
+                (tag == 1) ? "PCM" : "0x" + tag.ToString("X4"), rate / 1000.0, bits, channelText);
         }
 
         /// <summary>

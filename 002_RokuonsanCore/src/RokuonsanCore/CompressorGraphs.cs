@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using MediaHostStub;
+using static MediaHostStub.LameEnc;
 
 namespace RokuonsanCore
 {
@@ -24,33 +25,41 @@ public partial class WAVECompressorSetting
 public partial class RIFFCompressorSetting
 {
 	/// <summary>
-	/// DisplayNameのACMコーデックでFormatに圧縮し、WAVEファイル(LISTタグ付き)に書き込みます。
+	/// DisplayNameのACMコーデックでFormatに変換し、WAVEファイル(LISTタグ付き)に書き込みます。
 	/// </summary>
 	public override unsafe void CreateGraph(string foldername, NativeValueType3* graphBuilder, NativeValueType5* captureGraphBuilder2, NativeValueType8* captureFilter, AudioTag tag)
 	{
-		DeviceEntry codec = DeviceCatalog.Find(this.DisplayName);
-		if (codec == null)
-		{
-			throw new GraphBase.GraphException("ACMコーデックが見つかりません。(" + this.DisplayName + ")");
-		}
 		Filter capture = ComCookie.Get<Filter>(captureFilter);
-		PcmCodec acm = (PcmCodec)DeviceCatalog.CreateFilter(codec);
+		AcmCodec acm = CreateAcmCodec(this.DisplayName, capture, this.InputFormat, this.Format);
+		WaveFileWriter writer = new WaveFileWriter(foldername, PipeCompressorSetting.WaveHeaderMode.SizeZero, tag == null ? null : tag.LISTTag_Create());
+		ComCookie.Get<CaptureGraphBuilder>(captureGraphBuilder2).RenderStream(capture, acm, new SinkFilter("WAV Dest", writer));
+	}
+
+	/// <summary>
+	/// 名前(またはDisplayName)のACMコーデックを作り、出力形式をformatにします。
+	/// </summary>
+	internal static AcmCodec CreateAcmCodec(string name, Filter capture, byte[] inputFormat, byte[] format)
+	{
+		DeviceEntry codec = DeviceCatalog.Find(name);
+		if (codec == null || codec.Category != DeviceCatalog.AudioCompressorCategory)
+		{
+			throw new GraphBase.GraphException("ACMコーデックが見つかりません。(" + name + ")");
+		}
+		AcmCodec acm = (AcmCodec)DeviceCatalog.CreateFilter(codec);
 		try
 		{
 			// 入力形式はキャプチャの形式と同じでなければならない
-			if (this.InputFormat != null && this.InputFormat.Length > 0 && capture.Format != null && !WaveFormat.FromBytes(this.InputFormat).SameAs(capture.Format))
+			if (inputFormat != null && inputFormat.Length > 0 && capture.Format != null && !WaveFormat.FromBytes(inputFormat).SameAs(capture.Format))
 			{
 				throw new GraphBase.GraphException("コーデックの入力形式がキャプチャの形式と違います。");
 			}
-			acm.Format = capture.Format;
-			acm.SetFormat(WaveFormat.FromBytes(this.Format));
+			acm.SetFormat(format);
 		}
 		catch (NotSupportedException exception)
 		{
 			throw new GraphBase.GraphException(exception.Message, exception);
 		}
-		WaveFileWriter writer = new WaveFileWriter(foldername, PipeCompressorSetting.WaveHeaderMode.SizeZero, tag == null ? null : tag.LISTTag_Create());
-		ComCookie.Get<CaptureGraphBuilder>(captureGraphBuilder2).RenderStream(capture, acm, new SinkFilter("WAV Dest", writer));
+		return acm;
 	}
 }
 
@@ -61,16 +70,18 @@ public partial class MP3CompressorSetting
 	/// </summary>
 	public override unsafe void CreateGraph(string foldername, NativeValueType3* graphBuilder, NativeValueType5* captureGraphBuilder2, NativeValueType8* captureFilter, AudioTag tag)
 	{
+		byte[] id3 = null;
 		try
 		{
-			// MPEGLAYER3WAVEFORMATはメディアホストが扱える形式か
-			WaveFormat.FromBytes(this.Format);
+			if (tag != null) id3 = tag.ID3Tag_Create(this.Encoding, this.Version, false);
 		}
-		catch (NotSupportedException exception)
+		catch (ArgumentException exception)
 		{
-			throw new GraphBase.GraphException("MP3の出力形式を扱えません。LAMEを使用してください。", exception);
+			throw new GraphBase.GraphException(exception.Message, exception);
 		}
-		throw new GraphBase.GraphException("MP3の出力形式ではありません。");
+		Filter capture = ComCookie.Get<Filter>(captureFilter);
+		AcmCodec acm = RIFFCompressorSetting.CreateAcmCodec("MPEG Layer-3", capture, this.InputFormat, this.Format);
+		ComCookie.Get<CaptureGraphBuilder>(captureGraphBuilder2).RenderStream(capture, acm, new SinkFilter("File Writer", new Mp3FileWriter(foldername, id3)));
 	}
 }
 
@@ -116,8 +127,43 @@ public partial class WMACompressorSetting
 			Marshal.FreeHGlobal((IntPtr)writer);
 			throw new GraphBase.GraphException("WMAのファイル出力を作成出来ませんでした。", exception);
 		}
-		Module1.evk(writer, 1u);
-		throw new GraphBase.GraphException("WMAのプロファイルを設定出来ませんでした。");
+		try
+		{
+			WMAsfWriter asf = ComCookie.Get<WMAsfWriter>(writer);
+			asf.SetFileName(foldername);
+			// プロファイルマネージャでProfileを読み、WM ASF Writerに設定する
+			IWMProfileManager* manager;
+			if (Module1.MyWMCreateProfileManager(&manager) < 0)
+			{
+				throw new GraphBase.GraphException("WMAのプロファイルマネージャを作成出来ませんでした。");
+			}
+			try
+			{
+				asf.ConfigureFilterUsingProfile(ComCookie.Get<WMProfileManager>(manager).LoadProfileByData(this.Profile));
+			}
+			catch (COMException exception)
+			{
+				throw new GraphBase.GraphException("WMAのプロファイルを設定出来ませんでした。", exception);
+			}
+			finally
+			{
+				ComCookie.Delete(manager);
+			}
+			// タグ (IWMHeaderInfo)
+			if (tag != null)
+			{
+				string[] values = { "Title", tag.Title, "Author", tag.Artist, "WM/AlbumTitle", tag.Album, "WM/Genre", tag.Genre, "WM/TrackNumber", tag.Track, "Description", tag.Comments };
+				for (int i = 0; i < values.Length; i += 2)
+				{
+					if (!string.IsNullOrEmpty(values[i + 1])) asf.SetAttribute(values[i], values[i + 1]);
+				}
+			}
+			ComCookie.Get<CaptureGraphBuilder>(captureGraphBuilder2).RenderStream(ComCookie.Get<Filter>(captureFilter), null, asf);
+		}
+		finally
+		{
+			Module1.evk(writer, 1u);
+		}
 	}
 }
 
@@ -205,23 +251,31 @@ internal class WaveFileWriter : ISampleSink
 }
 
 /// <summary>
+/// ACMで圧縮したMP3をそのままファイルに書き込みます(File Writer)。ID3タグはファイルの先頭に置きます。
+/// </summary>
+internal class Mp3FileWriter : WaveFileWriter
+{
+	readonly byte[] _id3;
+
+	public Mp3FileWriter(string path, byte[] id3)
+		: base(path, PipeCompressorSetting.WaveHeaderMode.HeaderNon, null)
+	{
+		_id3 = id3;
+	}
+
+	protected override Stream Open()
+	{
+		Stream stream = base.Open();
+		if (_id3 != null) stream.Write(_id3, 0, _id3.Length);
+		return stream;
+	}
+}
+
+/// <summary>
 /// LAME(libmp3lame)でMP3に圧縮してファイルに書き込みます。ID3タグはファイルの先頭に置きます。
 /// </summary>
 internal class LameWriter : ISampleSink
 {
-	const string LameLibrary = "libmp3lame.so.0";
-	[DllImport(LameLibrary)] static extern IntPtr lame_init();
-	[DllImport(LameLibrary)] static extern int lame_set_in_samplerate(IntPtr gfp, int value);
-	[DllImport(LameLibrary)] static extern int lame_set_num_channels(IntPtr gfp, int value);
-	[DllImport(LameLibrary)] static extern int lame_set_brate(IntPtr gfp, int value);
-	[DllImport(LameLibrary)] static extern int lame_set_mode(IntPtr gfp, int value);
-	[DllImport(LameLibrary)] static extern int lame_set_bWriteVbrTag(IntPtr gfp, int value);
-	[DllImport(LameLibrary)] static extern int lame_init_params(IntPtr gfp);
-	[DllImport(LameLibrary)] static extern int lame_encode_buffer(IntPtr gfp, short[] left, short[] right, int samples, byte[] mp3buf, int size);
-	[DllImport(LameLibrary)] static extern int lame_encode_buffer_interleaved(IntPtr gfp, short[] pcm, int samples, byte[] mp3buf, int size);
-	[DllImport(LameLibrary)] static extern int lame_encode_flush(IntPtr gfp, byte[] mp3buf, int size);
-	[DllImport(LameLibrary)] static extern int lame_close(IntPtr gfp);
-
 	readonly string _path;
 	readonly int _bitrate;
 	readonly LameCompressorSetting.StereoMode _stereo;
