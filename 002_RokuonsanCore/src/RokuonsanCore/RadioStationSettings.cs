@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Radio;
+using DorteRa.Core.Radio;
 
 namespace RokuonsanCore
 {

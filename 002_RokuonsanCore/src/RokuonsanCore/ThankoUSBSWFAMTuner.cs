@@ -27,6 +27,8 @@ namespace RokuonsanCore
         }
 
         /// <summary>
+        /// The source does not give this unit's report layout: the one below is the layout the tuner
+        /// stand-in (stubs/Tuners/tuner-stub.c) reads, not a documented one of the unit.
         /// 8-byte feature report, report ID 0: byte 1 command (1 tune), byte 2 the TunerModeType
         /// value, bytes 4 to 7 the frequency in Hz, little-endian.
         /// </summary>
