@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using RokuonsanCore;
 using Xunit;
@@ -46,6 +47,34 @@ namespace Rokuonsan.Tests
 					Assert.Equal("MP3 192kbps", Find<Control>(dialog, "textBox_Title").Text);
 				}
 			}
+		}
+
+		[Fact]
+		public void DeletingTheCurrentCompressorInTheMainWindowMakesTheOneBeforeItCurrent()
+		{
+			// 保存したばかりの (現在で最後の) コンプレッサを削除すると、メインウィンドウは落ちず、一つ前のものが現在になる
+			StartupTests.KeepSettingFiles(delegate
+			{
+				using (Form1 form = new Form1())
+				{
+					form.Show();
+					RokuonsanCapture capture = form.Model.Capture;
+					capture.CreateAudioInputDeviceProfile();
+					capture.CurrentDevice = capture.ProfileSettingList[0];
+					capture.CompressorSettingList.Add(new WAVECompressorSetting { Title = "A" });
+					capture.CompressorSettingList.Add(new WAVECompressorSetting { Title = "B" });
+					capture.CurrentDevice.CurrentCompressorSetting = capture.CompressorSettingList[1];
+					using (var dialog = new CompressorDialog(capture, capture.CurrentDevice))
+					{
+						dialog.Show();
+						Find<Button>(dialog, "button_Delete").PerformClick();
+					}
+					Assert.Equal(new[] { "A" }, capture.CompressorSettingList.Select(c => c.Title).ToArray());
+					Assert.Same(capture.CompressorSettingList[0], capture.CurrentDevice.CurrentCompressorSetting);
+					Assert.Same(capture.CompressorSettingList[0], ((ToolStripComboBox)Find<ToolStrip>(form, "toolStrip2").Items["toolStripComboBox_Compressor"]).SelectedItem);
+					form.Close();
+				}
+			});
 		}
 	}
 }

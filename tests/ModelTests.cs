@@ -78,5 +78,61 @@ namespace Rokuonsan.Tests
 			// ファイル名に使えない文字は置き換えられ、同じ名前が既にあれば番号が付く
 			Assert.Equal(Path.Combine(_source.Dir, "WAV source_FM A_題_人_番組_題_出演者.wav"), file.Replace('\\', '/'));
 		}
+
+		[Fact]
+		public void ITunesRegistersTheRecordingInTheDefaultPlaylistAndInTheOneNamedByEachChosenTag()
+		{
+			string log = Path.Combine(_source.Dir, "itunes.log");
+			Environment.SetEnvironmentVariable("ROKUONSAN_ITUNES_LOG", log);
+			try
+			{
+				var capture = new RokuonsanCapture(_owner);
+				capture.SaveDirectory = _source.Dir;
+				capture.AddiTunesPlayList = true;
+				capture.DefaultiTunesPlayListName = "既定のリスト";
+				capture.iTunesTag = iTunesRegisterTag.Title | iTunesRegisterTag.Artist;
+				capture.CreateAudioInputDeviceProfile();
+				RokuonsanDevice_Scheduler device = capture.ProfileSettingList[0];
+				device.CurrentCompressorSetting = new WAVECompressorSetting { Title = "WAVE" };
+				device.StartRecording("rec", new AudioTag("題名のリスト", "人のリスト", "アルバム", "", ""));
+				string file = device.RecordingFile;
+				WaveSource.Pump(200);
+				device.StopRecording();
+				// プレイリストが無ければ作り (CreatePlaylist)、ファイルを加える (AddFile)。選ばないタグ (アルバム) には登録しない
+				string[] added = new string[0];
+				DateTime limit = DateTime.Now.AddSeconds(5);
+				while (added.Length < 3 && DateTime.Now < limit)
+				{
+					WaveSource.Pump(50);
+					if (File.Exists(log)) added = File.ReadAllLines(log).Where(l => l.StartsWith("AddFile")).ToArray();
+				}
+				Assert.Equal(new[] { "既定のリスト", "題名のリスト", "人のリスト" }.Select(n => "AddFile\t" + n + "\t" + file).ToArray(), added);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("ROKUONSAN_ITUNES_LOG", null);
+			}
+		}
+
+		[Fact]
+		public void PipeCompressorAndAfterRecordingToolGetThePathInTheRecordingFolder()
+		{
+			var capture = new RokuonsanCapture(_owner);
+			capture.SaveDirectory = _source.Dir;
+			capture.CreateAudioInputDeviceProfile();
+			RokuonsanDevice_Scheduler device = capture.ProfileSettingList[0];
+			// パイプの @FIL に書き、録音後ツールは @FIL を写す。どちらも録音フォルダの下のフォルダ「sub」の中のパス
+			var pipe = new PipeCompressorSetting { Title = "pipe", CommandLine = "/bin/sh -c \"cat > @FIL\"", FileEextension = "raw" };
+			var tool = new ExternalToolSetting { Title = "写す", FileName = "/bin/cp", Arguments = "@FIL @FIL.copy" };
+			device.StartRecording("rec", pipe, null, new AudioTag(), "sub", tool, null);
+			WaveSource.Pump(500);
+			device.StopRecording();
+			string file = Path.Combine(_source.Dir, "sub", "rec.raw");
+			Assert.Equal(file, capture.RecordedFiles.Last());
+			Assert.True(File.ReadAllBytes(file).Length > 0);
+			DateTime limit = DateTime.Now.AddSeconds(5);
+			while (!File.Exists(file + ".copy") && DateTime.Now < limit) WaveSource.Pump(50);
+			Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(file + ".copy"));
+		}
 	}
 }

@@ -326,10 +326,11 @@ namespace Rokuonsan.Tests
 					string mp3 = Directory.GetFiles(_source.Dir, "*.mp3").Single();
 					Assert.Equal("タグの題", AudioTag.Read(mp3).Title);
 					Assert.Equal("タグの人", AudioTag.Read(mp3).Artist);
-					// 録音の後、タイトルのプレイリストに登録する (iTunes の代役が記録する)
+					// 録音の後、既定とタイトルのプレイリストに登録する (iTunes の代役が記録する)
+					string added = "AddFile\tタグの題\t" + form.Model.Capture.RecordedFiles.Last();
 					DateTime limit = DateTime.Now.AddSeconds(5);
-					while ((!File.Exists(log) || File.ReadAllLines(log).Length < 2) && DateTime.Now < limit) WaveSource.Pump(50);
-					Assert.Equal(new[] { "CreatePlaylist\tタグの題", "AddFile\tタグの題\t" + form.Model.Capture.RecordedFiles.Last() }, File.ReadAllLines(log));
+					while ((!File.Exists(log) || !File.ReadAllLines(log).Contains(added)) && DateTime.Now < limit) WaveSource.Pump(50);
+					Assert.Contains(added, File.ReadAllLines(log));
 				});
 			}
 			finally

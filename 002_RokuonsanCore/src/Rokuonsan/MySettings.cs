@@ -149,7 +149,7 @@ namespace Rokuonsan
                 }
                 // The path hangs off SettingsDirectory, the application's start folder, not a
                 // per-user profile folder.
-                return SettingsDirectory + @"\" + uname;
+                return System.IO.Path.Combine(SettingsDirectory, uname);
             }
         }
 

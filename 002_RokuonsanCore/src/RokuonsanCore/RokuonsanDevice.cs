@@ -1073,7 +1073,7 @@ namespace RokuonsanCore
                         directory = directory.Replace(c, '_');
                     }
 
-                    saveDir = string.Format("{0}\\{1}", saveDir, directory);
+                    saveDir = Path.Combine(saveDir, directory);
                     try
                     {
                         if (!Directory.Exists(saveDir))
@@ -1140,7 +1140,7 @@ namespace RokuonsanCore
                 {
                     path = path.Substring(0, this.Device.MaxFileNameLength - 1) + "…";
                 }
-                path = saveDir + "\\" + path;
+                path = Path.Combine(saveDir, path);
 
 
 
@@ -1215,14 +1215,14 @@ namespace RokuonsanCore
                 }
             }
             /// <summary>
-            /// 録音したファイルを iTunes のプレイリストに登録します。
-            /// プレイリスト名は RegisterTag で選んだタグの値を空白でつないだもので、
-            /// 値が無い場合は既定のプレイリスト名です。
+            /// 録音したファイルを iTunes の既定のプレイリストと、RegisterTag で選んだ各タグの値と
+            /// 同じ名前のプレイリストに登録します。
             /// </summary>
             unsafe void AddiTunesThread(object param)
             {
                 AddiTunesThreadArgs args = (AddiTunesThreadArgs)param;
                 List<string> names = new List<string>();
+                names.Add(args.DefaultPlayListName);
 
                 if (_tag != null)
                 {
@@ -1232,12 +1232,13 @@ namespace RokuonsanCore
                     if ((args.RegisterTag & iTunesRegisterTag.Genre) != 0 && !string.IsNullOrEmpty(_tag.Genre)) names.Add(_tag.Genre);
                 }
 
-                string playListName = (names.Count != 0) ? string.Join(" ", names.ToArray()) : args.DefaultPlayListName;
-
-                fixed (char* path = _path)
-                fixed (char* name = playListName)
+                foreach (string playListName in names)
                 {
-                    Module1.iTunes_AddiTunesPlayList(path, name);
+                    fixed (char* path = _path)
+                    fixed (char* name = playListName)
+                    {
+                        Module1.iTunes_AddiTunesPlayList(path, name);
+                    }
                 }
             }
 
