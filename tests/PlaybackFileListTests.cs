@@ -245,9 +245,10 @@ namespace Rokuonsan.Tests
 			using (RokuonsanModel model = new RokuonsanModel(owner))
 			{
 				owner.CreateControl();
+				model.Capture.SaveDirectory = _dir;
 				model.Capture.CreateAudioInputDeviceProfile();
 				RokuonsanDevice_Scheduler device = model.Capture.ProfileSettingList[0];
-				device.StartRecording("mp3", new LameCompressorSetting { Title = "MP3", Bitrate = 128 }, null, new AudioTag("番組"), _dir, null, null);
+				device.StartRecording("mp3", new LameCompressorSetting { Title = "MP3", Bitrate = 128 }, null, new AudioTag("番組"), null, null, null);
 				string path = device.RecordingFile;
 				WaitFor(() => false, 2000);
 				device.StopRecording();
