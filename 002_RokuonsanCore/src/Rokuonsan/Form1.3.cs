@@ -917,7 +917,8 @@ namespace Rokuonsan
 				// 一覧から消えた項目をコンボボックスの CurrencyManager がまだ受けていない間 (位置が一覧の外) は読み直さない。
 				// Mono ではずれた位置で選択を変えて落ちる。一覧の変更の後の通知かタイマーで読み直す
 				ComboBox cb=(c as ToolStripComboBox)?.ComboBox;
-				if(cb?.DataSource!=null && ((CurrencyManager)cb.BindingContext[cb.DataSource]).Position>=((CurrencyManager)cb.BindingContext[cb.DataSource]).Count){continue;}
+				CurrencyManager cm=cb?.DataSource==null?null:(CurrencyManager)cb.BindingContext[cb.DataSource];
+				if(cm!=null && cm.Position>=cm.Count){continue;}
 				foreach(Binding b in c.DataBindings)
 				{
 					if(string.IsNullOrEmpty(e.PropertyName) || b.BindingMemberInfo.BindingField==e.PropertyName){b.ReadValue();}
