@@ -514,6 +514,13 @@ namespace Rokuonsan.Tests
 			}, "番組 WMA");
 			Assert.True(path.EndsWith(".wma"));
 			Assert.Equal("番組 WMA", Probe(path, "64000"));
+			// 一覧から開くのと同じく、プログラムの Player で再生でき、長さが読める
+			using (Form owner = new Form())
+			using (RokuonsanPlayer player = new RokuonsanPlayer(owner))
+			{
+				player.Start(path, RokuonsanPlayer.PlayerStartType.Default);
+				Assert.InRange(player.PlayMaxPosition, 1500, 3000);
+			}
 		}
 
 		#endregion

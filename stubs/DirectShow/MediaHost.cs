@@ -2,7 +2,8 @@
 // ICaptureGraphBuilder2, IMediaControl, IMediaSeeking/IMediaPosition, IMediaEventEx, IBasicAudio),
 // the Infinite Pin Tee, the Sample Grabber, the audio renderer, the WAVE/MP3 file source and the file
 // sink that program-side writer filters plug into. PCM only; it does no format conversion, except that
-// the file source decodes MP3 to PCM with the hip decoder of libmp3lame (as DirectShow's MP3 decoder would).
+// the file source decodes MP3 to PCM with the hip decoder of libmp3lame (as DirectShow's MP3 decoder would)
+// and hands ASF (WMA) files to Debian's ffmpeg, which decodes them to a temporary WAVE file.
 // Buffers flow from a source filter's thread, in real time, through connected filters.
 using System;
 using System.Collections.Generic;
@@ -245,12 +246,13 @@ namespace MediaHostStub
         public abstract int Read(long frame, byte[] buffer, int frames);
         public abstract void Dispose();
 
-        /// <summary>先頭が RIFF なら WAVE、それ以外は MP3 として開きます。</summary>
+        /// <summary>先頭が RIFF なら WAVE、ASF のヘッダ オブジェクトなら WMA、それ以外は MP3 として開きます。</summary>
         public static AudioFileReader Open(string path)
         {
             byte[] head = new byte[4];
             using (FileStream s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) s.Read(head, 0, 4);
             if (Encoding.ASCII.GetString(head) == "RIFF") return new WaveFileReader(path);
+            if (BitConverter.ToUInt32(head, 0) == 0x75B22630) return new AsfFileReader(path, Path.GetTempFileName());
             return new Mp3FileReader(path);
         }
     }
@@ -318,6 +320,27 @@ namespace MediaHostStub
         public override void Dispose() { _stream.Dispose(); }
     }
 
+    /// <summary>ASF (WMA) ファイルの読み取り。Debian の ffmpeg で一時 WAVE ファイルに復号し、それを読みます。</summary>
+    public class AsfFileReader : WaveFileReader
+    {
+        readonly string _wave;
+
+        public AsfFileReader(string path, string wave) : base(Decode(path, wave)) { _wave = wave; }
+
+        static string Decode(string path, string wave)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("ffmpeg", "-hide_banner -loglevel error -y -i \"" + path + "\" -f wav -c:a pcm_s16le \"" + wave + "\"") { UseShellExecute = false };
+            using (Process ffmpeg = Process.Start(info))
+            {
+                ffmpeg.WaitForExit();
+                if (ffmpeg.ExitCode != 0) { File.Delete(wave); throw new NotSupportedException(path + " を ffmpeg で復号出来ませんでした。"); }
+            }
+            return wave;
+        }
+
+        public override void Dispose() { base.Dispose(); File.Delete(_wave); }
+    }
+
     /// <summary>
     /// MP3 ファイル (MPEG Layer-3) の読み取り。フレームの位置を数えて長さとシークに使い、
     /// libmp3lame の hip デコーダで 16 ビット PCM に復号します。ID3v2 タグは飛ばします。
@@ -362,7 +385,7 @@ namespace MediaHostStub
                 pos += size;
             }
             _offsets.Add(pos);
-            if (Format == null) { _stream.Dispose(); throw new NotSupportedException(path + " は WAVE でも MP3 でもありません (スタンドインはこの二つだけ読めます)。"); }
+            if (Format == null) { _stream.Dispose(); throw new NotSupportedException(path + " は WAVE でも MP3 でも WMA でもありません (スタンドインはこの三つだけ読めます)。"); }
         }
 
         /// <summary>MPEG Audio Layer-3 のフレーム ヘッダならフレームのバイト数を、違えば 0 を返します。</summary>
@@ -440,7 +463,7 @@ namespace MediaHostStub
         }
     }
 
-    /// <summary>WAVE/MP3 ファイル ソース (再生用, IMediaSeeking の位置を持ちます)。</summary>
+    /// <summary>WAVE/MP3/WMA ファイル ソース (再生用, IMediaSeeking の位置を持ちます)。</summary>
     public class FileSource : PushSource
     {
         readonly AudioFileReader _reader;

@@ -57,7 +57,7 @@ namespace ShellStub
             }
             catch (Exception)
             {
-                // 読めないファイル (WAVE でも MP3 でもない、録音が始まったばかりで空) の詳細は空
+                // 読めないファイル (WAVE でも MP3 でも WMA でもない、録音が始まったばかりで空) の詳細は空
             }
             return "";
         }
