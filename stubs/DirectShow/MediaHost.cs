@@ -1,6 +1,6 @@
 // Stand-in for Windows' DirectShow media host: the filter graph manager (IGraphBuilder,
 // ICaptureGraphBuilder2, IMediaControl, IMediaSeeking/IMediaPosition, IMediaEventEx, IBasicAudio),
-// the Infinite Pin Tee, the Sample Grabber, the audio renderer, the WAVE/MP3 file source and the file
+// the Infinite Pin Tee, the Sample Grabber, the audio renderer, the WAVE/MP3/WMA file source and the file
 // sink that program-side writer filters plug into. PCM only; it does no format conversion, except that
 // the file source decodes MP3 to PCM with the hip decoder of libmp3lame (as DirectShow's MP3 decoder would)
 // and hands ASF (WMA) files to Debian's ffmpeg, which decodes them to a temporary WAVE file.
