@@ -329,7 +329,7 @@ namespace MediaHostStub
 
         static string Decode(string path, string wave)
         {
-            ProcessStartInfo info = new ProcessStartInfo("ffmpeg", "-hide_banner -loglevel error -y -i \"" + path + "\" -f wav -c:a pcm_s16le \"" + wave + "\"") { UseShellExecute = false };
+            ProcessStartInfo info = new ProcessStartInfo("ffmpeg", "-hide_banner -loglevel error -y -i " + WMAsfWriter.Quote(path) + " -f wav -c:a pcm_s16le " + WMAsfWriter.Quote(wave)) { UseShellExecute = false };
             using (Process ffmpeg = Process.Start(info))
             {
                 ffmpeg.WaitForExit();

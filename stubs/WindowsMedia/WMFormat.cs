@@ -95,7 +95,7 @@ namespace MediaHostStub
             _tags.Append(" -metadata ").Append(Quote(TagNames[name] + "=" + value));
         }
 
-        static string Quote(string text) { return "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""; }
+        internal static string Quote(string text) { return "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""; }
 
         public override void Run()
         {
