@@ -108,6 +108,20 @@ namespace DorteRa.Core
             }
             base.InsertItem(index, item);
         }
+        protected override void SetItem(int index, T item)
+        {
+            if (!AllowDuplicate)
+            {
+                int found = IndexOf(item);
+                if (found >= 0 && found != index) { throw new ArgumentException("item"); }
+            }
+            if (!AllowNullItem && item == null) { throw new ArgumentNullException("item"); }
+            if (!OnItemAdding(item))
+            {
+                return;
+            }
+            base.SetItem(index, item);
+        }
         /// <summary>
         /// 要素を削除する前に呼び出される
         /// </summary>
