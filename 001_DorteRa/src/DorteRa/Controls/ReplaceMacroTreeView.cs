@@ -144,7 +144,20 @@ namespace DorteRa.Controls
 
 		private void treeView_Macro_AfterSelect(object sender, TreeViewEventArgs e)
 		{
-			MacroInfo = e.Node.Tag as ReplaceMacroInfo;
+			string key = e.Node.Tag as string;
+			ReplaceMacroInfo info = null;
+			if (key != null && Macro != null)
+			{
+				foreach (KeyValuePair<string, ReplaceMacroInfo> item in Macro.Infos)
+				{
+					if (item.Key == key)
+					{
+						info = item.Value;
+						break;
+					}
+				}
+			}
+			MacroInfo = info;
 		}
 
 		#endregion
