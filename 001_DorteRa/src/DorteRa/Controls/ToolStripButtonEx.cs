@@ -13,7 +13,7 @@ namespace DorteRa.Controls
     /// </summary>
     public class ToolStripButtonEx : ToolStripButton, IBindableComponent, ISpringToolStripControl
     {
-        private BindingContext _bindingContext = new BindingContext();
+        private BindingContext _bindingContext;
 
         private ControlBindingsCollection _dataBindings;
         private EventHandler _bindingContextChanged;
@@ -35,8 +35,8 @@ namespace DorteRa.Controls
         {
             get
             {
-                // While the field is non-null, the getter defers to Parent and needs one to exist.
-                if (this._bindingContext != null)
+                // While the field is null, the getter defers to Parent when one exists.
+                if (this._bindingContext == null && this.Parent != null)
                     return this.Parent.BindingContext;
                 return this._bindingContext;
             }
