@@ -10,7 +10,7 @@ namespace DorteRa.Controls
     /// </summary>
     public class ToolStripDropDownButtonEx : ToolStripDropDownButton, IBindableComponent, ISpringToolStripControl
     {
-        private BindingContext _bindingContext = new BindingContext();
+        private BindingContext _bindingContext;
 
         private ControlBindingsCollection _dataBindings;
         private EventHandler _bindingContextChanged;
@@ -32,9 +32,9 @@ namespace DorteRa.Controls
         {
             get
             {
-                // The field starts non-null, so the getter returns the parent's context, not the
-                // stored one. With no parent this throws NullReferenceException.
-                if (this._bindingContext != null)
+                // The stored context is returned; the parent's context is used only when none is
+                // stored and a parent exists.
+                if (this._bindingContext == null && this.Parent != null)
                     return this.Parent.BindingContext;
                 return this._bindingContext;
             }
