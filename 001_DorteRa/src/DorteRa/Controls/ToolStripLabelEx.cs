@@ -10,7 +10,7 @@ namespace DorteRa.Controls
     /// </summary>
     public class ToolStripLabelEx : ToolStripLabel, IBindableComponent, ISpringToolStripControl
     {
-        private BindingContext _bindingContext = new BindingContext();
+        private BindingContext _bindingContext;
 
         private ControlBindingsCollection _dataBindings;
         private EventHandler _bindingContextChanged;
@@ -32,9 +32,9 @@ namespace DorteRa.Controls
         {
             get
             {
-                // While the field is non-null, the getter returns Parent's context and needs a
-                // parent.
-                if (this._bindingContext != null)
+                // While the field is null, the getter falls back to Parent's context when there
+                // is a parent.
+                if (this._bindingContext == null && this.Parent != null)
                     return this.Parent.BindingContext;
                 return this._bindingContext;
             }
