@@ -8,7 +8,7 @@ namespace DorteRa.Controls
     /// </summary>
     public class ToolStripStatusLabelEx : ToolStripStatusLabel, IBindableComponent
     {
-        private BindingContext _bindingContext = new BindingContext();
+        private BindingContext _bindingContext;
 
         private ControlBindingsCollection _dataBindings;
 
@@ -30,9 +30,9 @@ namespace DorteRa.Controls
         {
             get
             {
-                // While the field is non-null, the getter reads the parent's context and throws if
-                // there is no parent.
-                if (this._bindingContext != null)
+                // While the field is null, the getter falls back to the parent's context when there
+                // is a parent.
+                if (this._bindingContext == null && this.Parent != null)
                     return this.Parent.BindingContext;
                 return this._bindingContext;
             }
