@@ -12,7 +12,7 @@ namespace DorteRa.Controls
     /// </summary>
     public class ToolStripTextBoxEx : ToolStripTextBox, IBindableComponent, ISpringToolStripControl
     {
-        private BindingContext _bindingContext = new BindingContext();
+        private BindingContext _bindingContext;
 
         private ControlBindingsCollection _dataBindings;
         private EventHandler _bindingContextChanged;
@@ -39,9 +39,8 @@ namespace DorteRa.Controls
         {
             get
             {
-                // While the field is non-null, the getter defers to Parent and throws if there is
-                // none.
-                if (this._bindingContext != null)
+                // While the field is null, the getter defers to Parent when there is one.
+                if (this._bindingContext == null && this.Parent != null)
                     return this.Parent.BindingContext;
                 return this._bindingContext;
             }
