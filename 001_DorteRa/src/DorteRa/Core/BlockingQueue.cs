@@ -109,6 +109,7 @@ namespace DorteRa.Core
 			{
 				if (_maxSize != 0 && Count >= _maxSize)
 				{
+					UpdateWait();
 					return false;
 				}
 				try
