@@ -163,11 +163,12 @@ namespace DorteRa.Core
                     notifyIcon.Text = text;
                     try
                     {
-                        // If the path is rejected with ArgumentException, Icon stays null and the
-                        // fallback below applies.
+                        // If the path is rejected with ArgumentException or names a missing file,
+                        // Icon stays null and the fallback below applies.
                         notifyIcon.Icon = Icon.ExtractAssociatedIcon(setting.IconPath);
                     }
                     catch (ArgumentException) { }
+                    catch (System.IO.FileNotFoundException) { }
                 }
                 if (string.IsNullOrEmpty(notifyIcon.Text))
                 {
