@@ -229,9 +229,10 @@ namespace DorteRa.Core
                                     // InvalidOperationException from BeginInvoke is swallowed, so
                                     // the press is dropped. The manager event fires before the
                                     // action.
+                                    KeyBindManager manager = _manager;
                                     synchronizingObject.BeginInvoke((MethodInvoker)delegate()
                                     {
-                                        _manager.OnKeyPressed(new KeyBindEventArgs(this));
+                                        manager.OnKeyPressed(new KeyBindEventArgs(this));
                                         action.OnAction();
 
                                     }, null);
