@@ -165,8 +165,10 @@ namespace DorteRa.Core.Lyrics
                             catch (ArgumentException)
                             {
                                 // A duplicate time key makes Add throw ArgumentException, and that
-                                // line is skipped. Any segments collected so far stay pending and
-                                // carry into the next line.
+                                // line is skipped. Any segments collected so far are discarded
+                                // with it.
+                                subLyricses = null;
+                                LyricsStr = null;
                                 continue;
                             }
                         }
@@ -176,6 +178,21 @@ namespace DorteRa.Core.Lyrics
                             // ArgumentException.
                             Tags.Add(new LyricsTagItem(match.Groups[6].Value, match.Groups[7].Value));
                         }
+                    }
+
+                    if (subLyricses != null)
+                    {
+                        try
+                        {
+                            Items.Add(new LyricsItem(subLyricses[0].Begin,
+                                                                    LyricsStr,
+                                                                    subLyricses.ToArray()));
+                        }
+                        catch (ArgumentException)
+                        {
+                        }
+                        subLyricses = null;
+                        LyricsStr = null;
                     }
 
 
