@@ -66,11 +66,11 @@ namespace DorteRa.Core.Radio
 		}
 		/// <summary>
 		/// Matches one iCalendar line per match: group 1 is the property name, groups 2 and 3 an
-		/// optional single parameter such as TZID=name, and group 4 the value, which may contain
-		/// ideographic spaces.
+		/// optional single parameter such as TZID=name, and group 4 the value, the rest of the line
+		/// with its spaces.
 		/// </summary>
 		private static Regex _nikkanRegex =
-				new Regex(@"(^[^\;\:]+)[\;\:](?:([^=\s]+)=([^\:\s]+):)?([\S　]+)",
+				new Regex(@"(^[^\;\:]+)[\;\:](?:([^=\s]+)=([^\:\s]+):)?([^\r\n]+)",
 					RegexOptions.Compiled | RegexOptions.Multiline);
 		/// <summary>
 		/// Throws for an empty id; network failures are wrapped in RadioProgramGeterException.
@@ -160,7 +160,8 @@ namespace DorteRa.Core.Radio
                                         {
                                             string text = match.Groups[4].Value;
                                             DateTime date_temp;
-                                            if (DateTime.TryParseExact(text, @"yyyyMMddTHHmmss", null, System.Globalization.DateTimeStyles.None, out date_temp)
+                                            if (DateTime.TryParseExact(text, @"yyyyMMddTHHmmss'Z'", null, System.Globalization.DateTimeStyles.None, out date_temp)
+                                            || DateTime.TryParseExact(text, @"yyyyMMddTHHmmss", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMddTHHmm", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMddTHH", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out date_temp))
@@ -194,7 +195,8 @@ namespace DorteRa.Core.Radio
                                         {
                                             string text = match.Groups[4].Value;
                                             DateTime date_temp;
-                                            if (DateTime.TryParseExact(text, @"yyyyMMddTHHmmss", null, System.Globalization.DateTimeStyles.None, out date_temp)
+                                            if (DateTime.TryParseExact(text, @"yyyyMMddTHHmmss'Z'", null, System.Globalization.DateTimeStyles.None, out date_temp)
+                                            || DateTime.TryParseExact(text, @"yyyyMMddTHHmmss", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMddTHHmm", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMddTHH", null, System.Globalization.DateTimeStyles.None, out date_temp)
                                             || DateTime.TryParseExact(text, @"yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out date_temp))
