@@ -370,7 +370,11 @@ namespace DorteRa.Core.Radio
                     {
                         MessageBox.Show(this, "局の一覧を取得出来ませんでした。\r\n" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     };
-                    this.BeginInvoke(mi);
+                    try
+                    {
+                        this.BeginInvoke(mi);
+                    }
+                    catch (InvalidOperationException) { }
                 }
             })).Start();
         }
@@ -444,6 +448,10 @@ namespace DorteRa.Core.Radio
                 }
             }
             catch (WebException ex)
+            {
+                throw new RadioProgramGeterException(ex);
+            }
+            catch (IOException ex)
             {
                 throw new RadioProgramGeterException(ex);
             }
