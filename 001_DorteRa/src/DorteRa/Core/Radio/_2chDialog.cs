@@ -94,8 +94,9 @@ namespace DorteRa.Core.Radio
 					{
 						// On failure the tree stays disabled and _treeInitialized stays false, so
 						// BordURL keeps returning the stored value.
-						MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-						return;
+						// The message is shown on the UI thread by the BeginInvoke below, in place of the tree.
+						methodInvoker = delegate { MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error); };
+						items = null;
 					}
 
 					//ツリーの構築
@@ -270,8 +271,8 @@ namespace DorteRa.Core.Radio
 						}
 						catch (BBSException ex)
 						{
-							MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-							return;
+							methodInvoker = delegate { MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error); };
+							items = null;
 						}
 
 						try
@@ -318,8 +319,8 @@ namespace DorteRa.Core.Radio
 					}
 					catch (BBSException ex)
 					{
-						MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-						return;
+						methodInvoker = delegate { MessageBox.Show(this, ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error); };
+						items = null;
 					}
 
 					try
