@@ -83,6 +83,9 @@ namespace MyApplication
             catch(IOException)
             {
             }
+            catch(InvalidOperationException)
+            {
+            }
             // A missing or unreadable file yields fresh defaults instead of an error.
             if(t != null) return t;
             return new T();
