@@ -152,11 +152,12 @@ namespace Radio
                                         {
                                             int hour = int.Parse(times.Substring(0, 2));
                                             int min = int.Parse(times.Substring(2, 2));
-                                            // End uses the same day as Begin, so an end time past
+                                            // End uses the same day as Begin; an end time past
                                             // midnight such as "0100" lands before Begin on that
-                                            // day.
+                                            // day and is moved to the next day.
                                             curPorgram.End = currentDateTime.Date;
                                             curPorgram.End = curPorgram.End += new TimeSpan(hour, min, 0);
+                                            if (curPorgram.End < curPorgram.Begin) curPorgram.End = curPorgram.End.AddDays(1);
                                             break;
                                         }
                                         catch  (Exception err)
