@@ -13,14 +13,22 @@ namespace TextBoxExt
             this.Enter += new System.EventHandler(FormTextBox_Enter);
             this.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(FormTextBox_MouseDoubleClick);
             this.TextChanged += new System.EventHandler(FormTextBox_TextChanged);
+            this.Leave += new System.EventHandler(FormTextBox_Leave);
 		}
+        private void FormTextBox_Leave(object sender, System.EventArgs e)
+        {
+            if(Trim && this.Text != this.Text.Trim())
+            {
+                this.Text = this.Text.Trim();
+            }
+        }
         void FormTextBox_TextChanged(object sender, System.EventArgs e)
         {
             if(Trim)
             {
                 // Trimming resets the caret, so the selection is restored afterwards; the saved
                 // position can exceed the new text length.
-                string newStr = this.Text.Trim();
+                string newStr = this.Focused ? this.Text.TrimStart() : this.Text.Trim();
                 if(newStr != this.Text)
                 {
                     int pos = this.SelectionStart;
