@@ -435,7 +435,8 @@ namespace RokuonsanCore
 
 			stream.Write(ID3EncodingToEncoding(ID3Encoding.Default).GetBytes(tag), 0, 4);
 
-			// The size is written as plain big-endian 32 bits, not synchsafe.
+			// The size is written as plain big-endian 32 bits here; ID3Tag_Create makes it synchsafe
+			// for version 2.4.
 			byte[] size = BitConverter.GetBytes((UInt32)valueSize);
 			// BitConverter follows machine byte order, which is little-endian on the targeted
 			// Windows platform. Reversing it gives big-endian.
@@ -670,6 +671,14 @@ namespace RokuonsanCore
 			ID3Tag_WriteTextFrame(frames_stream, "TMED", this.Media, enc);
 			ID3Tag_WriteLanguageTextFrame(frames_stream, "COMM", this.Comments, enc);
 
+			// Version 2.4 stores frame sizes as synchsafe integers.
+			if (ID3Version.ID3V2_4 == ver)
+			{
+				byte[] rawFrames = frames_stream.ToArray();
+				ID3Tag_ToSynchsafeFrameSizes(rawFrames);
+				frames_stream = new System.IO.MemoryStream(rawFrames);
+			}
+
 			if (async == true)
 			{
 				// This replaces the stream with the escaped bytes, so the size computed below
@@ -738,6 +747,25 @@ namespace RokuonsanCore
 			synchsafe[3] = (byte)(size & 0x7F);
 			return BitConverter.ToUInt32(synchsafe, 0);
 		}
+
+		/// <summary>
+		/// フレーム列の各フレームサイズを同期安全整数に書き換えます。
+		/// </summary>
+		/// <param name="frames">フレーム列。</param>
+		private static void ID3Tag_ToSynchsafeFrameSizes(byte[] frames)
+		{
+			int pos = 0;
+			while (pos + 10 <= frames.Length)
+			{
+				int size = (frames[pos + 4] << 24) | (frames[pos + 5] << 16) | (frames[pos + 6] << 8) | frames[pos + 7];
+				frames[pos + 4] = (byte)((size >> 21) & 0x7F);
+				frames[pos + 5] = (byte)((size >> 14) & 0x7F);
+				frames[pos + 6] = (byte)((size >> 7) & 0x7F);
+				frames[pos + 7] = (byte)(size & 0x7F);
+				pos += 10 + size;
+			}
+		}
+
 
 		/// <summary>
 		/// エンコード前のID3フレームの合計サイズを取得します。
@@ -1005,7 +1033,7 @@ namespace RokuonsanCore
 					{
 						frames = ID3Tag_DecodeAsync(frames);
 					}
-					tag.ID3Tag_ReadFrames(frames);
+					tag.ID3Tag_ReadFrames(frames, header[3] == 0x04);
 				}
 				else if (header.Length == 12 && System.Text.Encoding.ASCII.GetString(header, 0, 4) == "RIFF" && System.Text.Encoding.ASCII.GetString(header, 8, 4) == "WAVE")
 				{
@@ -1047,15 +1075,17 @@ namespace RokuonsanCore
 		}
 
 		/// <summary>
-		/// ID3v2のフレームを読みます。フレームサイズはID3Tag_WriteFrameHeaderと同じくただのビッグエンディアン。
+		/// ID3v2のフレームを読みます。フレームサイズはただのビッグエンディアン、v2.4では同期安全整数。
 		/// </summary>
-		private void ID3Tag_ReadFrames(byte[] frames)
+		private void ID3Tag_ReadFrames(byte[] frames, bool synchsafe)
 		{
 			int pos = 0;
 			while (pos + 10 <= frames.Length && frames[pos] != 0x00)//0x00からはパディング
 			{
 				string id = System.Text.Encoding.ASCII.GetString(frames, pos, 4);
-				int size = (frames[pos + 4] << 24) | (frames[pos + 5] << 16) | (frames[pos + 6] << 8) | frames[pos + 7];
+				int size = synchsafe
+					? (frames[pos + 4] << 21) | (frames[pos + 5] << 14) | (frames[pos + 6] << 7) | frames[pos + 7]
+					: (frames[pos + 4] << 24) | (frames[pos + 5] << 16) | (frames[pos + 6] << 8) | frames[pos + 7];
 				pos += 10;
 				if (size <= 0 || pos + size > frames.Length)
 				{
