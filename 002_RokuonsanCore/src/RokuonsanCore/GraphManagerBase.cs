@@ -120,7 +120,10 @@ namespace RokuonsanCore
 
 		public void OnMediaEvent(MediaEventArgs e)
 		{
-			_threadProcParam.MediaEvent(e);
+			ThreadProcParam param = _threadProcParam;
+			MediaEventHandler handler = (param != null) ? param.MediaEvent : null;
+			if (handler != null)
+				handler(e);
 		}
 
 		void DisposeManaged()
