@@ -1086,6 +1086,10 @@ namespace RokuonsanCore
                     {
                         saveDir = this.Device.SaveDirectory;
                     }
+                    catch (UnauthorizedAccessException)
+                    {
+                        saveDir = this.Device.SaveDirectory;
+                    }
                 }
 
                 FileNameReplaceMacro fileReplacer;
