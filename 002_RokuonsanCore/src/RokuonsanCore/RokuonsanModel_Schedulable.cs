@@ -202,7 +202,7 @@ namespace RokuonsanCore
             {
                 this.DeleteRecordingTimer();
             }
-            base.Stop();
+            base.StopGraph();
         }
 
         /// <summary>
