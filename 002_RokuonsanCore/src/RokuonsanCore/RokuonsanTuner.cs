@@ -338,9 +338,7 @@ namespace RokuonsanCore
             get
             {
                 // The reverse of the setter: each Settings entry becomes one child element of a
-                // flat root. No settings give null, so an empty profile value stays empty. The XML
-                // declaration stays in: the setter's first node must not be the root, or reading the
-                // root moves onto the first entry and that entry is skipped.
+                // flat root. No settings give null, so an empty profile value stays empty.
                 Dictionary<string, string> sets = Settings;
 
                 if (sets == null)
@@ -407,11 +405,18 @@ namespace RokuonsanCore
                                         catch (System.Xml.XmlException)
                                         {
                                             // 失敗したら無視
+                                            // A container read stops on its first child element,
+                                            // so the loop continues from there without advancing.
+                                            // After a parse error the reader stays where it is,
+                                            // so it is advanced (and the loop ends) as before.
+                                            if (xml.NodeType == System.Xml.XmlNodeType.Element && xml.ReadState == System.Xml.ReadState.Interactive)
+                                                value2 = string.Empty;
                                         }
                                     }
 
-                                    // After a failed read or a non-start node, advance by hand;
-                                    // otherwise the loop would stay on the same node.
+                                    // After a failed read not left on an element, or a non-start
+                                    // node, advance by hand; otherwise the loop would stay on the
+                                    // same node.
                                     if (value2 == null)
                                     {
                                         if (!xml.Read())
