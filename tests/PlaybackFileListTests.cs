@@ -79,6 +79,16 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void LyricsKeepTheLastLineWithoutNewlineAndTheLinesAfterADuplicateTime()
+		{
+			// 時刻の重なる区切り付きの行はその行だけ捨てられ、後の行は読まれる。最後の行は改行が無くても読まれる
+			string path = Path.Combine(_dir, "b.lrc");
+			File.WriteAllText(path, "[00:00]一行目\r\n[00:00]重[00:01]複\r\n[00:05]二行目\r\n[00:08]三行目");
+			var reader = new DorteRa.Core.Lyrics.LyricsReader(path, false);
+			Assert.Equal(new[] { "一行目", "二行目", "三行目" }, reader.Items.Select(l => l.Lyrics).ToArray());
+		}
+
+		[Fact]
 		public void ChasePlayStartsWhereTheRecordingIs()
 		{
 			// 録音中 (data のサイズが 0) のファイルを追いかけ再生すると、書かれている末尾から始まる
