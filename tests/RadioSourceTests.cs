@@ -112,6 +112,30 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void NikkanSportsReadsTitlesWithSpacesAndUtcTimes()
+		{
+			// 題名は半角スペースの後も読み、末尾に Z の付いた時刻は UTC としてこの機械の時刻に直す
+			string data = Path.Combine(Path.GetTempPath(), "rokuonsan-nikkan-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "nikkansports.ics"), "BEGIN:VCALENDAR\nBEGIN:VEVENT\nDTSTART:{{D0:%Y%m%d}}T120000Z\nDTEND:{{D0:%Y%m%d}}T130000Z\nSUMMARY:JUNK 深夜の話\nEND:VEVENT\nEND:VCALENDAR\n");
+			try
+			{
+				using (new Sites(data))
+				{
+					DateTime today = DateTime.Today;
+					RadioProgram program = new NikkanSportsProgramGeterPlugin().GetPrograms("0124", today)[0];
+					Assert.Equal("JUNK 深夜の話", program.Title);
+					Assert.Equal(today.AddHours(12).Add(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now)), program.Begin);
+					Assert.Equal(program.Begin.AddHours(1), program.End);
+				}
+			}
+			finally
+			{
+				Directory.Delete(data, true);
+			}
+		}
+
+		[Fact]
 		public void MufiListsTheDayOfTheWeek()
 		{
 			using (new Sites())
