@@ -160,6 +160,11 @@ namespace DorteRa.Core.Radio
                 //アクセス失敗
                 throw new RadioProgramGeterException(ex);
             }
+            catch (System.IO.IOException ex)
+            {
+                //読み込み中の切断
+                throw new RadioProgramGeterException(ex);
+            }
         }
         /// <summary>
         /// 指定した局で指定した日時にラジオ番組をしているラジオ番組を取得する。

@@ -63,6 +63,10 @@ namespace DorteRa.Core.BBS
 				// Network failures are wrapped so callers only need to handle BBSException.
 				throw new BBSException(e);
 			}
+			catch (IOException e)
+			{
+				throw new BBSException(e);
+			}
 		}
 
 		public static _BBSBordItem[] GetBordItems()

@@ -229,6 +229,7 @@ namespace DorteRa.Core.Radio
 				}
 			}
 			catch(WebException e){throw new RadioProgramGeterException(e);}
+			catch(IOException e){throw new RadioProgramGeterException(e);}
 		}
 	}
 
