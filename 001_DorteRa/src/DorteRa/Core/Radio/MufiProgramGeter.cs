@@ -142,10 +142,13 @@ namespace DorteRa.Core.Radio
 										{
 											// An end such as 2500 is past midnight; TimeSpan
 											// accepts 25 hours, so End lands on the following day.
+											// An end such as 0100 that falls before Begin is moved
+											// to the following day too.
 											int hh = int.Parse(endHHMM.Substring(0,2));
 											int mm = int.Parse(endHHMM.Substring(2,2));
 											temp.End = start_date.Date;
 											temp.End+= new TimeSpan(hh,mm,0);
+											if(temp.End < temp.Begin) temp.End = temp.End.AddDays(1);
 										}
 										catch(Exception e){throw new RadioProgramGeterException(e);}
 									}
