@@ -116,6 +116,21 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void Id3V24TagWritesSynchsafeFrameSizesAndIsReadBack()
+		{
+			// ID3v2.4 のフレームサイズは同期安全整数。128 バイト以上のフレームの後のフレームも読み返せる
+			AudioTag tag = new AudioTag(new string('a', 200), "アーティスト", "アルバム", "ジャンル", "7", "コメント");
+			string path = Path.Combine(_dir, "b.mp3");
+			byte[] id3 = tag.ID3Tag_Create(AudioTag.ID3Encoding.Default, AudioTag.ID3Version.ID3V2_4, false);
+			File.WriteAllBytes(path, id3);
+
+			// TIT2 の値は 1 + 200 + 1 = 202 バイト
+			Assert.Equal(new byte[] { 0x00, 0x00, 0x01, 0x4A }, id3.Skip(14).Take(4).ToArray());
+			AudioTag read = AudioTag.Read(path);
+			Assert.Equal(new[] { new string('a', 200), "アーティスト", "コメント" }, new[] { read.Title, read.Artist, read.Comments });
+		}
+
+		[Fact]
 		public void FileListFollowsFilesInTheRecordingFolderAndFilters()
 		{
 			// 録音フォルダ ("\" 区切りの既定の形) を表示すると、録音されたファイルが現れ、
