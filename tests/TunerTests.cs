@@ -76,6 +76,20 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void SettingTextWithoutTheXmlDeclarationKeepsTheFirstKey()
+		{
+			// XML 宣言の無い <root><key>値</key>...</root> の形でも、最初のキー (CommandText) が読まれる
+			string command = "sh \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "external-tuner.sh") + "\" {0}";
+			ITuner tuner = CreateTuner("94F5685B-606A-4be8-B34A-2018ADD73D01",
+				"<TunerSetting><CommandText>" + command + "</CommandText><FMText>fm {0}</FMText></TunerSetting>");
+
+			tuner.TunerMode = TunerModeType.FM;
+			tuner.Channel = 81300000;
+
+			Assert.EndsWith("external-tuner fm 81300000", File.ReadAllLines(_log).Last());
+		}
+
+		[Fact]
 		public void DefaultTunerTunesTheCaptureDevicesTunerAndTheProfileKeepsIt()
 		{
 			// 「デフォルトチューナ」はキャプチャデバイスの IAMTVTuner (mediahost.ini の二つ目、",tvtuner") を操作する
