@@ -79,6 +79,16 @@ namespace Rokuonsan.Tests
 		}
 
 		[Fact]
+		public void LyricsKeepTheLastLineWithoutNewlineAndTheLinesAfterADuplicateTime()
+		{
+			// 時刻の重なる区切り付きの行はその行だけ捨てられ、後の行は読まれる。最後の行は改行が無くても読まれる
+			string path = Path.Combine(_dir, "b.lrc");
+			File.WriteAllText(path, "[00:00]一行目\r\n[00:00]重[00:01]複\r\n[00:05]二行目\r\n[00:08]三行目");
+			var reader = new DorteRa.Core.Lyrics.LyricsReader(path, false);
+			Assert.Equal(new[] { "一行目", "二行目", "三行目" }, reader.Items.Select(l => l.Lyrics).ToArray());
+		}
+
+		[Fact]
 		public void ChasePlayStartsWhereTheRecordingIs()
 		{
 			// 録音中 (data のサイズが 0) のファイルを追いかけ再生すると、書かれている末尾から始まる
@@ -103,6 +113,21 @@ namespace Rokuonsan.Tests
 			AudioTag read = AudioTag.Read(path);
 			Assert.Equal(new[] { "タイトル\u00ff", "アーティスト", "アルバム", "ジャンル", "7", "2009", "コメント" },
 				new[] { read.Title, read.Artist, read.Album, read.Genre, read.Track, read.Year, read.Comments });
+		}
+
+		[Fact]
+		public void Id3V24TagWritesSynchsafeFrameSizesAndIsReadBack()
+		{
+			// ID3v2.4 のフレームサイズは同期安全整数。128 バイト以上のフレームの後のフレームも読み返せる
+			AudioTag tag = new AudioTag(new string('a', 200), "アーティスト", "アルバム", "ジャンル", "7", "コメント");
+			string path = Path.Combine(_dir, "b.mp3");
+			byte[] id3 = tag.ID3Tag_Create(AudioTag.ID3Encoding.Default, AudioTag.ID3Version.ID3V2_4, false);
+			File.WriteAllBytes(path, id3);
+
+			// TIT2 の値は 1 + 200 + 1 = 202 バイト
+			Assert.Equal(new byte[] { 0x00, 0x00, 0x01, 0x4A }, id3.Skip(14).Take(4).ToArray());
+			AudioTag read = AudioTag.Read(path);
+			Assert.Equal(new[] { new string('a', 200), "アーティスト", "コメント" }, new[] { read.Title, read.Artist, read.Comments });
 		}
 
 		[Fact]
