@@ -11,7 +11,7 @@ using Xunit;
 namespace Rokuonsan.Tests
 {
 	/// <summary>
-	/// モデル (issue 3): プロファイルの保存と読み込み、デバイスのマクロで作る録音ファイルのパス。
+	/// モデル: プロファイルの保存と読み込み、デバイスのマクロで作る録音ファイルのパス。
 	/// </summary>
 	public class ModelTests : IDisposable
 	{

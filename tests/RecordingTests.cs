@@ -102,8 +102,8 @@ namespace Rokuonsan.Tests
 	}
 
 	/// <summary>
-	/// 録音・プレビュー・タグ・タイマー・音量 (issue 4 と 7)。録音デバイスは WaveSource。
-	/// issue 7 の各ジョブは Form1 のハンドラ (ツールバー、タスクトレイ、キー) から動かします。
+	/// 録音・プレビュー・タグ・タイマー・音量。録音デバイスは WaveSource。
+	/// 窓からの各ジョブは Form1 のハンドラ (ツールバー、タスクトレイ、キー) から動かします。
 	/// </summary>
 	public class RecordingTests : IDisposable
 	{
@@ -165,7 +165,7 @@ namespace Rokuonsan.Tests
 			});
 		}
 
-		#region issue 4: RokuonsanDevice と RokuonsanPlayer
+		#region RokuonsanDevice と RokuonsanPlayer
 
 		[DllImport("libmp3lame.so.0")] static extern IntPtr hip_decode_init();
 		[DllImport("libmp3lame.so.0")] static extern int hip_decode(IntPtr hip, byte[] mp3, int len, short[] left, short[] right);
@@ -238,7 +238,7 @@ namespace Rokuonsan.Tests
 
 		#endregion
 
-		#region issue 7: 窓からのジョブ
+		#region 窓からのジョブ
 
 		[Fact]
 		public void PreviewAndVolumeFromToolbarTrayAndKeysReachTheRenderer()
@@ -420,7 +420,7 @@ namespace Rokuonsan.Tests
 
 		#endregion
 
-		#region issue 19 と 18-2: ACM (PCM コンバータ、MPEG Layer-3) と WMA
+		#region ACM (PCM コンバータ、MPEG Layer-3) と WMA
 
 		/// <summary>WAV source のデバイス。メディアホストの代役に ACM の二つのコーデックを足します。</summary>
 		RokuonsanDevice AcmDevice(Form owner)

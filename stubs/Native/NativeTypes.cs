@@ -5,7 +5,7 @@
 // pointer-typed signatures stay as they were.
 using System.Runtime.InteropServices;
 
-// CComPtr<T> の実体 (native.md §1a)
+// CComPtr<T> の実体
 public struct NativeValueType1 { }  // CComPtr<IMoniker>
 public struct NativeValueType2 { }  // プロパティページの対象
 public struct NativeValueType3 { }  // CComPtr<IGraphBuilder>
