@@ -71,36 +71,36 @@ internal partial class Module1
     /// <summary>
     /// CComPtr&lt;IBaseFilter&gt; CreateMyFilter(REFCLSID): CLSID のフィルタを作り ret に入れます。
     /// </summary>
-    public static unsafe partial NativeValueType8* CreateMyFiler(NativeValueType8* p0, _GUID* p1)
+    public static unsafe partial NativeValueType8* CreateMyFiler(NativeValueType8* ret, _GUID* clsid)
     {
-        ComCookie.Construct(p0, FilterFactory.Create(*(Guid*)p1));
-        return p0;
+        ComCookie.Construct(ret, FilterFactory.Create(*(Guid*)clsid));
+        return ret;
     }
 
     /// <summary>
     /// フィルタの出力ピンの IAMStreamConfig を ret に入れます。
     /// </summary>
-    public static unsafe partial IAMStreamConfig* GetStreamConfig(IAMStreamConfig* p0, NativeValueType8* p1)
+    public static unsafe partial IAMStreamConfig* GetStreamConfig(IAMStreamConfig* ret, NativeValueType8* filter)
     {
-        CaptureSource source = ComCookie.Get<CaptureSource>(p1);
+        CaptureSource source = ComCookie.Get<CaptureSource>(filter);
         if (source == null)
         {
             throw new NotSupportedException("IAMStreamConfig がありません。");
         }
-        ComCookie.Construct(p0, source);
-        return p0;
+        ComCookie.Construct(ret, source);
+        return ret;
     }
 
     /// <summary>
     /// WAVEFORMATEX のバイト列を出力形式として設定します。HRESULT を返します。
     /// </summary>
-    public static unsafe partial int SetStreamFormat(IAMStreamConfig* p0, byte* p1, int p2)
+    public static unsafe partial int SetStreamFormat(IAMStreamConfig* config, byte* data, int size)
     {
-        byte[] format = new byte[p2];
-        System.Runtime.InteropServices.Marshal.Copy((IntPtr)p1, format, 0, p2);
+        byte[] format = new byte[size];
+        System.Runtime.InteropServices.Marshal.Copy((IntPtr)data, format, 0, size);
         try
         {
-            ComCookie.Get<CaptureSource>(p0).SetFormat(WaveFormat.FromBytes(format));
+            ComCookie.Get<CaptureSource>(config).SetFormat(WaveFormat.FromBytes(format));
             return 0;
         }
         catch (NotSupportedException)
@@ -111,26 +111,26 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// WMCreateProfileManager: Windows Media Format のプロファイル マネージャを作り *p0 に入れます。HRESULT を返します。
+    /// WMCreateProfileManager: Windows Media Format のプロファイル マネージャを作り *manager に入れます。HRESULT を返します。
     /// </summary>
-    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** p0)
+    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** manager)
     {
-        *p0 = ComCookie.Wrap<IWMProfileManager>(new WMProfileManager());
+        *manager = ComCookie.Wrap<IWMProfileManager>(new WMProfileManager());
         return 0;
     }
 
     /// <summary>
-    /// 録音したファイル p0 を iTunes の p1 という名前のプレイリストに登録します。プレイリストが無ければ作ります。
+    /// 録音したファイル path を iTunes の playListName という名前のプレイリストに登録します。プレイリストが無ければ作ります。
     /// HRESULT を返します。
     /// </summary>
-    public static unsafe partial int iTunes_AddiTunesPlayList(char* p0, char* p1)
+    public static unsafe partial int iTunes_AddiTunesPlayList(char* path, char* playListName)
     {
         try
         {
             iTunesStub.iTunesApp app = new iTunesStub.iTunesApp();
-            string name = new string(p1);
+            string name = new string(playListName);
             iTunesStub.IITUserPlaylist playList = app.GetPlaylist(name) ?? app.CreatePlaylist(name);
-            playList.AddFile(new string(p0));
+            playList.AddFile(new string(path));
             return 0;
         }
         catch (Exception)

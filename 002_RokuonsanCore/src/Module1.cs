@@ -39,11 +39,11 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig)]
-    public static unsafe partial NativeValueType8* CreateMyFiler(NativeValueType8* p0, _GUID* p1);
+    public static unsafe partial NativeValueType8* CreateMyFiler(NativeValueType8* ret, _GUID* clsid);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig)]
-    public static unsafe partial IAMStreamConfig* GetStreamConfig(IAMStreamConfig* p0, NativeValueType8* p1);
+    public static unsafe partial IAMStreamConfig* GetStreamConfig(IAMStreamConfig* ret, NativeValueType8* filter);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
@@ -80,11 +80,11 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig)]
-    public static unsafe partial int iTunes_AddiTunesPlayList(char* p0, char* p1);
+    public static unsafe partial int iTunes_AddiTunesPlayList(char* path, char* playListName);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig)]
-    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** p0);
+    public static unsafe partial int MyWMCreateProfileManager(IWMProfileManager** manager);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("KERNEL32.dll", EntryPoint = "GetLastError", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -128,7 +128,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.PreserveSig)]
-    public static unsafe partial int SetStreamFormat(IAMStreamConfig* p0, byte* p1, int p2);
+    public static unsafe partial int SetStreamFormat(IAMStreamConfig* config, byte* data, int size);
 
     /// <summary>
     /// memcmp, memcpy and memset use the C calling convention, unlike the standard calling
