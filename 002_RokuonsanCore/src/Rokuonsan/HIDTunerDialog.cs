@@ -24,7 +24,7 @@ namespace Rokuonsan
 			}
 			set
 			{
-				this.numericUpDown_TunerNumber.Value = (decimal)value;
+				this.numericUpDown_TunerNumber.Value = value;
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace DorteRa.Core
         /// Length is the count of bytes currently buffered, not a total; it changes as data is read
         /// and written.
         /// </summary>
-        public override long Length { get { return (long)Buffer.ReadableSize; } }
+        public override long Length { get { return Buffer.ReadableSize; } }
         public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
 
         public int Read(byte[] buffer, int offset, int count, int timeout)
