@@ -185,7 +185,7 @@ namespace RokuonsanCore
                 {
                     due = current.End - now;
                 }
-                _timer = new Timer(new TimerCallback(this.Timer_Elapsed), null, due, TimeSpan.FromMilliseconds(-1));
+                _timer = new Timer(new TimerCallback(this.Timer_Elapsed), null, due, Timeout.InfiniteTimeSpan);
             }
 
             this.OnCurrentRadioProgramChanged();
