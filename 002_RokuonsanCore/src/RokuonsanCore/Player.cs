@@ -134,7 +134,7 @@ namespace RokuonsanCore
         /// <summary>
         /// Releases the player's own filters.
         /// </summary>
-        private void fld()
+        private void ReleasePlayerFilters()
         {
             if (_source != null)
             {
@@ -333,7 +333,7 @@ namespace RokuonsanCore
         }
 
         /// <summary>
-        /// fld runs first, and base.Dispose still runs in the finally block if fld throws.
+        /// ReleasePlayerFilters runs first, and base.Dispose still runs in the finally block if it throws.
         /// </summary>
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
@@ -341,7 +341,7 @@ namespace RokuonsanCore
             {
                 try
                 {
-                    fld();
+                    ReleasePlayerFilters();
                 }
                 finally
                 {
