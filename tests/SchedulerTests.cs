@@ -43,7 +43,8 @@ namespace Rokuonsan.Tests
 
 			Assert.True(fired.WaitOne(10000));
 			Assert.Equal(new[] { "suspend", "margin", "schedule" }, order.ToArray());
-			Assert.False(item.Waiting);
+			// 実行済みの印は Schedule のイベントの後に付く
+			Assert.True(SpinWait.SpinUntil(() => !item.Waiting, 5000));
 			scheduler.Dispose();
 		}
 	}
