@@ -114,7 +114,8 @@ namespace DorteRa.Core.Lyrics
                     String LyricsStr = null;
 
                     // A run of stamps with no line break between them forms one line with
-                    // sub-timings. Only a stamp followed by a line break ends the line.
+                    // sub-timings. Only a stamp followed by a line break or the end of the text
+                    // ends the line.
                     foreach (Match match in matches)
                     {
                         if (match.Groups[1].Success)
@@ -128,14 +129,16 @@ namespace DorteRa.Core.Lyrics
                             // The third field is hundredths, scaled to milliseconds: [01:02:34]
                             // gives 1 min 2 s 340 ms. Minutes may have more than two digits.
                             TimeSpan Begin = new TimeSpan(0, 0, data[0], data[1], data[2] * 10);
+                            bool lineEnd = String.IsNullOrEmpty(match.Groups[5].Value) == false
+                                || match.Index + match.Length == lyricsStr.Length;
 
                             try
                             {
                                 if (subLyricses == null)
                                 {
-                                    // A stamp followed directly by a line break is a plain line
-                                    // with no sub-timings.
-                                    if (String.IsNullOrEmpty(match.Groups[5].Value) == false)
+                                    // A stamp followed directly by a line break or the end of the
+                                    // text is a plain line with no sub-timings.
+                                    if (lineEnd)
                                     {
                                         Items.Add(new LyricsItem(Begin, match.Groups[4].Value));
                                     }
@@ -150,7 +153,7 @@ namespace DorteRa.Core.Lyrics
                                 {
                                     subLyricses.Add(new SubLyricsItem(Begin, match.Groups[4].Value));
                                     LyricsStr += match.Groups[4].Value;
-                                    if (String.IsNullOrEmpty(match.Groups[5].Value) == false)
+                                    if (lineEnd)
                                     {
                                         // The finished line takes the first sub-timing's start as
                                         // its key. Its text joins the text of every segment.
@@ -178,21 +181,6 @@ namespace DorteRa.Core.Lyrics
                             // ArgumentException.
                             Tags.Add(new LyricsTagItem(match.Groups[6].Value, match.Groups[7].Value));
                         }
-                    }
-
-                    if (subLyricses != null)
-                    {
-                        try
-                        {
-                            Items.Add(new LyricsItem(subLyricses[0].Begin,
-                                                                    LyricsStr,
-                                                                    subLyricses.ToArray()));
-                        }
-                        catch (ArgumentException)
-                        {
-                        }
-                        subLyricses = null;
-                        LyricsStr = null;
                     }
 
 
