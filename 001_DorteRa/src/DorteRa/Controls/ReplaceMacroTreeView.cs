@@ -144,20 +144,9 @@ namespace DorteRa.Controls
 
 		private void treeView_Macro_AfterSelect(object sender, TreeViewEventArgs e)
 		{
+			// キーワードのノードの Tag はキーワード、グループとルートのノードは null
 			string key = e.Node.Tag as string;
-			ReplaceMacroInfo info = null;
-			if (key != null && Macro != null)
-			{
-				foreach (KeyValuePair<string, ReplaceMacroInfo> item in Macro.Infos)
-				{
-					if (item.Key == key)
-					{
-						info = item.Value;
-						break;
-					}
-				}
-			}
-			MacroInfo = info;
+			MacroInfo = (key != null && Macro != null) ? Macro[key] : null;
 		}
 
 		#endregion
