@@ -758,10 +758,7 @@ namespace RokuonsanCore
 			while (pos + 10 <= frames.Length)
 			{
 				int size = (frames[pos + 4] << 24) | (frames[pos + 5] << 16) | (frames[pos + 6] << 8) | frames[pos + 7];
-				frames[pos + 4] = (byte)((size >> 21) & 0x7F);
-				frames[pos + 5] = (byte)((size >> 14) & 0x7F);
-				frames[pos + 6] = (byte)((size >> 7) & 0x7F);
-				frames[pos + 7] = (byte)(size & 0x7F);
+				BitConverter.GetBytes(ID3Tag_FrameSizeToWrite((uint)size)).CopyTo(frames, pos + 4);
 				pos += 10 + size;
 			}
 		}
