@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DorteRa.Core;
 using DorteRa.Core.Radio;
@@ -133,6 +134,21 @@ namespace Rokuonsan.Tests
 			DateTime limit = DateTime.Now.AddSeconds(5);
 			while (!File.Exists(file + ".copy") && DateTime.Now < limit) WaveSource.Pump(50);
 			Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(file + ".copy"));
+
+			// 後の作業が、前の作業の完了通知より先に終わっても、キューの完了は一度だけ
+			var queue = new WorkerThreadQueue();
+			int completes = 0;
+			var queueCompleted = new ManualResetEvent(false);
+			queue.QueueComplete += delegate { Interlocked.Increment(ref completes); queueCompleted.Set(); };
+			queue.WorkComplete += (s, e) => { if ((string)e.Item.Param == "前") queueCompleted.WaitOne(5000); };
+			lock (queue.SyncObject)
+			{
+				queue.AddWork(delegate { }, "前");
+				queue.AddWork(delegate { }, "後");
+			}
+			Assert.True(queueCompleted.WaitOne(5000));
+			Thread.Sleep(500);
+			Assert.Equal(1, completes);
 		}
 	}
 }

@@ -21,6 +21,7 @@ namespace DorteRa.Core
         List<QueueItem> _queue = new List<QueueItem>();
         Thread _currentThread;
         QueueItem _currentItem;
+        int _startCount;
 
         /// <summary>
         /// キューの操作に使用するロックオブジェクトを取得する
@@ -129,6 +130,7 @@ namespace DorteRa.Core
                     _queue.RemoveAt(0);
                     _currentItem = item;
 
+                    _startCount++;
                     _currentThread = new Thread(WorkerThread);
                     _currentThread.IsBackground = IsBackground;
                     _currentThread.Start(item);
@@ -163,19 +165,23 @@ namespace DorteRa.Core
                 item.Work(item.Param);
             }
 
+            int startCount;
             lock (_syncObject)
             {
                 // Clearing and restarting under one lock means a concurrent AddWork cannot start a
                 // second thread.
                 _currentThread = null;
                 _currentItem = null;
+                startCount = _startCount;
                 Do();
             }
             OnWorkComplete(item);
 
-            // Read outside the lock after WorkComplete has run, so work added by a WorkComplete
-            // handler keeps QueueComplete from firing.
-            if (_currentThread == null)
+            // Only the worker after which no job was started raises QueueComplete, so a job
+            // started here or by a WorkComplete handler raises it in its own worker instead.
+            bool last;
+            lock (_syncObject) last = (_startCount == startCount);
+            if (last)
             {
                 OnQueueComplete();
             }
