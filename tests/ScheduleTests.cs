@@ -71,6 +71,15 @@ namespace Rokuonsan.Tests
 			Assert.Equal(new object[] { "朝の番組", "tone", "wav", 4, "before", TimeSpan.FromMinutes(30) },
 				new object[] { item.Title, item.Profile, item.Compressor, item.Track, item.BeforeExternalTool, item.Length });
 			scheduler.Dispose();
+
+			// 派生クラスのインスタンスで保存しても、SchedulerSetting として読み戻せる
+			SettingSerializer.Save<SchedulerSetting>(MySettings.ScheduleFilePath, new NotedSchedulerSetting { Schedules = saved.Setting.Schedules, Note = "メモ" });
+			Assert.Equal("朝の番組", Assert.Single(SettingSerializer.Load<SchedulerSetting>(MySettings.ScheduleFilePath).Schedules).Title);
+		}
+
+		public class NotedSchedulerSetting : SchedulerSetting
+		{
+			public string Note { get; set; }
 		}
 
 		[Fact]

@@ -39,8 +39,10 @@ namespace DorteRa.Core
             try
             {
                 // t.GetType() rather than typeof(T), so a derived instance is written with its own
-                // members. Load always reads back as T.
-                XmlSerializer xs = new XmlSerializer(t.GetType());
+                // members, under T's root element so that Load can read it back as T.
+                XmlTypeMapping root = new XmlReflectionImporter().ImportTypeMapping(typeof(T));
+                XmlSerializer xs = (t.GetType() == typeof(T)) ? new XmlSerializer(typeof(T))
+                    : new XmlSerializer(t.GetType(), new XmlRootAttribute(root.ElementName) { Namespace = root.Namespace });
                 // FileMode.Create truncates a temporary file left over from an earlier failed run.
                 using (FileStream fs = new FileStream(tmp, System.IO.FileMode.Create))
                 {
