@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using RokuonsanCore;
@@ -46,6 +47,12 @@ namespace Rokuonsan.Tests
 					Assert.Equal(192, Find<ComboBox>(dialog, "comboBox_LameBitrate").SelectedItem);
 					Assert.Equal("MP3 192kbps", Find<Control>(dialog, "textBox_Title").Text);
 				}
+
+				// 一覧を空にすると、消えた要素ごとに ItemRemoved が来る
+				var removed = new List<CompressorSetting>();
+				capture.CompressorSettingList.ItemRemoved += (s, e) => removed.Add(e.Item);
+				capture.CompressorSettingList.Clear();
+				Assert.Equal(new CompressorSetting[] { lame }, removed);
 			}
 		}
 

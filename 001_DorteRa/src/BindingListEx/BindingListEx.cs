@@ -138,6 +138,18 @@ namespace DorteRa.Core
             OnRemoveItem(item);
         }
         /// <summary>
+        /// Clear が RemoveItem を通らないので、消した要素ごとに ItemRemoved を発生させる
+        /// </summary>
+        protected override void ClearItems()
+        {
+            List<T> items = ToList();
+            base.ClearItems();
+            foreach (T item in items)
+            {
+                OnRemoveItem(item);
+            }
+        }
+        /// <summary>
         /// Returns false only when a handler set Cancel; with no handlers every add proceeds.
         /// </summary>
         protected virtual bool OnItemAdding(T item)
