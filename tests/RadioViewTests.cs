@@ -70,6 +70,12 @@ namespace Rokuonsan.Tests
 				Assert.Same(station, first.Station);
 				Assert.Equal(TimeSpan.FromHours(1), first.Time);
 				Assert.Equal("試験番組", window.RadioViewModeMenuItems[0].Text);
+
+				// 局を別の局に置き換えてから、元の局を加え直せる
+				var other = new RadioView.MultiOptionRadioViewStation();
+				window.RadioView.Stations[0] = other;
+				window.RadioView.Stations.Add(station);
+				Assert.Equal(new[] { other, station }, window.RadioView.Stations.ToList());
 			}
 		}
 

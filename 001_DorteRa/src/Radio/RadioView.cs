@@ -469,6 +469,17 @@ namespace DorteRa.Core.Radio {
             }
 
             /// <summary>
+            /// 置き換えられた局も、新しい局が入った後で削除として知らせる
+            /// </summary>
+            protected override void SetItem(int index, RadioViewStation item) {
+                RadioViewStation old = this[index];
+                base.SetItem(index, item);
+                if(ItemRemoved != null && old != item) {
+                    ItemRemoved(this, new ItemRemovedEventArgs(old));
+                }
+            }
+
+            /// <summary>
             /// このリストをListに変換する
             /// </summary>
             public List<RadioViewStation> ToList() {
@@ -512,7 +523,7 @@ namespace DorteRa.Core.Radio {
         /// <summary>
         /// Keeps _programDictionary keyed by exactly the stations in the list. A null value means
         /// the station is not loaded yet. Adding the same station twice makes Dictionary.Add throw.
-        /// Other change types, such as ItemChanged, are ignored.
+        /// ItemChanged fetches the station again; a station replaced there leaves through ItemRemoved.
         /// </summary>
         private void _stations_ListChanged(object sender, ListChangedEventArgs e) {
             switch(e.ListChangedType) {
