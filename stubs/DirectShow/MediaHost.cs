@@ -476,7 +476,7 @@ namespace MediaHostStub
         }
 
         protected override WaveFormat DefaultFormat() { return _reader.Format; }
-        public TimeSpan Duration { get { return TimeSpan.FromSeconds((double)_reader.Frames / Format.SampleRate); } }
+        public TimeSpan Duration { get { return TimeSpan.FromTicks(_reader.Frames * TimeSpan.TicksPerSecond / Format.SampleRate); } }
         public TimeSpan Position
         {
             get { return TimeSpan.FromSeconds((double)Interlocked.Read(ref _frame) / Format.SampleRate); }
