@@ -40,9 +40,16 @@ namespace DorteRa.Core
             {
                 // t.GetType() rather than typeof(T), so a derived instance is written with its own
                 // members, under T's root element so that Load can read it back as T.
-                XmlTypeMapping root = new XmlReflectionImporter().ImportTypeMapping(typeof(T));
-                XmlSerializer xs = (t.GetType() == typeof(T)) ? new XmlSerializer(typeof(T))
-                    : new XmlSerializer(t.GetType(), new XmlRootAttribute(root.ElementName) { Namespace = root.Namespace });
+                XmlSerializer xs;
+                if (t.GetType() == typeof(T))
+                {
+                    xs = new XmlSerializer(typeof(T));
+                }
+                else
+                {
+                    XmlTypeMapping root = new XmlReflectionImporter().ImportTypeMapping(typeof(T));
+                    xs = new XmlSerializer(t.GetType(), new XmlRootAttribute(root.ElementName) { Namespace = root.Namespace });
+                }
                 // FileMode.Create truncates a temporary file left over from an earlier failed run.
                 using (FileStream fs = new FileStream(tmp, System.IO.FileMode.Create))
                 {
